@@ -132,7 +132,7 @@ namespace RalriTec
 
                     Console.WriteLine(string.Format("파일 압축 시작:{0}", DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss.fff")));
                     RalriTec ralriTec = new RalriTec();
-                    ralriTec.CompressDirectory(zipFileName, workingDirectory, "\\", filter, AddOnSelfExtractor, zipFileName + ".files.xml");
+                    ralriTec.CompressDirectory(zipFileName, workingDirectory, Path.DirectorySeparatorChar.ToString(), filter, AddOnSelfExtractor, zipFileName + ".files.xml");
                     Console.WriteLine(string.Format("파일 압축 완료:{0}", DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss.fff")));
                     Console.WriteLine(string.Format("파일 압축 완료 :{0}", zipFileName));
                 }

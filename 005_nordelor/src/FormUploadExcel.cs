@@ -1807,7 +1807,7 @@ namespace nordelor
 
 			string					ls_FileName					= openFileDialog1.FileName;
 
-			ytgb.ytgb				lytgb						= new ytgb.ytgb();
+			BankStatementImport.BankStatementImporter	lytgb	= new BankStatementImport.BankStatementImporter();
 			ArrayList				ala_return					= lytgb.getDataByExcel(is_bankName, ls_FileName);
 
 

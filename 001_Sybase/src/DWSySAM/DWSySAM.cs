@@ -20,8 +20,8 @@ namespace Sybase.DWSySAM
             hostID = strHostID;
             setInstalledLocation();
 
-            // This local hides the static modeForm field, so that field is not set here.
-            LicenseModeForm modeForm = new LicenseModeForm();
+            // Kept in the static modeForm so that later steps can go Back to it.
+            modeForm = new LicenseModeForm();
             modeForm.Show();
         }
 

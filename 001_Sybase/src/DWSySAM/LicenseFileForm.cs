@@ -61,6 +61,7 @@ namespace Sybase.DWSySAM
                 return;
             }
             // Go to next form
+            DWSySAM.localLicenseText = licenseInfoTB.Text;
 
             this.Visible = false;
             // A new summary form is created on every Next; this form is only hidden, so Back from

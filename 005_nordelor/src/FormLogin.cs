@@ -883,8 +883,8 @@ namespace nordelor
 			}
 		}
 
-        [System.Runtime.InteropServices.DllImportAttribute("user32.dll")]
-        public static extern short GetKeyState(int keyCode);
+        // user32.dll 이 없는 곳(Mono)에서도 되도록 Caps Lock 등 토글 상태를 Control.IsKeyLocked 로 답한다.
+        public static short GetKeyState(int keyCode) { return (short)(Control.IsKeyLocked((Keys)keyCode) ? 1 : 0); }
 
 		private void FormLogin_Load(object sender, System.EventArgs e)
 		{

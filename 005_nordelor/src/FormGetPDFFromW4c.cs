@@ -112,7 +112,7 @@ namespace nordelor
 
         private void StartToUpload(int send_type)
         {
-            int youngwonID = FormBase.userID;
+            string youngwonID = FormBase.userID;
 
             int selectedYear = comboBoxYear.SelectedIndex + 2022;
             int selectedMonth = comboBoxMonth.SelectedIndex + 1;

@@ -577,7 +577,7 @@ namespace nordelor
         /// stored values. Any other edit turns an unchanged row ("N") into "U"; an "I" row stays
         /// "I" so it is still inserted.
         /// </summary>
-        private void dw_list_ItemChanged(object sender, ItemChangedEventArgs e)
+        private void dw_list_ItemChanged(object sender, Sybase.DataWindow.ItemChangedEventArgs e)
         {
             if (isLoading)
             {

@@ -8,3 +8,7 @@ namespace nordelor
     namespace Models { }
     namespace Classes { }
 }
+
+// The bank statement parser ytgb.ytgb is BankStatementImport.BankStatementImporter (004); the
+// "using ytgb;" lines of five files stay valid through this declaration.
+namespace ytgb { }

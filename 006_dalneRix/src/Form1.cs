@@ -340,6 +340,7 @@ namespace dalneRix
 		[STAThread]
 		static void Main() 
 		{
+			LocalServices.ServiceRedirect.Register();
 			Application.Run(new Form1());
 		}
 
@@ -403,7 +404,7 @@ namespace dalneRix
 					+ "잠시후에 다시 실행을 하셔도 같은 증상일 경우 고객센터에 알려주시기 바랍니다.",
 					"알림", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
-                this.Close();
+                this.ib_close = true;
 			}
 
 			this.textBox1.Text = ls_return;
@@ -614,7 +615,7 @@ namespace dalneRix
 
 		private void Form1_Load(object sender, System.EventArgs e)
 		{
-			if ( this.ib_close == true) this.Close();
+			if ( this.ib_close == true) { this.Close(); return; }
 
 			try 
 			{
@@ -829,7 +830,7 @@ namespace dalneRix
 		{
 			try
 			{
-				string basePath = Path.GetFullPath(baseFolder).TrimEnd('\\') + @"\";
+				string basePath = Path.GetFullPath(Path.GetFullPath(baseFolder).TrimEnd('\\') + @"\");
 				string fullPath = Path.GetFullPath(basePath + relativePath);
 				return fullPath.StartsWith(basePath, StringComparison.OrdinalIgnoreCase);
 			}
@@ -1001,7 +1002,7 @@ namespace dalneRix
 			{
 				try
 				{
-					System.Diagnostics.Process.Start(Application.StartupPath + @"\nordelor.exe");
+					System.Diagnostics.Process.Start(Path.Combine(Application.StartupPath, "nordelor.exe"));
 				}
 				catch (Exception ex)
 				{	
@@ -1022,7 +1023,7 @@ namespace dalneRix
 
 		private void buttonReload_Click(object sender, System.EventArgs e)
 		{
-			System.Diagnostics.Process.Start(Application.StartupPath + @"\dalneRix.exe");
+			System.Diagnostics.Process.Start(Path.Combine(Application.StartupPath, "dalneRix.exe"));
 			this.Close();
 		}
 

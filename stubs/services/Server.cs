@@ -1,7 +1,7 @@
 // Stand-in for the web services that nordelor (005) and dalneRix (006) call: their hosts can't be reached here.
 // One small HTTP server on 127.0.0.1. Programs reach it through ServiceRedirect, so a request for
 // http(s)://<host>/<path> arrives as /<host>/<path>. Each service is a static method marked [Service("<host>/<path>")]
-// in one of the files beside this one; the data lives in SQLite files in the data folder.
+// in one of the files beside this one ("<host>/<folder>/*" takes any name in that folder); the data lives in SQLite files in the data folder.
 //   mono services.exe [port] [dataFolder]      (defaults: 18080, ./data beside the program)
 using System;
 using System.Collections.Generic;
@@ -72,7 +72,7 @@ namespace LocalServices
 
             MethodInfo m;
             string key = r.Path.ToLowerInvariant();
-            if (services.TryGetValue(key, out m))
+            if (services.TryGetValue(key, out m) || services.TryGetValue(key.Substring(0, key.LastIndexOf('/') + 1) + "*", out m))
             {
                 try { m.Invoke(null, new object[] { r }); }
                 catch (TargetInvocationException err) { Console.WriteLine(err.InnerException); r.Status = 500; r.Reply = err.InnerException.Message; }

@@ -1,0 +1,94 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using Xunit;
+
+namespace dalneRix.Tests
+{
+	// 임시 프로그램 폴더 (app) 와 업데이트 서버 대역 (mono services.exe <port> <data>) 을 차려 두고
+	// Driver 로 Form1 을 움직인다.
+	public class DalneRixTests : IDisposable
+	{
+		static readonly string bin = AppDomain.CurrentDomain.BaseDirectory;
+		readonly string work = Path.Combine(Path.GetTempPath(), "dalneRix" + Guid.NewGuid().ToString("N"));
+		readonly string app, files;
+		readonly Process server;
+		const string Notice = "[업데이트 안내]\r\n새 버전의 장부가 나왔습니다.";
+
+		public DalneRixTests()
+		{
+			app = Path.Combine(work, "app");
+			files = Path.Combine(work, "data", "nordelor", "updateFile");
+			Directory.CreateDirectory(app);
+			Directory.CreateDirectory(files);
+			File.Copy(Path.Combine(bin, "dalneRix.exe"), Path.Combine(app, "dalneRix.dll"));
+			File.Copy(Path.Combine(bin, "dalneRix.Tests.exe"), Path.Combine(app, "dalneRix.exe"));
+			File.WriteAllText(Path.Combine(app, "nordelor.exe"), "old");
+			Exec("sqlite3", "\"" + Path.Combine(app, "dalneRixFiles.mdb") + "\" \".read '" + Path.Combine(bin, "dalneRixFiles.sql") + "'\"");
+			File.WriteAllText(Path.Combine(work, "data", "nordelor", "dalneRixNotice.htm"), Notice);
+			File.Copy(Path.Combine(bin, "dalneRix.Tests.exe"), Path.Combine(files, "nordelor.exe"));
+
+			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+			free.Start();
+			int port = ((IPEndPoint)free.LocalEndpoint).Port;
+			free.Stop();
+			File.WriteAllText(Path.Combine(app, "dalneRix.exe.config"),
+				File.ReadAllText(Path.Combine(bin, "dalneRix.exe.config")).Replace("http://127.0.0.1:18080/", "http://127.0.0.1:" + port + "/"));
+			server = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(bin, "services.exe") + "\" " + port + " \"" + Path.Combine(work, "data") + "\"")
+				{ UseShellExecute = false, RedirectStandardOutput = true });
+			for (int i = 0; ; i++)
+				try { new TcpClient("127.0.0.1", port).Close(); break; }
+				catch (SocketException) { if (i > 100) throw; Thread.Sleep(100); }
+		}
+
+		public void Dispose()
+		{
+			if (!server.HasExited) server.Kill();
+			server.WaitForExit();
+			Directory.Delete(work, true);
+		}
+
+		static string Exec(string file, string args, string path = null)
+		{
+			ProcessStartInfo psi = new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true, StandardOutputEncoding = Encoding.UTF8 };
+			psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+			if (path != null) psi.EnvironmentVariables["PATH"] = path + ":" + psi.EnvironmentVariables["PATH"];
+			using (Process p = Process.Start(psi))
+			{
+				var error = p.StandardError.ReadToEndAsync();
+				var output = p.StandardOutput.ReadToEndAsync();
+				if (!p.WaitForExit(90000)) { p.Kill(); p.WaitForExit(); }
+				Assert.True(p.ExitCode == 0, file + " " + args + ": " + output.Result + error.Result);
+				return output.Result;
+			}
+		}
+
+		// Form1.Main 을 구동기로 돌린다 (mode: Driver.Act)
+		string Run(string mode, string path = null)
+		{
+			string output = Exec("mono", "\"" + Path.Combine(app, "dalneRix.exe") + "\" " + mode, path);
+			Assert.Contains("end", output);
+			return output;
+		}
+
+		string Sql(string query)
+		{
+			return Exec("sqlite3", "\"" + Path.Combine(app, "dalneRixFiles.mdb") + "\" \"" + query + "\"").Trim();
+		}
+
+		static string Version(string file)
+		{
+			return File.GetLastWriteTimeUtc(file).ToString("yyyyMMddHHmmss");
+		}
+
+		[Fact]
+		public void ShowsTheUpdateNoticeFromTheServer()
+		{
+			Assert.Contains("notice: " + Notice.Replace("\r\n", "/") + "\n", Run("notice"));
+		}
+	}
+}

@@ -2575,6 +2575,11 @@ namespace Sybase.DataWindow.DbExt
 			{
 				type = PBADOTYPE.DATETIME;
 			}
+			// DECIMAL is bound as NUMBER (the STRING entry); its own entry is Byte, which binds a boolean.
+			else if (type == PBADOTYPE.DECIMAL)
+			{
+				type = PBADOTYPE.STRING;
+			}
 
 			OracleDbType oraType;
 			int index = Array.IndexOf<PBADOTYPE>(mb_ADOTypes, type, 0, m_CTypes);

@@ -1,0 +1,245 @@
+// Stands in for the ASE ADO.NET provider (Sybase.Data.AseClient): the members AseBlock calls,
+// written from its calls. The server is a SQLite file (see SqliteBridge.cs). What ASE SQL the
+// block sends is translated as far as the block's jobs need:
+//   select @@version / user_name()   -> a version string "SQLite stand-in/15.0.0/<sqlite>" / the UID
+//   execute sp_tables, sp_sproc_columns -> answered from SQLite's catalog and this stand-in's
+//                                        procedure table (sysprocedures)
+//   create procedure NAME @p type [output], ... as STMT; STMT ...
+//                                     -> stored in sysprocedures; on a call each statement runs in
+//                                        SQLite with the parameters bound, except
+//                                        "select @p = expr ..." (assigns), "print expr" (an info
+//                                        message) and "return expr" (the return value).
+// AseDbType values are the ODBC type codes the block takes them for; the types ODBC lacks get
+// codes of their own.
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using System.Text.RegularExpressions;
+
+namespace Sybase.Data.AseClient
+{
+	public enum AseDbType
+	{
+		Char = 1, Numeric = 2, Decimal = 3, Integer = 4, SmallInt = 5, Real = 7, Double = 8, VarChar = 12,
+		Date = 91, Time = 92, DateTime = 93, Text = -1, Binary = -2, VarBinary = -3, Image = -4, BigInt = -5,
+		TinyInt = -6, Bit = -7, UniChar = -8, UniVarChar = -9, Unitext = -10,
+		Money = -200, SmallMoney = -201, SmallDateTime = -202, TimeStamp = -203, NChar = -204, NVarChar = -205,
+		UnsignedSmallInt = -206, UnsignedInt = -207, UnsignedBigInt = -208
+	}
+
+	public class AseError
+	{
+		public string Message { get; internal set; }
+		public int MessageNumber { get; internal set; }
+		public string SqlState { get; internal set; }
+	}
+	public class AseErrorCollection : List<AseError> { }
+
+	public class AseException : Exception
+	{
+		public AseErrorCollection Errors { get; } = new AseErrorCollection();
+		public AseException(string message, int number) : base(message)
+		{
+			Errors.Add(new AseError { Message = message, MessageNumber = number, SqlState = "" });
+		}
+	}
+
+	public class AseInfoMessageEventArgs : EventArgs
+	{
+		public AseErrorCollection Errors { get; } = new AseErrorCollection();
+	}
+	public delegate void AseInfoMessageEventHandler(object sender, AseInfoMessageEventArgs e);
+
+	public class AseTransaction : DbTransaction
+	{
+		readonly AseConnection cnn;
+		readonly IDbTransaction tx;
+		internal AseTransaction(AseConnection cnn, IsolationLevel level) { this.cnn = cnn; tx = cnn.db.BeginTransaction(level); }
+		protected override DbConnection DbConnection => cnn;
+		public override IsolationLevel IsolationLevel => tx.IsolationLevel;
+		public override void Commit() => tx.Commit();
+		public override void Rollback() => tx.Rollback();
+	}
+
+	public class AseConnection : StandIn.Connection
+	{
+		public event AseInfoMessageEventHandler InfoMessage;
+		public bool NamedParameters { get; set; }
+		public override string ServerVersion => "15.0.0";
+		public new AseCommand CreateCommand() => new AseCommand(null, this);
+		protected override DbCommand CreateDbCommand() => CreateCommand();
+		protected override DbTransaction BeginDbTransaction(IsolationLevel level) => new AseTransaction(this, level);
+		internal override Exception Error(string message, int number) => new AseException(message, number);
+		internal string User => Key("UID") ?? Key("User ID") ?? "dbo";
+		internal void Info(string message)
+		{
+			AseInfoMessageEventArgs args = new AseInfoMessageEventArgs();
+			args.Errors.Add(new AseError { Message = message, SqlState = "" });
+			InfoMessage?.Invoke(this, args);
+		}
+	}
+
+	public class AseParameter : StandIn.Param
+	{
+		public AseDbType AseDbType { get; set; }
+	}
+
+	public class AseParameterCollection : StandIn.ParamList<AseParameter>
+	{
+		public AseParameter Add(string name, AseDbType type)
+		{
+			AseParameter p = new AseParameter { ParameterName = name, AseDbType = type };
+			Add(p);
+			return p;
+		}
+	}
+
+	public class AseDataReader : StandIn.TableReader
+	{
+		internal AseDataReader(List<DataTable> sets) : base(sets) { }
+		static readonly string[] layout = { "ColumnName", "ColumnOrdinal", "ColumnSize", "NumericPrecision", "NumericScale",
+			"DataType", "IsLong", "IsKey", "IsUnique", "BaseTableName", "BaseColumnName", "IsReadOnly", "IsRowVersion",
+			"AllowDBNull", "ProviderType", "IsAliased", "IsExpression", "IsIdentity" };
+		protected override string[] Layout => layout;
+		protected override void Describe(object[] row, string typeName, DataColumn column)
+		{
+			row[13] = true;
+			row[14] = (int) AseCommand.TypeOf(typeName);
+			row[17] = false;
+		}
+	}
+
+	public class AseCommand : StandIn.Command
+	{
+		public AseCommand() { }
+		public AseCommand(string text, AseConnection cnn) { CommandText = text; Connection = cnn; }
+		public AseCommand(string text, AseConnection cnn, AseTransaction trans) : this(text, cnn) { Transaction = trans; }
+		public new AseParameterCollection Parameters { get; } = new AseParameterCollection();
+		protected override DbParameterCollection DbParameterCollection => Parameters;
+		protected override DbParameter CreateDbParameter() => new AseParameter();
+		public new AseDataReader ExecuteReader() => (AseDataReader) base.ExecuteReader();
+		public new AseDataReader ExecuteReader(CommandBehavior behavior) => (AseDataReader) base.ExecuteReader(behavior);
+		protected override DbDataReader NewReader(List<DataTable> sets) => new AseDataReader(sets);
+
+		// Declared type name -> provider type; names that are not type names read as varchar.
+		internal static AseDbType TypeOf(string name)
+		{
+			name = name.ToLower();
+			if (name == "int") return AseDbType.Integer;
+			if (name == "float") return AseDbType.Double;
+			return Enum.TryParse(name, true, out AseDbType t) && !Regex.IsMatch(name, @"^\d") ? t : AseDbType.VarChar;
+		}
+
+		const RegexOptions I = RegexOptions.IgnoreCase | RegexOptions.Singleline;
+		static readonly Regex procHeader = new Regex(@"^\s*create\s+proc(?:edure)?\s+(?:\w+\.)?(\w+)(.*?)\s+as\s+(.*)$", I);
+		static readonly Regex procParm = new Regex(@"(@\w+)\s+(\w+(?:\s*\([^)]*\))?)(\s+out(?:put)?\b)?", I);
+		static readonly string procTable = "create table if not exists sysprocedures (name varchar(255) primary key, text text)";
+
+		protected override List<DataTable> Execute(out int affected)
+		{
+			AseConnection cnn = (AseConnection) Connection;
+			Dictionary<string, object> binds = Binds("@");
+			if (CommandType == CommandType.StoredProcedure)
+				return RunProcedure(cnn, out affected);
+			Match m = Regex.Match(CommandText, @"^\s*exec(?:ute)?\s+(sp_\w+)\s*(.*)$", I);
+			if (m.Success)
+			{
+				affected = -1;
+				return Catalog(cnn, m.Groups[1].Value.ToLower(), m.Groups[2].Value);
+			}
+			m = procHeader.Match(CommandText);
+			if (m.Success)
+			{
+				cnn.Run(procTable, binds, out affected);
+				return cnn.Run("insert or replace into sysprocedures values (@name, @text)",
+					new Dictionary<string, object> { { "@name", m.Groups[1].Value }, { "@text", CommandText } }, out affected);
+			}
+			string sql = CommandText.Replace("@@version", "('SQLite stand-in/15.0.0/' || sqlite_version())")
+				.Replace("user_name()", "'" + cnn.User.Replace("'", "''") + "'");
+			return cnn.Run(sql, binds, out affected);
+		}
+
+		// execute sp_tables [table [, owner]] / sp_sproc_columns proc;n [, owner]: all objects belong to dbo.
+		List<DataTable> Catalog(AseConnection cnn, string proc, string argText)
+		{
+			List<string> args = new List<string>();
+			foreach (Match a in Regex.Matches(argText, @"'((?:[^']|'')*)'|null", RegexOptions.IgnoreCase))
+				args.Add(a.Groups[1].Success ? a.Groups[1].Value.Replace("''", "'") : null);
+			string name = args.Count > 0 ? args[0] : null, owner = args.Count > 1 ? args[1] : null;
+			bool ownerOk = owner == null || owner == "dbo";
+			if (proc == "sp_tables")
+				return cnn.Run("select null table_qualifier, 'dbo' table_owner, name table_name, upper(type) table_type, null remarks " +
+					"from sqlite_master where type in ('table', 'view') and name not like 'sqlite%' and name <> 'sysprocedures' " +
+					"and (@name is null or name = @name) and @ownerOk order by type, name",
+					new Dictionary<string, object> { { "@name", name }, { "@ownerOk", ownerOk } }, out int n);
+			if (proc != "sp_sproc_columns")
+				throw new AseException("Stored procedure '" + proc + "' not found.", 2812);
+			DataTable t = new DataTable();
+			foreach (string c in new[] { "procedure_qualifier", "procedure_owner", "procedure_name", "column_name", "column_type",
+				"data_type", "type_name", "precision", "length", "scale", "radix", "nullable", "remarks", "column_def",
+				"sql_data_type", "sql_datetime_sub", "char_octet_length", "ordinal_position", "is_nullable", "c19", "c20", "mode" })
+				t.Columns.Add(c, typeof(object));
+			string procName = name.Split(';')[0];
+			cnn.Run(procTable, new Dictionary<string, object>(), out int k);
+			Match m = procHeader.Match(Convert.ToString(cnn.Scalar("select text from sysprocedures where name = @name",
+				new Dictionary<string, object> { { "@name", procName } })));
+			if (!ownerOk || !m.Success)
+				return new List<DataTable> { t };
+			// the return status first, then the parameters in declared order
+			t.Rows.Add(null, "dbo", procName + ";1", "RETURN_VALUE", 5, (short) AseDbType.Integer, "int", 10, 4, 0);
+			foreach (Match p in procParm.Matches(m.Groups[2].Value))
+			{
+				Match size = Regex.Match(p.Groups[2].Value, @"\((\d+)(?:\s*,\s*(\d+))?");
+				string type = Regex.Replace(p.Groups[2].Value, @"\s*\(.*", "").ToLower();
+				int prec = size.Success ? int.Parse(size.Groups[1].Value) : 0;
+				DataRow r = t.Rows.Add(null, "dbo", procName + ";1", p.Groups[1].Value, 0, (short) TypeOf(type), type, prec, prec,
+					size.Groups[2].Success ? int.Parse(size.Groups[2].Value) : 0);
+				r["mode"] = p.Groups[3].Success ? "out" : "in";
+			}
+			return new List<DataTable> { t };
+		}
+
+		List<DataTable> RunProcedure(AseConnection cnn, out int affected)
+		{
+			affected = 0;
+			cnn.Run(procTable, new Dictionary<string, object>(), out int n);
+			Match m = procHeader.Match(Convert.ToString(cnn.Scalar("select text from sysprocedures where name = @name",
+				new Dictionary<string, object> { { "@name", CommandText.Split(';')[0] } })));
+			if (!m.Success)
+				throw new AseException("Stored procedure '" + CommandText + "' not found.", 2812);
+			Dictionary<string, object> binds = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+			foreach (Match p in procParm.Matches(m.Groups[2].Value))
+				binds[p.Groups[1].Value] = null;
+			foreach (AseParameter p in Parameters)
+				if (binds.ContainsKey(p.ParameterName))
+					binds[p.ParameterName] = p.Value is DBNull ? null : p.Value;
+			List<DataTable> sets = new List<DataTable>();
+			object status = 0;
+			foreach (string statement in m.Groups[3].Value.Split(';'))
+			{
+				Match s = Regex.Match(statement, @"^\s*(?:select\s+(@\w+)\s*=|(print|return)\s)\s*(.*)$", I);
+				if (!s.Success && statement.Trim().Length > 0)
+				{
+					sets.AddRange(cnn.Run(statement, binds, out n));
+					affected += Math.Max(n, 0);
+				}
+				else if (s.Success && s.Groups[1].Success)
+					binds[s.Groups[1].Value] = cnn.Scalar("select " + s.Groups[3].Value, binds);
+				else if (s.Success && s.Groups[2].Value.ToLower() == "print")
+					cnn.Info(Convert.ToString(cnn.Scalar("select " + s.Groups[3].Value, binds)));
+				else if (s.Success)
+				{
+					status = cnn.Scalar("select " + s.Groups[3].Value, binds);
+					break;
+				}
+			}
+			foreach (AseParameter p in Parameters)
+				if (p.Direction == ParameterDirection.ReturnValue)
+					p.Value = status;
+				else if (p.Direction != ParameterDirection.Input && binds.ContainsKey(p.ParameterName))
+					p.Value = binds[p.ParameterName] ?? DBNull.Value;
+			return sets;
+		}
+	}
+}

@@ -616,6 +616,7 @@ namespace Sybase.DataWindow
 
         string DisplayText(Gob s, int row)
         {
+            if (s.Kind == "button" && s.Expr != null) return Cell.Text(Expr.Parse(s.Expr)(this, row)) ?? "";
             if (s.Kind == "button" || s.Kind == "text") return s.Get("text");
             object v;
             DwColumn c = s.Col;

@@ -3,7 +3,8 @@
 // easynote.pbl). Format, one statement a line ('#' starts a comment):
 //   dw NAME                                   starts an object
 //   col NAME s|n WIDTH ["TITLE"] [options]    a column (s = text, n = number); WIDTH 0 = hidden
-//   button NAME WIDTH "TEXT" ["TITLE"]        a button in each row (clicks raise ButtonClicked)
+//   button NAME WIDTH "TEXT" ["TITLE"] [expr=E]  a button in each row (clicks raise ButtonClicked;
+//                                             its label is E's value when given)
 //   picture NAME WIDTH ["TITLE"] [file=F]     a picture in each row
 //   compute NAME WIDTH "TITLE" "EXPR" [footer=COL]  a computed field, per row or under COL in the footer
 //   text NAME header|footer|detail WIDTH "TEXT"     a text object
@@ -119,6 +120,7 @@ namespace Sybase.DataWindow
                     break;
                 case "button":
                     g.P["width"] = pos[0]; g.P["text"] = pos[1]; title = pos.Count > 2 ? pos[2] : "";
+                    if (opts.ContainsKey("expr")) g.Expr = opts["expr"];
                     break;
                 case "picture":
                     g.P["width"] = pos[0]; title = pos.Count > 1 ? pos[1] : "";

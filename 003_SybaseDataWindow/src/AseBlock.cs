@@ -362,7 +362,7 @@ namespace DbExt
 							{
 								flag = 2;
 								if(sqlParm.Direction != ParameterDirection.ReturnValue)
-									break;
+									continue;
 								flag = 0;
 								DbTypeToPBADOType(ref sqlVal);
 								arr_parmInfo.Add(sqlVal);
@@ -376,8 +376,7 @@ namespace DbExt
 							else if(sqlParm.Direction == ParameterDirection.ReturnValue)
 							{
 								// return value can be any position, skip it.
-								arr_spParms.RemoveAt(Index1);
-								Index1 --;
+								flag = 1;
 								continue;
 							}
 
@@ -1232,7 +1231,7 @@ namespace DbExt
 				case AseDbType.Image:
 				case AseDbType.VarBinary:
 				case AseDbType.Binary:
-					byteParm = new Byte[1];
+					byteParm = (Byte[]) data;
 					spParm.Value = byteParm;
 					if(flag == false)
 					{
@@ -1240,10 +1239,10 @@ namespace DbExt
 					}
 					break;
 				case AseDbType.Double:
-					spParm.Value = Convert.ToDouble(data);
+					spParm.Value = Convert.ToDouble(data, CultureInfo.InvariantCulture);
 					return;
 				case AseDbType.Real:
-					spParm.Value = Convert.ToSingle(data);
+					spParm.Value = Convert.ToSingle(data, CultureInfo.InvariantCulture);
 					return;
 				case AseDbType.SmallInt:
 					spParm.Value = Convert.ToInt16(data);
@@ -1907,6 +1906,10 @@ namespace DbExt
 							parmReader = null;
 							return;
 						}
+					}
+					else
+					{
+						return;
 					}
 				}
 

@@ -18,6 +18,7 @@ namespace Oracle.DataAccess.Types
 		public void BeginChunkWrite() { }
 		public void EndChunkWrite() { }
 		public void Write(byte[] buffer, int offset, int count) => data.Write(buffer, offset, count);
+		public void SetLength(long length) => data.SetLength(length);
 		public void Close()
 		{
 			writeBack?.Invoke(Content);

@@ -1107,10 +1107,10 @@ namespace Sybase.DataWindow.DbExt
 					AdjustSPInParmValue(spParm, data);
 					break;
 				case OracleDbType.Double:
-					spParm.Value = Convert.ToDouble(data);
+					spParm.Value = Convert.ToDouble(data, CultureInfo.InvariantCulture);
 					break;
 				case OracleDbType.Single:
-					spParm.Value = Convert.ToSingle(data);
+					spParm.Value = Convert.ToSingle(data, CultureInfo.InvariantCulture);
 					break;
 				case OracleDbType.Int16:
 					spParm.Value = Convert.ToInt16(data);
@@ -1201,7 +1201,7 @@ namespace Sybase.DataWindow.DbExt
 						}
 						else
 						{
-							objValue[i] = Convert.ToDouble(arrayDatas[i]);
+							objValue[i] = Convert.ToDouble(arrayDatas[i], CultureInfo.InvariantCulture);
 						}
 						spParm.ArrayBindStatus[i] = OracleParameterStatus.Success;
 					}
@@ -1216,7 +1216,7 @@ namespace Sybase.DataWindow.DbExt
 						}
 						else
 						{
-							objValue[i] = Convert.ToSingle(arrayDatas[i]);
+							objValue[i] = Convert.ToSingle(arrayDatas[i], CultureInfo.InvariantCulture);
 						}
 						spParm.ArrayBindStatus[i] = OracleParameterStatus.Success;
 					}
@@ -1488,6 +1488,7 @@ namespace Sybase.DataWindow.DbExt
 									}
 									blob.BeginChunkWrite();
 									blob.Write(blobdata, 0, blobdata.Length);
+									blob.SetLength(blobdata.Length);
 									blob.EndChunkWrite();
 									blob.Close();
 									blob.Dispose();
@@ -1505,6 +1506,7 @@ namespace Sybase.DataWindow.DbExt
 									}
 									blob.BeginChunkWrite();
 									blob.Write(blobdata, 0, blobdata.Length);
+									blob.SetLength(blobdata.Length);
 									blob.EndChunkWrite();
 									blob.Close();
 									blob.Dispose();

@@ -103,7 +103,12 @@ namespace Sybase.DataWindow
             foreach (DwColumn c in def.Columns)
                 if (c.Init != null) r.V[c.Index] = c.IsNumber ? (object)Cell.Number(c.Init) : c.Init;
             if (row <= 0 || row > rows.Count) { rows.Add(r); row = rows.Count; }
-            else { rows.Insert(row - 1, r); if (curRow >= row) curRow++; }
+            else
+            {
+                rows.Insert(row - 1, r);
+                if (curRow >= row) curRow++;
+                if (editRow >= row) HideEditor();
+            }
             Changed();
             return row;
         }
@@ -112,7 +117,7 @@ namespace Sybase.DataWindow
         {
             if (row == 0) row = curRow;
             CheckRow(row);
-            if (editRow == row) HideEditor();
+            if (editRow >= row) HideEditor();
             rows.RemoveAt(row - 1);
             if (curRow > row || curRow > rows.Count) curRow--;
             Changed();
@@ -432,7 +437,8 @@ namespace Sybase.DataWindow
                 else
                 {
                     combo.Visible = false;
-                    box.Text = Cell.Text(v) ?? "";
+                    string t = Cell.Text(v) ?? "";
+                    if (!box.Visible || box.Text != t) { box.Text = t; box.SelectionStart = t.Length; }
                     box.Visible = true;
                 }
                 PlaceEditor();

@@ -772,9 +772,6 @@ namespace BankStatementImport
                             tmpFileMemo = dr[6].ToString();
                             ial_memo.Add(tmpFileMemo);
                             ial_bankBy.Add(dr[3].ToString());
-                            // Two entries are added to ial_bankBy per row while every other list
-                            // gets one, so after n rows ial_bankBy holds 2n entries.
-                            ial_bankBy.Add(" ");
 
                             tmpInt = 0;
                             try
@@ -1040,14 +1037,9 @@ namespace BankStatementImport
                                 ls_value = ls_value.Substring(0, 8);
                                 ial_date.Add(ls_value);
                                 ial_sort.Add(dr[0].ToString().Replace("-", "").Replace(".", "").Replace("/", "").Replace(":", "").Replace(" ", ""));
-                                // In this branch the memo and the balance are both read from
-                                // column 4.
                                 tmpFileMemo = dr[4].ToString();
                                 ial_memo.Add(tmpFileMemo);
-                                // Two entries go into ial_bankBy per row here as well, so its
-                                // count no longer matches the other lists.
                                 ial_bankBy.Add(dr[1].ToString());
-                                ial_bankBy.Add(" ");
 
                                 tmpInt = 0;
                                 try
@@ -1082,7 +1074,7 @@ namespace BankStatementImport
                                 tmpInt = 0;
                                 try
                                 {
-                                    tmpString = dr[4].ToString().Replace(",", "");
+                                    tmpString = dr[5].ToString().Replace(",", "");
                                     tmpString = tmpString.Replace(" ", "");
                                     tmpString = tmpString.Replace("원", "");
 

@@ -18,18 +18,9 @@ using Xunit;
 
 static class Samples
 {
-	public static readonly string Dir = Path.Combine(Path.GetTempPath(), "bank-samples-" + Process.GetCurrentProcess().Id);
+	public static readonly string Dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "samples");
 
-	static Samples()
-	{
-		// The importer opens some statements "with their application" through the shell first (xdg-open here):
-		// a do-nothing opener stands in for the desktop.
-		Directory.CreateDirectory(Dir);
-		string opener = Path.Combine(Dir, "xdg-open");
-		File.WriteAllText(opener, "#!/bin/sh\nexit 0\n");
-		Process.Start("chmod", "+x " + opener).WaitForExit();
-		Environment.SetEnvironmentVariable("PATH", Dir + ":" + Environment.GetEnvironmentVariable("PATH"));
-	}
+	static Samples() { Directory.CreateDirectory(Dir); }
 
 	// rows: cells separated by '|'
 	public static string Xls(string name, params string[] rows) { return Book(new HSSFWorkbook(), name, rows); }
@@ -66,6 +57,10 @@ static class Samples
 	// Runs the importer on a fresh instance; message boxes are closed (their texts collected in boxes).
 	public static ArrayList Import(string bank, string file, List<string> boxes = null, BankStatementImporter importer = null)
 	{
+		// Some banks' imports first open the statement "with its application" (Process.Start with the shell). Mono 6.8
+		// throws for a document there (its desktop-opener fallback never starts), but starts a file marked executable
+		// directly (here that start just fails in the child): the mark stands in for a desktop that knows the file.
+		if (File.Exists(file)) Process.Start("chmod", "+x \"" + file + "\"").WaitForExit();
 		importer = importer ?? new BankStatementImporter();
 		boxes = boxes ?? new List<string>();
 		bool done = false;

@@ -443,11 +443,6 @@ namespace nordelor {
             return as_ret;
         }
 
-        private static string EncodeFormValue(string value) {
-            if (value == null) { return ""; }
-            return value.Replace("%", "%25").Replace("&", "%26").Replace("=", "%3D").Replace("+", "%2B");
-        }
-
         private void dw_userPaid_RowFocusChanged(object sender, Sybase.DataWindow.RowFocusChangedEventArgs e) {
             if (ib_retreive == true) { return; };
 

@@ -784,7 +784,7 @@ namespace nordelor
 		{
 			// The list is reloaded first, and then rows not matching the chosen status are
 			// removed. Index 0 keeps the full reload.
-			buttonCheckCode_Click(this, null);
+			LoadUserAndPayList2();
 
 			if ( comboBoxNowStatus2.SelectedIndex == 0 )
 				return;

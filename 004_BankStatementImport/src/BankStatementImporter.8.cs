@@ -1408,7 +1408,7 @@ namespace BankStatementImport
 			int li_count = 0;
 			//현재잔액 형식의 알림장인지 나타내는 변수
 			bool lb_read;
-			lb_read = true;
+			lb_read = false;
 			
 			//각각의 데이터 테이블에서 가지고 있는 DataRow들 void
 			try

@@ -43,6 +43,7 @@ namespace Sybase.DataWindow
                     EditChanged(this, new EditChangedEventArgs { ColumnName = editCol.Name });
             };
             box.KeyDown += BoxKeyDown;
+            box.Leave += (s, e) => AcceptText();
             combo.Visible = false;
             combo.DropDownStyle = ComboBoxStyle.DropDownList;
             combo.SelectedIndexChanged += (s, e) => { if (!settingEditor) AcceptText(); };
@@ -116,7 +117,7 @@ namespace Sybase.DataWindow
         public int DeleteRow(int row)
         {
             if (row == 0) row = curRow;
-            CheckRow(row);
+            if (row < 1 || row > rows.Count) return -1;
             if (editRow >= row) HideEditor();
             rows.RemoveAt(row - 1);
             if (curRow > row || curRow > rows.Count) curRow--;
@@ -349,7 +350,8 @@ namespace Sybase.DataWindow
         public int SelectRow(int row, bool select)
         {
             if (row == 0) foreach (Row r in rows) r.Sel = select;
-            else { CheckRow(row); rows[row - 1].Sel = select; }
+            else if (row > rows.Count || row < 0) return -1;
+            else rows[row - 1].Sel = select;
             Changed();
             return 1;
         }

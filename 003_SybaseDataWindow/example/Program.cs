@@ -1,7 +1,7 @@
 // Plays the grid's database engine (the host of the database blocks): connects an AseBlock and
 // an OraBlock to the stand-in databases (SQLite files ase.db / ora.db in the folder given, default
 // the current one), runs SQL with binds, a retrieve, a blob write and read, the schema fetches, a
-// procedure and an RPC call (ASE), an error, and disconnects, printing what comes back.
+// procedure and an RPC call, an error, and disconnects, printing what comes back.
 using System;
 using System.Data;
 using System.IO;
@@ -24,8 +24,6 @@ namespace DbExtExample
 		// SQL with binds given as (PB type, value) pairs: the rows of a query, else the count of rows changed.
 		public static object[] Execute(DbBlock blk, string sql, CmdType type, params object[] parms)
 		{
-			for (int i = 0; i < parms.Length; i += 2)
-				parms[i] = (int) (PBADOTYPE) parms[i];
 			blk.ExecuteWithParms(sql, parms, type, out int n, out object[] datas);
 			return type == CmdType.Query ? datas : new object[] { n };
 		}
@@ -85,6 +83,10 @@ namespace DbExtExample
 
 			AseBlock ase = Engine.Connect(new AseBlock(), "Data Source=" + Path.Combine(folder, "ase.db") + ";UID=sa");
 			Print("ASE connect", ase, new object[] { ase.mb_user, ase.mb_version });
+			AseBlock shared = new AseBlock();
+			shared.GetConnect(new object[] { Sharing.Share(ase.mb_iCnn), 30, 10 }, out Dbms dbms, out DBVersion ver, out string user);
+			shared.Disconnect();
+			Print("ASE shared connect, disconnect", shared, new object[] { user, ver, ase.mb_iCnn.State });
 			AseBlock cmd = new AseBlock(1, ase);
 			Print("create table", cmd, Engine.Execute(cmd, "create table emp (id int, name varchar(20), salary numeric(10,2), photo image)", CmdType.SQL));
 			Print("insert", cmd, Engine.Execute(cmd, "insert into emp values (@Parm1, @Parm2, @Parm3, null)", CmdType.SQL,
@@ -129,8 +131,17 @@ namespace DbExtExample
 			ocmd.ReadBlob("SELECT NOTE FROM EMP WHERE ID = 1", out blob);
 			Print("clob written " + n + ", read", ocmd, Encoding.Unicode.GetString((byte[]) blob));
 			Print("columns", ocmd, Engine.Schema(ocmd, DbSchema.SysColumn, string.Format(ocmd.mb_cmdColumns, ora.mb_user, "EMP")));
-			ocmd.ExecuteProcedure("RAISE_PAY", new object[] { "ID", 0, "1" }, 1, out parmInfo, out fields, out rows);
-			Print("procedure", ocmd, rows);
+			Engine.Execute(ocmd, "CREATE PROCEDURE RAISE_PAY (P_ID IN NUMBER, P_PCT IN NUMBER, P_NEWSAL OUT NUMBER) AS " +
+				"UPDATE EMP SET SALARY = SALARY * (100 + :P_PCT) / 100 WHERE ID = :P_ID; " +
+				":P_NEWSAL := (SELECT SALARY FROM EMP WHERE ID = :P_ID); SELECT ID, NAME, SALARY FROM EMP WHERE ID = :P_ID", CmdType.CommandText);
+			ocmd.ExecuteProcedure("RAISE_PAY", new object[] { "P_ID", 0, "1", "P_PCT", 0, "10", "P_NEWSAL", 1, null }, 1, out parmInfo, out fields, out rows);
+			Print("procedure rows", ocmd, rows);
+			ocmd.FetchSPParmValue(new int[] { (int) parmInfo[0] }, out values);
+			Print("procedure output", ocmd, values);
+			ocmd.RpcExecute("RAISE_PAY", new object[] { 0, (int) PBADOTYPE.LONG, "1", 0, (int) PBADOTYPE.LONG, "10", 1, (int) PBADOTYPE.DECIMAL, null },
+				out values, out n);
+			Print("rpc output", ocmd, values);
+			Print("error", ocmd, Engine.Execute(ocmd, "SELECT * FROM NOSUCH", CmdType.Query));
 			ora.Disconnect();
 			Print("Oracle disconnect", ora, ora.mb_iCnn.State);
 			return 0;

@@ -6,7 +6,11 @@
 //   SELECT USER FROM DUAL         -> the User Id of the connection string
 //   SELECT col FROM t ... FOR UPDATE -> runs without FOR UPDATE; a LOB fetched "for update" is
 //                                    written back to t.col (same WHERE) when it is closed.
-// Stored procedures: this stand-in database has none (DeriveParameters reports the name unknown).
+//   CREATE [OR REPLACE] PROCEDURE|FUNCTION NAME (P [IN|OUT|IN OUT] TYPE, ...) [RETURN TYPE] AS|IS STMT; ...
+//                                 -> kept in table sysprocedures; on a call each statement runs in
+//                                    SQLite with the parameters bound as :P, except ":P := expr"
+//                                    (assigns), "PRINT expr" (an info message) and "RETURN expr"
+//                                    (the function result).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -71,6 +75,12 @@ namespace Oracle.DataAccess.Client
 		protected override DbTransaction BeginDbTransaction(IsolationLevel level) => new OracleTransaction(this, level);
 		internal override Exception Error(string message, int number) => new OracleException(message, number);
 		internal string User => (Key("User Id") ?? "SYSTEM").ToUpper();
+		internal override void Info(string message)
+		{
+			OracleInfoMessageEventArgs args = new OracleInfoMessageEventArgs();
+			args.Errors.Add(new OracleError { Source = "SQLite", Message = message });
+			InfoMessage?.Invoke(this, args);
+		}
 	}
 
 	public class OracleParameter : StandIn.Param, ICloneable
@@ -109,9 +119,21 @@ namespace Oracle.DataAccess.Client
 
 	public static class OracleCommandBuilder
 	{
+		// The parameters as the procedure declares them; a function's result comes first.
 		public static void DeriveParameters(OracleCommand command)
 		{
-			throw new OracleException("No stored procedure " + command.CommandText + " in this database.", 6564);
+			Match m = OracleCommand.procHeader.Match(((OracleConnection) command.Connection).Procedure(command.CommandText, null));
+			if (!m.Success)
+				throw new OracleException("No stored procedure " + command.CommandText + " in this database.", 6564);
+			command.Parameters.Clear();
+			if (m.Groups[3].Success)
+				command.Parameters.Add("RETURN_VALUE", OracleCommand.TypeOf(m.Groups[3].Value)).Direction = ParameterDirection.ReturnValue;
+			foreach (Match p in Regex.Matches(m.Groups[2].Value, @"(\w+)\s+(IN\s+OUT\s+|IN\s+|OUT\s+)?(\w+)", RegexOptions.IgnoreCase))
+			{
+				string mode = Regex.Replace(p.Groups[2].Value.ToUpper(), @"\s+", "");
+				command.Parameters.Add(p.Groups[1].Value.ToUpper(), OracleCommand.TypeOf(p.Groups[3].Value)).Direction =
+					mode == "OUT" ? ParameterDirection.Output : mode == "INOUT" ? ParameterDirection.InputOutput : ParameterDirection.Input;
+			}
 		}
 	}
 
@@ -169,19 +191,41 @@ namespace Oracle.DataAccess.Client
 		{
 			if (name.ToUpper() == "NUMBER")
 				return OracleDbType.Decimal;
-			return Enum.TryParse(name, true, out OracleDbType t) && !Regex.IsMatch(name, @"^\d") ? t : OracleDbType.Varchar2;
+			return Enum.TryParse(name, true, out OracleDbType t) ? t : OracleDbType.Varchar2;
 		}
 
 		const RegexOptions I = RegexOptions.IgnoreCase | RegexOptions.Singleline;
+		internal static readonly Regex procHeader = new Regex(@"^\s*CREATE\s+(?:OR\s+REPLACE\s+)?(?:PROCEDURE|FUNCTION)\s+(?:\w+\.)?(\w+)\s*" +
+			@"(?:\((.*?)\))?\s*(?:RETURN\s+(\w+)\s+)?(?:AS|IS)\s+(.*)$", I);
+
 		protected override List<DataTable> Execute(out int affected)
 		{
 			OracleConnection cnn = (OracleConnection) Connection;
-			if (CommandType == CommandType.StoredProcedure)
-				OracleCommandBuilder.DeriveParameters(this);
 			Dictionary<string, object> binds = Binds(":");
 			foreach (string key in new List<string>(binds.Keys))
 				if (binds[key] is OracleLob lob)
 					binds[key] = lob.Content;
+			Match m = procHeader.Match(CommandText);
+			if (m.Success)
+			{
+				cnn.Procedure(m.Groups[1].Value.ToUpper(), CommandText);
+				affected = 0;
+				return new List<DataTable>();
+			}
+			if (CommandType == CommandType.StoredProcedure)
+			{
+				OracleCommand declared = new OracleCommand(CommandText, cnn);
+				OracleCommandBuilder.DeriveParameters(declared);
+				foreach (OracleParameter p in declared.Parameters)
+					if (!binds.ContainsKey(":" + p.ParameterName))
+						binds[":" + p.ParameterName] = null;
+				List<DataTable> sets = cnn.RunBody(procHeader.Match(cnn.Procedure(CommandText, null)).Groups[4].Value, binds,
+					new Regex(@"^\s*(:\w+)\s*:=\s*(.*)$", I), out object result, out affected);
+				foreach (OracleParameter p in Parameters)
+					if (p.Direction != ParameterDirection.Input)
+						p.Value = p.Direction == ParameterDirection.ReturnValue ? result : binds[":" + p.ParameterName] ?? DBNull.Value;
+				return sets;
+			}
 			translated = Regex.Replace(CommandText, @"\s+FOR\s+UPDATE\s*$", "", I);
 			translated = Regex.Replace(translated, @"\bSYS\.", "", I);
 			translated = Regex.Replace(translated, @"\bUSER\s+FROM\s+DUAL\b", "'" + cnn.User.Replace("'", "''") + "'", I);

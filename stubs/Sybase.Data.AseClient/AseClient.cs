@@ -72,7 +72,7 @@ namespace Sybase.Data.AseClient
 		protected override DbTransaction BeginDbTransaction(IsolationLevel level) => new AseTransaction(this, level);
 		internal override Exception Error(string message, int number) => new AseException(message, number);
 		internal string User => Key("UID") ?? Key("User ID") ?? "dbo";
-		internal void Info(string message)
+		internal override void Info(string message)
 		{
 			AseInfoMessageEventArgs args = new AseInfoMessageEventArgs();
 			args.Errors.Add(new AseError { Message = message, SqlState = "" });
@@ -128,13 +128,13 @@ namespace Sybase.Data.AseClient
 			name = name.ToLower();
 			if (name == "int") return AseDbType.Integer;
 			if (name == "float") return AseDbType.Double;
-			return Enum.TryParse(name, true, out AseDbType t) && !Regex.IsMatch(name, @"^\d") ? t : AseDbType.VarChar;
+			return Enum.TryParse(name, true, out AseDbType t) ? t : AseDbType.VarChar;
 		}
 
 		const RegexOptions I = RegexOptions.IgnoreCase | RegexOptions.Singleline;
 		static readonly Regex procHeader = new Regex(@"^\s*create\s+proc(?:edure)?\s+(?:\w+\.)?(\w+)(.*?)\s+as\s+(.*)$", I);
+		static readonly Regex assign = new Regex(@"^\s*select\s+(@\w+)\s*=\s*(.*)$", I);
 		static readonly Regex procParm = new Regex(@"(@\w+)\s+(\w+(?:\s*\([^)]*\))?)(\s+out(?:put)?\b)?", I);
-		static readonly string procTable = "create table if not exists sysprocedures (name varchar(255) primary key, text text)";
 
 		protected override List<DataTable> Execute(out int affected)
 		{
@@ -151,9 +151,9 @@ namespace Sybase.Data.AseClient
 			m = procHeader.Match(CommandText);
 			if (m.Success)
 			{
-				cnn.Run(procTable, binds, out affected);
-				return cnn.Run("insert or replace into sysprocedures values (@name, @text)",
-					new Dictionary<string, object> { { "@name", m.Groups[1].Value }, { "@text", CommandText } }, out affected);
+				cnn.Procedure(m.Groups[1].Value, CommandText);
+				affected = 0;
+				return new List<DataTable>();
 			}
 			string sql = CommandText.Replace("@@version", "('SQLite stand-in/15.0.0/' || sqlite_version())")
 				.Replace("user_name()", "'" + cnn.User.Replace("'", "''") + "'");
@@ -181,9 +181,7 @@ namespace Sybase.Data.AseClient
 				"sql_data_type", "sql_datetime_sub", "char_octet_length", "ordinal_position", "is_nullable", "c19", "c20", "mode" })
 				t.Columns.Add(c, typeof(object));
 			string procName = name.Split(';')[0];
-			cnn.Run(procTable, new Dictionary<string, object>(), out int k);
-			Match m = procHeader.Match(Convert.ToString(cnn.Scalar("select text from sysprocedures where name = @name",
-				new Dictionary<string, object> { { "@name", procName } })));
+			Match m = procHeader.Match(cnn.Procedure(procName, null));
 			if (!ownerOk || !m.Success)
 				return new List<DataTable> { t };
 			// the return status first, then the parameters in declared order
@@ -202,10 +200,7 @@ namespace Sybase.Data.AseClient
 
 		List<DataTable> RunProcedure(AseConnection cnn, out int affected)
 		{
-			affected = 0;
-			cnn.Run(procTable, new Dictionary<string, object>(), out int n);
-			Match m = procHeader.Match(Convert.ToString(cnn.Scalar("select text from sysprocedures where name = @name",
-				new Dictionary<string, object> { { "@name", CommandText.Split(';')[0] } })));
+			Match m = procHeader.Match(cnn.Procedure(CommandText.Split(';')[0], null));
 			if (!m.Success)
 				throw new AseException("Stored procedure '" + CommandText + "' not found.", 2812);
 			Dictionary<string, object> binds = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
@@ -214,26 +209,7 @@ namespace Sybase.Data.AseClient
 			foreach (AseParameter p in Parameters)
 				if (binds.ContainsKey(p.ParameterName))
 					binds[p.ParameterName] = p.Value is DBNull ? null : p.Value;
-			List<DataTable> sets = new List<DataTable>();
-			object status = 0;
-			foreach (string statement in m.Groups[3].Value.Split(';'))
-			{
-				Match s = Regex.Match(statement, @"^\s*(?:select\s+(@\w+)\s*=|(print|return)\s)\s*(.*)$", I);
-				if (!s.Success && statement.Trim().Length > 0)
-				{
-					sets.AddRange(cnn.Run(statement, binds, out n));
-					affected += Math.Max(n, 0);
-				}
-				else if (s.Success && s.Groups[1].Success)
-					binds[s.Groups[1].Value] = cnn.Scalar("select " + s.Groups[3].Value, binds);
-				else if (s.Success && s.Groups[2].Value.ToLower() == "print")
-					cnn.Info(Convert.ToString(cnn.Scalar("select " + s.Groups[3].Value, binds)));
-				else if (s.Success)
-				{
-					status = cnn.Scalar("select " + s.Groups[3].Value, binds);
-					break;
-				}
-			}
+			List<DataTable> sets = cnn.RunBody(m.Groups[3].Value, binds, assign, out object status, out affected);
 			foreach (AseParameter p in Parameters)
 				if (p.Direction == ParameterDirection.ReturnValue)
 					p.Value = status;

@@ -87,6 +87,46 @@ namespace StandIn
 			List<DataTable> sets = Run(sql, binds, out int n);
 			return sets.Count > 0 && sets[0].Rows.Count > 0 ? sets[0].Rows[0][0] : null;
 		}
+
+		// Stored procedures of the stand-in: the text given to "create procedure" is kept in table
+		// sysprocedures. A call runs the body's ';'-separated statements in SQLite with the
+		// parameters bound, except an assignment (assign: group 1 the parameter, group 2 the
+		// expression), "print expr" (an info message) and "return expr" (the return value).
+		internal string Procedure(string name, string text)
+		{
+			Dictionary<string, object> binds = new Dictionary<string, object> { { "@name", name }, { "@text", text } };
+			Run("create table if not exists sysprocedures (name varchar(255) primary key, text text)", binds, out int n);
+			if (text != null)
+				Run("insert or replace into sysprocedures values (@name, @text)", binds, out n);
+			return Convert.ToString(Scalar("select text from sysprocedures where name = @name collate nocase", binds));
+		}
+
+		internal List<DataTable> RunBody(string body, Dictionary<string, object> binds, Regex assign, out object status, out int affected)
+		{
+			List<DataTable> sets = new List<DataTable>();
+			status = 0;
+			affected = 0;
+			foreach (string statement in body.Split(';'))
+			{
+				Match a = assign.Match(statement), s = Regex.Match(statement, @"^\s*(print|return)\s+(.*)$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+				if (a.Success)
+					binds[a.Groups[1].Value] = Scalar("select " + a.Groups[2].Value, binds);
+				else if (s.Success && s.Groups[1].Value.ToLower() == "print")
+					Info(Convert.ToString(Scalar("select " + s.Groups[2].Value, binds)));
+				else if (s.Success)
+				{
+					status = Scalar("select " + s.Groups[2].Value, binds);
+					break;
+				}
+				else if (statement.Trim().Length > 0)
+				{
+					sets.AddRange(Run(statement, binds, out int n));
+					affected += Math.Max(n, 0);
+				}
+			}
+			return sets;
+		}
+		internal virtual void Info(string message) { }
 	}
 
 	public abstract class Command : DbCommand

@@ -6,6 +6,7 @@ using System.IO;
 using System.Text;
 using System.Threading;
 using DbExtExample;
+using Sybase.DataWindow.Db;
 using Sybase.DataWindow.Db.Data;
 using Sybase.DataWindow.DbExt;
 using Xunit;
@@ -62,6 +63,10 @@ public class DbExtTests : IDisposable
 		Assert.Equal(new object[] { "sa", DBVersion.BESTOP_ASE_1252, DbReturn.NONE }, new object[] { ase.mb_user, ase.mb_version, ase.mb_return });
 		Assert.Equal(new object[] { "SCOTT", DBVersion.OraClient_ODP_10G }, new object[] { ora.mb_user, ora.mb_version });
 		Assert.Contains("ALL_TABLES", ora.mb_cmdTables);
+		AseBlock shared = new AseBlock();
+		shared.GetConnect(new object[] { Sharing.Share(ase.mb_iCnn), 30, 10 }, out Dbms dbms, out DBVersion ver, out string user);
+		shared.Disconnect();
+		Assert.Equal(new object[] { "sa", DBVersion.BESTOP_ASE_1252, ConnectionState.Open }, new object[] { user, ver, ase.mb_iCnn.State });
 		ase.Disconnect();
 		ora.Disconnect();
 		Assert.Equal(ConnectionState.Closed, ase.mb_iCnn.State);
@@ -130,6 +135,21 @@ public class DbExtTests : IDisposable
 		cmd.RpcExecute("raise_pay", new object[] { 0, (int) PBADOTYPE.LONG, "1", 0, (int) PBADOTYPE.LONG, "100", 1, (int) PBADOTYPE.DOUBLE, null },
 			out values, out int n);
 		Assert.Equal("[220] 1", Engine.Show(values) + " " + n);
+
+		OraBlock ocmd = OraEmp();
+		Engine.Execute(ocmd, "UPDATE EMP SET SALARY = 100", CmdType.CommandText);
+		Engine.Execute(ocmd, "CREATE FUNCTION RAISE_PAY (P_ID IN NUMBER, P_PCT IN NUMBER, P_NEWSAL OUT NUMBER) RETURN NUMBER AS " +
+			"UPDATE EMP SET SALARY = SALARY * (100 + :P_PCT) / 100 WHERE ID = :P_ID; :P_NEWSAL := (SELECT SALARY FROM EMP WHERE ID = :P_ID); " +
+			"SELECT NAME FROM EMP WHERE ID = :P_ID; PRINT 'raised'; RETURN 7", CmdType.CommandText);
+		ocmd.ExecuteProcedure("RAISE_PAY", new object[] { null, 2, null, "P_ID", 0, "1", "P_PCT", 0, "10", "P_NEWSAL", 1, null }, 1,
+			out parmInfo, out fields, out rows);
+		ocmd.FetchSPParmValue(new int[] { (int) parmInfo[0], (int) parmInfo[2] }, out values);
+		Assert.Equal("[[Park]] [7, 110]", Engine.Show(rows) + " " + Engine.Show(values));
+		Assert.Equal(DbReturn.DbWarning, ocmd.mb_return);
+		Assert.Contains("raised", ocmd.mb_warningMessage);
+		ocmd.RpcExecute("RAISE_PAY", new object[] { 2, (int) PBADOTYPE.LONG, null, 0, (int) PBADOTYPE.LONG, "1", 0, (int) PBADOTYPE.LONG, "100",
+			1, (int) PBADOTYPE.DECIMAL, null }, out values, out n);
+		Assert.Equal("[7, 220] 1", Engine.Show(values) + " " + n);
 	}
 
 	[Fact]

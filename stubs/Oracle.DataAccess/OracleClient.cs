@@ -27,7 +27,7 @@ namespace Oracle.DataAccess.Client
 		Varchar2, XmlType
 	}
 	public enum OracleCollectionType { None, PLSQLAssociativeArray }
-	public enum OracleParameterStatus { Success, NullFetched, NullInsert, Truncation }
+	public enum OracleParameterStatus { Success }
 
 	public class OracleError
 	{
@@ -174,7 +174,6 @@ namespace Oracle.DataAccess.Client
 
 	public class OracleCommand : StandIn.Command
 	{
-		public OracleCommand() { }
 		public OracleCommand(string text, OracleConnection cnn) { CommandText = text; Connection = cnn; }
 		public new OracleParameterCollection Parameters { get; } = new OracleParameterCollection();
 		protected override DbParameterCollection DbParameterCollection => Parameters;

@@ -112,7 +112,6 @@ namespace Sybase.Data.AseClient
 
 	public class AseCommand : StandIn.Command
 	{
-		public AseCommand() { }
 		public AseCommand(string text, AseConnection cnn) { CommandText = text; Connection = cnn; }
 		public AseCommand(string text, AseConnection cnn, AseTransaction trans) : this(text, cnn) { Transaction = trans; }
 		public new AseParameterCollection Parameters { get; } = new AseParameterCollection();

@@ -208,7 +208,7 @@ namespace StandIn
 	// Reads the tables of Connection.Run; the schema table is laid out as each provider's is.
 	public abstract class TableReader : DbDataReader
 	{
-		protected readonly DataTable[] sets;
+		readonly DataTable[] sets;
 		int current, row = -1;
 		bool closed;
 		protected TableReader(List<DataTable> sets) { this.sets = sets.Count > 0 ? sets.ToArray() : new[] { new DataTable() }; }

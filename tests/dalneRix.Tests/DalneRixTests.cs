@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -61,7 +62,7 @@ namespace dalneRix.Tests
 			{
 				var error = p.StandardError.ReadToEndAsync();
 				var output = p.StandardOutput.ReadToEndAsync();
-				if (!p.WaitForExit(90000)) { p.Kill(); p.WaitForExit(); }
+				if (!p.WaitForExit(60000)) { p.Kill(); p.WaitForExit(); }
 				Assert.True(p.ExitCode == 0, file + " " + args + ": " + output.Result + error.Result);
 				return output.Result;
 			}
@@ -89,6 +90,86 @@ namespace dalneRix.Tests
 		public void ShowsTheUpdateNoticeFromTheServer()
 		{
 			Assert.Contains("notice: " + Notice.Replace("\r\n", "/") + "\n", Run("notice"));
+		}
+
+		[Fact]
+		public void DownloadsTheFilesNewerThanUpdateFileTableWithProgress()
+		{
+			File.WriteAllText(Path.Combine(files, "same.txt"), "installed already");
+			File.SetLastWriteTimeUtc(Path.Combine(files, "same.txt"), new DateTime(2020, 1, 1));
+			Sql("insert into updateFileTable values ('same.txt', '20200101000000')");
+
+			string output = Run("update");
+			Assert.Contains("labelFile: 업데이트 파일 : nordelor.exe\n", output);
+			Assert.Contains("labelPercent: 100 %\n", output);
+			Assert.Equal(1, output.Split('\n').Count(l => l == "labelTotalPercent: 100 %"));
+			Assert.DoesNotContain("same.txt", output);
+			Assert.Equal(File.ReadAllBytes(Path.Combine(files, "nordelor.exe")), File.ReadAllBytes(Path.Combine(app, "updateFile", "nordelor.exe")));
+			Assert.False(File.Exists(Path.Combine(app, "updateFile", "same.txt")));
+		}
+
+		[Fact]
+		public void InstallsRecordsReportsAndStartsNordelor()
+		{
+			string output = Run("start");
+			Assert.Contains("ok shown", output);
+			Assert.Equal(File.ReadAllBytes(Path.Combine(files, "nordelor.exe")), File.ReadAllBytes(Path.Combine(app, "nordelor.exe")));
+			Assert.Empty(Directory.GetFiles(Path.Combine(app, "BackUp")));
+			Assert.Equal(Version(Path.Combine(files, "nordelor.exe")), Sql("select fileVersion from updateFileTable where fileName = 'nordelor.exe'"));
+			Assert.Single(File.ReadAllLines(Path.Combine(work, "data", "nordelor", "NordeLorVersion.log")));
+			WaitFor(Path.Combine(app, "nordelor.exe.started"));
+		}
+
+		[Fact]
+		public void ReloadAndManualUpdateButtons()
+		{
+			Run("reload");
+			WaitFor(Path.Combine(app, "dalneRix.exe.started"));
+
+			// 브라우저 대신 받은 인자를 적어 두는 iexplore
+			string browser = Path.Combine(work, "iexplore");
+			File.WriteAllText(browser, "#!/bin/sh\necho \"$@\" > \"" + browser + ".args\"\n");
+			Exec("chmod", "+x \"" + browser + "\"");
+			Run("manual", work);
+			WaitFor(browser + ".args");
+			Assert.Equal("http://www.update-server.example/nordelor/updateFile/ManualUpdate.exe", File.ReadAllText(browser + ".args").Trim());
+		}
+
+		[Fact]
+		public void RefusesWhileNordelorIsInUse()
+		{
+			string output = Run("busy");
+			Assert.Contains("box: 알림 | 누리온 요양시설 장부가 현재 실행중입니다.", output);
+			Assert.Equal("old", File.ReadAllText(Path.Combine(app, "nordelor.exe")));
+			Assert.Empty(Directory.GetFiles(Path.Combine(app, "BackUp")));
+			Assert.False(Directory.Exists(Path.Combine(app, "updateFile")));
+		}
+
+		[Fact]
+		public void UnreachableServerWarnsAndCloses()
+		{
+			server.Kill();
+			server.WaitForExit();
+			string output = Run("update");
+			Assert.Contains("box: 알림 | 누리온 요양시설 장부 서버 접속에 문제가 있습니다.", output);
+			Assert.False(Directory.Exists(Path.Combine(app, "updateFile")));
+		}
+
+		[Fact]
+		public void PathGuardSkipsNamesOutsideTheProgramFolder()
+		{
+			Exec("cp", "\"" + Path.Combine(files, "nordelor.exe") + "\" \"" + files + "/..\\evil.exe\"");
+			string output = Run("update");
+			Assert.Contains("labelFile: 업데이트 파일 : nordelor.exe\n", output);
+			Assert.DoesNotContain("evil", output);
+			Assert.DoesNotContain(Directory.GetFiles(work, "*evil*", SearchOption.AllDirectories), f => !f.StartsWith(files));
+		}
+
+		static void WaitFor(string file)
+		{
+			for (int i = 0; i < 100 && !File.Exists(file); i++)
+				Thread.Sleep(100);
+			Assert.True(File.Exists(file), file);
 		}
 	}
 }

@@ -14,7 +14,7 @@ namespace Microsoft.Office.Interop.Excel
 	public enum XlPlatform { xlMacintosh = 1, xlWindows = 2, xlMSDOS = 3 }
 	public enum XlTextParsingType { xlDelimited = 1, xlFixedWidth = 2 }
 	public enum XlTextQualifier { xlTextQualifierDoubleQuote = 1, xlTextQualifierNone = -4142, xlTextQualifierSingleQuote = 2 }
-	public enum XlFileFormat { xlExcel9795 = 43, xlWorkbookNormal = -4143 }
+	public enum XlFileFormat { xlExcel9795 = 43, xlWorkbookNormal = -4143, xlOpenXMLWorkbook = 51 }
 	public enum XlSaveAsAccessMode { xlExclusive = 3, xlNoChange = 1, xlShared = 2 }
 
 	public class Application
@@ -32,11 +32,21 @@ namespace Microsoft.Office.Interop.Excel
 		readonly Application app;
 		internal Workbooks(Application application) { app = application; }
 
-		public Workbook Open(string Filename, object UpdateLinks, object ReadOnly, object Format, object Password, object WriteResPassword,
-			object IgnoreReadOnlyRecommended, object Origin, object Delimiter, object Editable, object Notify, object Converter,
-			object AddToMru, object Local, object CorruptLoad)
+		// A workbook, or a comma-separated text file (.csv) as Excel opens it.
+		public Workbook Open(string Filename, object UpdateLinks = null, object ReadOnly = null, object Format = null, object Password = null, object WriteResPassword = null,
+			object IgnoreReadOnlyRecommended = null, object Origin = null, object Delimiter = null, object Editable = null, object Notify = null, object Converter = null,
+			object AddToMru = null, object Local = null, object CorruptLoad = null)
 		{
-			using (var fs = File.OpenRead(Filename)) return app.ActiveWorkbook = new Workbook(WorkbookFactory.Create(fs));
+			try
+			{
+				using (var fs = File.OpenRead(Filename)) return app.ActiveWorkbook = new Workbook(WorkbookFactory.Create(fs));
+			}
+			catch (Exception)
+			{
+				OpenText(Filename, XlPlatform.xlWindows, 1, XlTextParsingType.xlDelimited, XlTextQualifier.xlTextQualifierDoubleQuote,
+					false, false, false, true, false, false, null, null, null, null, null, null, null);
+				return app.ActiveWorkbook;
+			}
 		}
 
 		// Delimited text (Origin xlWindows: the system's code page) or, when the file is a saved web page, its tables' rows.
@@ -67,10 +77,15 @@ namespace Microsoft.Office.Interop.Excel
 		}
 	}
 
-	public class Workbook
+	public class Workbook : _Workbook
+	{
+		internal Workbook(IWorkbook book) : base(book) { }
+	}
+
+	public class _Workbook
 	{
 		internal readonly IWorkbook Book;
-		internal Workbook(IWorkbook book) { Book = book; }
+		internal _Workbook(IWorkbook book) { Book = book; }
 
 		public Sheets Sheets { get { return new Sheets(this); } }
 
@@ -78,16 +93,32 @@ namespace Microsoft.Office.Interop.Excel
 			object CreateBackup, XlSaveAsAccessMode AccessMode, object ConflictResolution, object AddToMru, object TextCodepage,
 			object TextVisualLayout, object Local)
 		{
-			using (var fs = File.Create(Filename.ToString())) Book.Write(fs);
+			IWorkbook book = Book;
+			if (XlFileFormat.xlOpenXMLWorkbook.Equals(FileFormat) && Book is HSSFWorkbook)
+			{
+				// .xlsx: the same cells in an Office Open XML workbook
+				book = new NPOI.XSSF.UserModel.XSSFWorkbook();
+				for (int i = 0; i < Book.NumberOfSheets; i++)
+				{
+					ISheet from = Book.GetSheetAt(i), to = book.CreateSheet(from.SheetName);
+					foreach (IRow r in from)
+						foreach (ICell c in r)
+						{
+							ICell n = (to.GetRow(r.RowNum) ?? to.CreateRow(r.RowNum)).CreateCell(c.ColumnIndex);
+							if (c.CellType == CellType.Numeric) n.SetCellValue(c.NumericCellValue); else n.SetCellValue(c.ToString());
+						}
+				}
+			}
+			using (var fs = File.Create(Filename.ToString())) book.Write(fs);
 		}
 
-		public void Close(object SaveChanges, object Filename, object RouteWorkbook) { }
+		public void Close(object SaveChanges = null, object Filename = null, object RouteWorkbook = null) { }
 	}
 
 	public class Sheets
 	{
-		readonly Workbook book;
-		internal Sheets(Workbook workbook) { book = workbook; }
+		readonly _Workbook book;
+		internal Sheets(_Workbook workbook) { book = workbook; }
 		public object this[object index] { get { return new _Worksheet(book.Book.GetSheetAt(Convert.ToInt32(index) - 1)); } }
 	}
 

@@ -1,0 +1,174 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Mono.Data.Sqlite;
+using nordelor;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace nordelor.Tests
+{
+    // The services stand-in on a free port with a data folder of its own, and nordelor's settings pointing at both.
+    public class Services : IDisposable
+    {
+        public readonly string Data = Path.Combine(Path.GetTempPath(), "nordelor" + Guid.NewGuid().ToString("N"));
+        readonly Process server;
+
+        public Services()
+        {
+            string bin = AppDomain.CurrentDomain.BaseDirectory;
+            Directory.CreateDirectory(Data);
+            Sql("nordelor_base", File.ReadAllText(Path.Combine(bin, "sql", "nordelor_base.sql")));
+
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            server = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(bin, "services.exe") + "\" " + port + " \"" + Data + "\"")
+                { UseShellExecute = false, RedirectStandardOutput = true });
+            server.OutputDataReceived += (s, e) => { };
+            server.BeginOutputReadLine();
+            string url = "http://127.0.0.1:" + port + "/";
+            for (int i = 0; ; i++)
+            {
+                // 첫 호출이 services.db 의 표도 만든다
+                try { new WebClient().UploadString(url + "www.login-service.example/NordeLor/loginChk.php", "userID="); break; }
+                catch (WebException) { if (i > 100) throw; Thread.Sleep(100); }
+            }
+
+            // nordelor.exe.config 의 두 설정을 이 프로세스의 설정에 넣는다 (Mono 의 설정 캐시에 직접)
+            string unused = ConfigurationManager.AppSettings["localService"];
+            object system = typeof(ConfigurationManager).GetProperty("ConfigurationSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var settings = ((Configuration)system.GetType().GetField("cfg", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(system)).AppSettings.Settings;
+            settings.Remove("localService");
+            settings.Add("localService", url);
+            settings.Remove("sqlServerDataFolder");
+            settings.Add("sqlServerDataFolder", Data);
+        }
+
+        public void Dispose()
+        {
+            server.Kill();
+            server.WaitForExit(5000);
+            Directory.Delete(Data, true);
+        }
+
+        public object Sql(string db, string sql, params object[] values)
+        {
+            using (var con = new SqliteConnection("Data Source=" + Path.Combine(Data, db + ".db") + ";Version=3"))
+            {
+                con.Open();
+                var cmd = new SqliteCommand(sql, con);
+                foreach (object v in values) cmd.Parameters.Add(new SqliteParameter { Value = v });
+                return cmd.ExecuteScalar();
+            }
+        }
+
+        // 시설: 로그인 서비스 명부와 nordelor_base.nordelor_users. paidUntil 이 null 이면 결제 기록 없음.
+        public void Facility(string id, string password, string code, string paidUntil)
+        {
+            Sql("services", "insert into FacilityTable (userID, rName, personInChargeCode, fee) values (?, ?, ?, '100,000')", id, id + " 요양원", code);
+            if (paidUntil != null) Sql("services", "insert into PaidTable (userID, paidUntil) values (?, ?)", id, paidUntil);
+            Sql("nordelor_base", "insert into nordelor_users (userID, userPW, registerTimestamp) values (?, ?, '2024-03-01 09:00:00')", id, password);
+        }
+
+        public static string Day(int days) { return DateTime.Now.AddDays(days).ToString("yyyyMMdd"); }
+    }
+
+    // Runs nordelor's Main on a UI thread. A timer on that thread closes every message box (keeping its text) and,
+    // when the top window is of the type the next step names, posts that step to it; once the steps are done it
+    // closes whatever window comes next.
+    public class Run
+    {
+        readonly Queue<KeyValuePair<Type, Action<Form>>> steps = new Queue<KeyValuePair<Type, Action<Form>>>();
+        readonly HashSet<Form> busy = new HashSet<Form>();
+        public readonly List<string> Messages = new List<string>();
+
+        public Run On<T>(Action<Form> step) where T : Form
+        {
+            steps.Enqueue(new KeyValuePair<Type, Action<Form>>(typeof(T), step));
+            return this;
+        }
+
+        public void Start()
+        {
+            string jet = Path.Combine(Application.StartupPath, "jalterex.dll");
+            if (!File.Exists(jet))
+                using (var con = new SqliteConnection("Data Source=" + jet + ";Version=3"))
+                {
+                    con.Open();
+                    new SqliteCommand(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sql", "jalterex.sql")), con).ExecuteNonQuery();
+                }
+            FormBase.dbCs = FormBase.userID = FormBase.userName = FormBase.managerID = FormBase.managerPassword = "";
+
+            Exception error = null;
+            var thread = new Thread(() =>
+            {
+                var timer = new System.Windows.Forms.Timer { Interval = 100 };
+                timer.Tick += (s, e) => Tick();
+                timer.Start();
+                try { typeof(FormBase).Assembly.EntryPoint.Invoke(null, null); }
+                catch (Exception err) { error = err; }
+                timer.Dispose();
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
+            thread.Start();
+            Assert.True(thread.Join(60000), "nordelor did not end; messages: " + string.Join(" | ", Messages));
+            if (error != null) throw error;
+            Assert.True(steps.Count == 0, steps.Count + " steps left; messages: " + string.Join(" | ", Messages));
+        }
+
+        void Tick()
+        {
+            List<Form> forms = Application.OpenForms.Cast<Form>().Where(f => f.Visible && !f.InvokeRequired).ToList();
+            foreach (Form box in forms.Where(f => f.GetType().FullName.EndsWith("MessageBoxForm")))
+            {
+                Messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                box.Close();
+                return;
+            }
+            Form top = forms.LastOrDefault();
+            if (top == null || busy.Contains(top) || (steps.Count > 0 && steps.Peek().Key != top.GetType()))
+                return;
+            // 단계를 다 마친 뒤 열리는 창(로그인 다음 창)은 닫는다
+            Action<Form> step = steps.Count > 0 ? steps.Dequeue().Value : f => f.Close();
+            busy.Add(top);
+            top.BeginInvoke((Action)(() => { step(top); busy.Remove(top); }));
+        }
+
+        public static Control Find(Form f, string name) { return f.Controls.Find(name, true)[0]; }
+        public static void Type(Form f, string name, string text) { Find(f, name).Text = text; }
+        public static void Check(Form f, string name) { ((CheckBox)Find(f, name)).Checked = true; }
+
+        public static void Click(Form f, string name)
+        {
+            Control c = Find(f, name);
+            if (c is Button) ((Button)c).PerformClick();
+            else typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
+        }
+
+        public static void Enter(Form f, string name)
+        {
+            typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Find(f, name), new object[] { new KeyEventArgs(Keys.Enter) });
+        }
+
+        // 시설 또는 관리자 로그인 칸 채우기 (아이디를 먼저: pp_start_ 이면 창이 칸을 바꾼다)
+        public static void LogIn(Form f, string id, string password, string partnerPassword = null)
+        {
+            Type(f, "textBoxID", id);
+            Type(f, "textBoxManagerPassword", password);
+            if (partnerPassword != null) Type(f, "textBoxPassword2", partnerPassword);
+            Click(f, "labelLogin");
+        }
+    }
+}

@@ -103,7 +103,7 @@ namespace RalriTec
                         zipFileName, workingDirectory, filter);
 
                     // 파일 압축을 풀어줌.
-                    Console.WriteLine(string.Format("압축 풀기 시작:{0}", DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss.fff")));
+                    Console.WriteLine(string.Format("압축 풀기 시작:{0}", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff")));
                     if (File.Exists(zipFileName))
                     {
                         RalriTec.ExtractFromCompressorFile(zipFileName, workingDirectory, YesToAll);
@@ -113,7 +113,7 @@ namespace RalriTec
                         Console.WriteLine("'{0}' 파일을 찾을 수 없습니다.", zipFileName);
                     }
                     
-                    Console.WriteLine(string.Format("압축 풀기 완료:{0}", DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss.fff")));
+                    Console.WriteLine(string.Format("압축 풀기 완료:{0}", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff")));
                 }
                 else
                 {
@@ -130,10 +130,10 @@ namespace RalriTec
                     Console.WriteLine("zipFileName : {0}\r\nworkingDirectory : {1}\r\nfilter : {2}",
                         zipFileName, workingDirectory, filter);
 
-                    Console.WriteLine(string.Format("파일 압축 시작:{0}", DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss.fff")));
+                    Console.WriteLine(string.Format("파일 압축 시작:{0}", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff")));
                     RalriTec ralriTec = new RalriTec();
                     ralriTec.CompressDirectory(zipFileName, workingDirectory, Path.DirectorySeparatorChar.ToString(), filter, AddOnSelfExtractor, zipFileName + ".files.xml");
-                    Console.WriteLine(string.Format("파일 압축 완료:{0}", DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss.fff")));
+                    Console.WriteLine(string.Format("파일 압축 완료:{0}", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff")));
                     Console.WriteLine(string.Format("파일 압축 완료 :{0}", zipFileName));
                 }
 

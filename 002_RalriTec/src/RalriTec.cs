@@ -35,7 +35,7 @@ namespace RalriTec
             {
                 using (MemoryStream msDecom = Decompress(msContent))
                 {
-                    Console.WriteLine("Compressed size: {0:0,#}byte, Decompressed size: {1:10,#}byte", msContent.Length, msDecom.Length);
+                    Console.WriteLine("Compressed size: {0:#,0}byte, Decompressed size: {1:#,0}byte", msContent.Length, msDecom.Length);
                     ExtractFromMemoryStream(msDecom, extractBaseDirectory, overwriteFile);
                 }
                 msContent.Close();
@@ -83,12 +83,12 @@ namespace RalriTec
                         }
                         if ("n".Equals(str))
                         {
-                            Console.WriteLine("'{0}' 파일 복사는 취소 되었습니다. 크기({1:0,#}byte)", sDirPath, intFileSize);
+                            Console.WriteLine("'{0}' 파일 복사는 취소 되었습니다. 크기({1:#,0}byte)", sDirPath, intFileSize);
                             continue;
                         }
                     }
                     File.WriteAllBytes(sDirPath, buff);
-                    Console.WriteLine("'{0}' 파일이 복사 되었습니다. 크기({1:0,#}byte)", sDirPath, intFileSize);
+                    Console.WriteLine("'{0}' 파일이 복사 되었습니다. 크기({1:#,0}byte)", sDirPath, intFileSize);
                 }
             }
             catch (Exception err)
@@ -132,7 +132,7 @@ namespace RalriTec
                         {
                             using (MemoryStream msDecom = Decompress(msCompress))
                             {
-                                Console.WriteLine("Compressed size: {0:0,#}byte, Decompressed size: {1:10,#}byte", msCompress.Length, msDecom.Length);
+                                Console.WriteLine("Compressed size: {0:#,0}byte, Decompressed size: {1:#,0}byte", msCompress.Length, msDecom.Length);
                                 // 지정된 바이트 크기 만큼 읽직을 하여 파일로 생성한다.
                                 ExtractFromMemoryStream(msDecom, extractBaseDirectory, overwriteFile);
                             }

@@ -173,6 +173,7 @@ namespace LocalServices
                 Command(con, "insert into nordelor_users (userID, userPW, registerTimestamp) values (?, ?, ?)",
                     r.Form["formtextID"], (r.Form["user_pw"] ?? "").Replace(' ', '+'), DateTime.Now).ExecuteNonQuery();
             }
+            FacilityTables.Create(r.Form["formtextID"]);
             r.Reply = "OK";
         }
 

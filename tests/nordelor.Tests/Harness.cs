@@ -18,30 +18,44 @@ using Xunit;
 namespace nordelor.Tests
 {
     // The services stand-in on a free port with a data folder of its own, and nordelor's settings pointing at both.
+    // One server for the whole test run: the program's requests are sent (ServiceRedirect) where the first start said.
     public class Services : IDisposable
     {
-        public readonly string Data = Path.Combine(Path.GetTempPath(), "nordelor" + Guid.NewGuid().ToString("N"));
-        readonly Process server;
+        static string data, url;
+        static Process server;
+
+        public string Data { get { return data; } }
 
         public Services()
         {
+            lock (typeof(Services))
+                if (server == null)
+                    Start();
+        }
+
+        public void Dispose() { }
+
+        static void Start()
+        {
             string bin = AppDomain.CurrentDomain.BaseDirectory;
-            Directory.CreateDirectory(Data);
-            Sql("nordelor_base", File.ReadAllText(Path.Combine(bin, "sql", "nordelor_base.sql")));
+            data = Path.Combine(Path.GetTempPath(), "nordelor" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(data);
+            Query("nordelor_base", File.ReadAllText(Path.Combine(bin, "sql", "nordelor_base.sql")));
 
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
-            server = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(bin, "services.exe") + "\" " + port + " \"" + Data + "\"")
+            server = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(bin, "services.exe") + "\" " + port + " \"" + data + "\"")
                 { UseShellExecute = false, RedirectStandardOutput = true });
             server.OutputDataReceived += (s, e) => { };
             server.BeginOutputReadLine();
-            string url = "http://127.0.0.1:" + port + "/";
+            AppDomain.CurrentDomain.ProcessExit += (s, e) => { server.Kill(); Directory.Delete(data, true); };
+            url = "http://127.0.0.1:" + port + "/";
             for (int i = 0; ; i++)
             {
                 // 첫 호출이 services.db 의 표도 만든다
-                try { new WebClient().UploadString(url + "www.login-service.example/NordeLor/loginChk.php", "userID="); break; }
+                try { Post("www.login-service.example/NordeLor/loginChk.php", "userID="); break; }
                 catch (WebException) { if (i > 100) throw; Thread.Sleep(100); }
             }
 
@@ -52,19 +66,26 @@ namespace nordelor.Tests
             settings.Remove("localService");
             settings.Add("localService", url);
             settings.Remove("sqlServerDataFolder");
-            settings.Add("sqlServerDataFolder", Data);
+            settings.Add("sqlServerDataFolder", data);
         }
 
-        public void Dispose()
+        // <host>/<path> of the stand-in, straight (not through the program's redirect)
+        public static string Post(string hostPath, string body)
         {
-            server.Kill();
-            server.WaitForExit(5000);
-            Directory.Delete(Data, true);
+            WebRequest request = WebRequest.CreateDefault(new Uri(url + hostPath));
+            request.Method = "POST";
+            request.ContentType = "application/x-www-form-urlencoded";
+            byte[] bytes = System.Text.Encoding.UTF8.GetBytes(body);
+            using (Stream stream = request.GetRequestStream()) stream.Write(bytes, 0, bytes.Length);
+            using (WebResponse response = request.GetResponse())
+                return new StreamReader(response.GetResponseStream()).ReadToEnd();
         }
 
-        public object Sql(string db, string sql, params object[] values)
+        public object Sql(string db, string sql, params object[] values) { return Query(db, sql, values); }
+
+        static object Query(string db, string sql, params object[] values)
         {
-            using (var con = new SqliteConnection("Data Source=" + Path.Combine(Data, db + ".db") + ";Version=3"))
+            using (var con = new SqliteConnection("Data Source=" + Path.Combine(data, db + ".db") + ";Version=3"))
             {
                 con.Open();
                 var cmd = new SqliteCommand(sql, con);

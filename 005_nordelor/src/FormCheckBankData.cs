@@ -448,7 +448,7 @@ namespace nordelor
             else
                 moneyA = (long)(dw_list.GetItemDouble(rowNumber, "output"));
 
-            sql += " insert into ";
+            sql = " insert into ";
             sql += "      nordelor_users.dbo.[" + FormBase.userTablePrefix + "AccountDataTable] ";
             sql += "      (notedate, notememo,acc_io, dcode, op_acc_io, op_dcode, money, client, b_code, moneyfrom_code, bankdata_db_no, group_index, note_order) ";
             sql += " values ";

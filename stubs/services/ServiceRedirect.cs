@@ -20,6 +20,8 @@ namespace LocalServices
             string setting = ConfigurationManager.AppSettings["localService"];
             if (string.IsNullOrEmpty(setting))
                 return;
+            // 모든 호스트가 이 한 곳으로 모이므로, 호스트마다 2개인 연결 한도가 닫히지 않은 응답 둘로 다 찬다.
+            ServicePointManager.FindServicePoint(new Uri(setting)).ConnectionLimit = int.MaxValue;
             ServiceRedirect redirect = new ServiceRedirect(setting);
             WebRequest.RegisterPrefix("http://", redirect);
             WebRequest.RegisterPrefix("https://", redirect);

@@ -65,6 +65,7 @@ namespace nordelor
             AddMenu("buttonUploadHistory", "W4C 전송 결과", (s, e) => OpenScreen(new FormUploadHistory()));
             AddMenu("buttonGetPDFFromW4c", "W4C 일괄 출력", (s, e) => OpenScreen(new FormGetPDFFromW4c()));
             AddMenu("buttonBankdaUploadHistory", "업로드 히스토리", (s, e) => OpenScreen(new FormBankdaUploadHistory()));
+            this.panelMenu.AutoSize = true;
             this.panelMenu.Dock = DockStyle.Top;
             this.panelMenu.Name = "panelMenu";
             this.panelMenu.Size = new Size(1100, 32);

@@ -1762,6 +1762,7 @@ namespace nordelor
 		private void FormUploadExcel_Load(object sender, System.EventArgs e)
 		{
 			checkYtgbVersion();
+			LoadBaseSetting();
 		}
 
 		private void buttonBankExcel2_Click(object sender, System.EventArgs e)
@@ -1816,6 +1817,7 @@ namespace nordelor
 				MessageBox.Show("해당 엑셀 파일의 업로드가 원활하지 않습니다.\r\n\r\n파일 규격에 변화가 있습니다. 고객센터 (" + FormBase.brandTel + ") 로 문의주시면 빠르게 지원해드리겠습니다.", FormBase.brandTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				return;
 			}
+			if(ala_return == null)	return;
 			li_bankExcelCount		= Convert.ToInt32(ala_return[0].ToString() );
 
 			ial_date.Clear();

@@ -49,11 +49,14 @@ namespace Microsoft.Office.Interop.Excel
 			}
 		}
 
-		// Delimited text (Origin xlWindows: the system's code page) or, when the file is a saved web page, its tables' rows.
+		// Delimited text (Origin xlWindows: the system's code page) or, when the file is a saved web page, its tables' rows;
+		// a workbook file opens as the workbook, as Excel does.
 		public void OpenText(string Filename, object Origin, object StartRow, object DataType, XlTextQualifier TextQualifier,
 			object ConsecutiveDelimiter, object Tab, object Semicolon, object Comma, object Space, object Other, object OtherChar,
 			object FieldInfo, object TextVisualLayout, object DecimalSeparator, object ThousandsSeparator, object TrailingMinusNumbers, object Local)
 		{
+			try { using (var fs = File.OpenRead(Filename)) { app.ActiveWorkbook = new Workbook(WorkbookFactory.Create(fs)); return; } }
+			catch (Exception) { }
 			string text = File.ReadAllText(Filename, Encoding.Default);
 			var delims = new List<char>();
 			if (true.Equals(Tab)) delims.Add('\t');

@@ -1762,7 +1762,6 @@ namespace nordelor
 		private void FormUploadExcel_Load(object sender, System.EventArgs e)
 		{
 			checkYtgbVersion();
-			LoadBaseSetting();
 		}
 
 		private void buttonBankExcel2_Click(object sender, System.EventArgs e)

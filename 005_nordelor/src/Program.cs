@@ -17,7 +17,12 @@ namespace nordelor
 			}
 
 			// 여기서 관리자 로그인이면 담당자 창(FormPersonInChargeMode), 시설 로그인이면 시설 장부 창을 연다.
-			// 두 창은 다음 이슈에서 들어온다: 지금은 로그인에 성공하면 여기서 끝난다.
+			// 담당자 창은 다음 이슈에서 들어온다: 지금은 관리자 로그인이면 여기서 끝난다.
+			if (FormBase.userID == "")
+			{
+				return;
+			}
+			Application.Run(new FormCashManager(FormBase.userID, FormBase.userName));
 		}
 
 		// 로그인 창을 띄우고, 로그인에 성공하면 FormBase 를 채우고 true 를 돌려준다.

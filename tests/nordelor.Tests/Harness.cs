@@ -94,12 +94,13 @@ namespace nordelor.Tests
             }
         }
 
-        // 시설: 로그인 서비스 명부와 nordelor_base.nordelor_users. paidUntil 이 null 이면 결제 기록 없음.
+        // 시설: 로그인 서비스 명부와 nordelor_base.nordelor_users, 시설별 표. paidUntil 이 null 이면 결제 기록 없음.
         public void Facility(string id, string password, string code, string paidUntil)
         {
             Sql("services", "insert into FacilityTable (userID, rName, personInChargeCode, fee) values (?, ?, ?, '100,000')", id, id + " 요양원", code);
             if (paidUntil != null) Sql("services", "insert into PaidTable (userID, paidUntil) values (?, ?)", id, paidUntil);
             Sql("nordelor_base", "insert into nordelor_users (userID, userPW, registerTimestamp) values (?, ?, '2024-03-01 09:00:00')", id, password);
+            Sql("nordelor_users", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sql", "nordelor_users.sql")).Replace("{P}", id));
         }
 
         public static string Day(int days) { return DateTime.Now.AddDays(days).ToString("yyyyMMdd"); }

@@ -149,7 +149,7 @@ namespace nordelor {
             string rqe = RequestList_PartnerUserPaid();
 
             int pos = 0; int posFirst = 0;
-            posFirst = rqe.IndexOf("}|"); int pos2 = posFirst;
+            int pos2 = rqe.IndexOf("}|");
             string f01 = ""; string f02 = ""; string f03 = ""; string f04 = ""; string f05 = ""; string f06 = ""; string f07 = ""; string f08 = ""; string f09 = ""; string f10 = "";
             string f11 = ""; string f12 = ""; string f13 = ""; string f14 = ""; string f15 = ""; string f16 = ""; string f17 = ""; string f18 = ""; string f19 = ""; string f20 = "";
             string f21 = ""; string f22 = ""; string f23 = ""; string f24 = ""; string f25 = ""; string f26 = "";

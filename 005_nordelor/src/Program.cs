@@ -16,11 +16,18 @@ namespace nordelor
 				return;
 			}
 
-			// 여기서 관리자 로그인이면 담당자 창(FormPersonInChargeMode), 시설 로그인이면 시설 장부 창을 연다.
-			// 담당자 창은 다음 이슈에서 들어온다: 지금은 관리자 로그인이면 여기서 끝난다.
+			// 관리자 로그인이면 담당자 창(FormPersonInChargeMode)을 먼저 연다: 장부를 볼 시설을 고르면 그 시설로 닫힌다.
+			// 시설 로그인이나 고른 시설이면 시설 장부 창을 연다.
 			if (FormBase.userID == "")
 			{
-				return;
+				FormPersonInChargeMode fp = new FormPersonInChargeMode(FormBase.managerID, 0);
+				Application.Run(fp);
+				if (!fp.isOK())
+				{
+					return;
+				}
+				FormBase.userID = fp.getUserSN();
+				FormBase.userName = fp.getUserName();
 			}
 			Application.Run(new FormCashManager(FormBase.userID, FormBase.userName));
 		}

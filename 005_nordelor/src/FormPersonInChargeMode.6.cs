@@ -43,7 +43,7 @@ namespace nordelor {
                     li_pos = as_address.IndexOf("번길");
                     li_pos = li_pos + 2;
                     li_pos2 = as_address.IndexOf(" ", li_pos + 1);
-                    if (li_pos2 < 0) { ls_num1 = as_address.Substring(li_pos); }
+                    if (li_pos2 < 0) { ls_num1 = as_address.Substring(li_pos).Trim(); }
                     else { ls_num1 = as_address.Substring(li_pos, li_pos2 - li_pos).Trim(); }
                     ls_num2 = "0";
                 }

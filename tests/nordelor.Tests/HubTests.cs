@@ -371,6 +371,53 @@ namespace nordelor.Tests
             Assert.Equal("회계 : 02-555-0100", FormBase.brandTopGuide);
         }
 
+        // the address is split into province (short names too), road (a "번길" apart or joined) and number for the lookup
+        [Fact]
+        public void ZipCodeAddresses()
+        {
+            Partner("H1000", "h10a");
+            s.Sql("services", "insert into ZipCodeTable values ('경기도', '판교역로146번길', '20', '0', '13529')");
+            var zips = new List<string>();
+            var run = Hub("H1000", f =>
+            {
+                foreach (string address in new[] { "서울 세종대로 110", "경기도 성남시 분당구 판교역로 146번길 20", "서울특별시 없는길 1" })
+                {
+                    Run.Type(f, "textBox_d_zip", "");
+                    Run.Type(f, "textBox_d_address", address);
+                    Run.Click(f, "buttonSetZipCode2");
+                    zips.Add(Run.Find(f, "textBox_d_zip").Text);
+                }
+                f.Close();
+            });
+            Start(run);
+
+            Assert.Equal(new[] { "04524", "13529", "" }, zips);
+            Assert.StartsWith("우편번호가 검색되지 않았습니다.", run.Messages[2]);
+        }
+
+        // a group manager sees his managers' facilities, may not register one, and hands over only checked ones
+        [Fact]
+        public void GroupManagerRules()
+        {
+            Partner("H11G");
+            Partner("H11M", "h11a");
+            s.Sql("services", "insert into PartnerGroupTable (partnerID, memberID, nick) values ('H11G', 'H11M', '')");
+            List<string> listed = null;
+            var run = Hub("H11G", f =>
+            {
+                listed = Column(Dw(f, "dw_list2"), "userid");
+                Run.Click(f, "buttonAddNew2");
+                Run.Click(f, "buttonShowChangeManager2");
+                f.Close();
+            });
+            Start(run);
+
+            Assert.Equal(new[] { "h11a" }, listed);
+            Assert.Equal(2, run.Messages.Count);
+            Assert.StartsWith("그룹 관리자 아이디로는 새 시설을 등록할 수 없습니다.", run.Messages[0]);
+            Assert.Equal("이관할 시설(들)의 [이관] 란을 우선 체크해주십시오.", run.Messages[1]);
+        }
+
         [Fact]
         public void ChooseFacility()
         {

@@ -86,20 +86,6 @@ namespace nordelor.Tests
             dw.AcceptText();
         }
 
-        // presses the OK of the message box the click brings up
-        static void ClickAndAccept(Form f, string button)
-        {
-            var accept = new System.Windows.Forms.Timer { Interval = 10 };
-            accept.Tick += (o, e) =>
-            {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.GetType().Name == "MessageBoxForm");
-                if (box != null) { accept.Stop(); ((Button)box.AcceptButton).PerformClick(); }
-            };
-            accept.Start();
-            Run.Click(f, button);
-            accept.Dispose();
-        }
-
         [Fact]
         public void MonthEntriesAndScreens()
         {
@@ -206,7 +192,8 @@ namespace nordelor.Tests
                 remains = Column(dw, "bankremain");
 
                 // a manual transaction: add, fill in, save; then delete it
-                ClickAndAccept(g, "buttonAdd");
+                Run.AcceptNext = 1;
+                Run.Click(g, "buttonAdd");
                 int row = dw.RowCount;
                 Edit(dw, "bankdate", row, "20240320");
                 Edit(dw, "bank_account_title", row, "후원");
@@ -236,6 +223,34 @@ namespace nordelor.Tests
             Assert.Equal("3월 입금 i 500 B1 M1 5 6", Sql("select notememo || ' ' || acc_io || ' ' || money || ' ' || b_code || ' ' || moneyfrom_code || ' ' || group_index || ' ' || note_order" +
                 " from [{P}AccountDataTable] where bankdata_db_no = (select db_no from [{P}BankNoteTable] where bankMemo = '3월 입금')"));
             Assert.Equal(new[] { "이미 있는 항목", "3월 입금" }, window);
+        }
+        [Fact]
+        public void ManualTransactionRules()
+        {
+            Sql("insert into [{P}BankTable] (bank_account_title, bank_name, bank_account_number, b_code, money_from, bank_type) values ('운영', '국민은행', '111', 'B1', 'M1', 'excel')");
+            Sql("insert into [{P}BankNoteTable] (bankDate, bankMemo, bankMoney, noteid, dataType, bankRemain, noteNo, dataFrom) values ('20240312', '수기', 100, '111', 'o', 0, 0, 'MANUAL')");
+            var run = Window(f => Run.Click(f, "buttonCheckBankData")).On<FormCheckBankData>(g =>
+            {
+                DataWindowControl dw = Dw(g);
+                Edit(dw, "bankmemo", 1, "수기 수정");
+                Run.AcceptNext = 1;
+                Run.Click(g, "buttonAdd");
+                Run.Click(g, "buttonSave");
+                Edit(dw, "bank_account_title", 2, "운영");
+                Edit(dw, "income", 2, "5");
+                Edit(dw, "output", 2, "5");
+                Run.Click(g, "buttonSave");
+                Edit(dw, "output", 2, "0");
+                Edit(dw, "bankdate", 2, "20241301");
+                Run.Click(g, "buttonSave");
+                Edit(dw, "bankdate", 2, "20240313");
+                Run.Click(g, "buttonSave");
+                g.Close();
+            });
+            run.Start();
+
+            Assert.Equal(new[] { "2번째 줄의 계좌 용도를 선택 후 저장해주십시오.", "2번째 줄에 수입과 지출이 함께 입력되어 있습니다.", "2번째 줄의 날짜를 확인 후 저장해주십시오." }, run.Messages.Skip(1));
+            Assert.Equal("20240312 수기 수정 o100 111|20240313  i5 111", Sql("select group_concat(bankDate || ' ' || bankMemo || ' ' || dataType || bankMoney || ' ' || noteid, '|') from [{P}BankNoteTable]"));
         }
     }
 }

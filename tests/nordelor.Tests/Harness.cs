@@ -114,6 +114,8 @@ namespace nordelor.Tests
         readonly Queue<KeyValuePair<Type, Action<Form>>> steps = new Queue<KeyValuePair<Type, Action<Form>>>();
         readonly HashSet<Form> busy = new HashSet<Form>();
         public readonly List<string> Messages = new List<string>();
+        // how many of the next message boxes are answered with their default button (OK, Yes) instead of being closed
+        public static int AcceptNext;
 
         public Run On<T>(Action<Form> step) where T : Form
         {
@@ -156,7 +158,7 @@ namespace nordelor.Tests
             foreach (Form box in forms.Where(f => f.GetType().FullName.EndsWith("MessageBoxForm")))
             {
                 Messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
-                box.Close();
+                if (AcceptNext > 0) { AcceptNext--; ((Button)box.AcceptButton).PerformClick(); } else box.Close();
                 return;
             }
             Form top = forms.LastOrDefault();

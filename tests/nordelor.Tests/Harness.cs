@@ -47,10 +47,12 @@ namespace nordelor.Tests
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
             server = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(bin, "services.exe") + "\" " + port + " \"" + data + "\"")
-                { UseShellExecute = false, RedirectStandardOutput = true });
+                { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true, RedirectStandardInput = true });
             server.OutputDataReceived += (s, e) => { };
             server.BeginOutputReadLine();
-            AppDomain.CurrentDomain.ProcessExit += (s, e) => { server.Kill(); Directory.Delete(data, true); };
+            server.BeginErrorReadLine();
+            // 테스트가 도는 AppDomain 이 내려갈 때 (vstest 에서는 ProcessExit 가 오지 않는다)
+            AppDomain.CurrentDomain.DomainUnload += (s, e) => { server.Kill(); Directory.Delete(data, true); };
             url = "http://127.0.0.1:" + port + "/";
             for (int i = 0; ; i++)
             {

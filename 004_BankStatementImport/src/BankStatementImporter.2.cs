@@ -598,7 +598,7 @@ namespace BankStatementImport
 			myproc.StartInfo.CreateNoWindow = true;
 			myproc.StartInfo.UseShellExecute = true;
 			myproc.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Minimized;
-			myproc.Start();
+			try { myproc.Start(); } catch (System.ComponentModel.Win32Exception) { }	// 파일을 열 프로그램이 없는 곳(Mono)에서는 열지 않고 진행
 			System.Threading.Thread.Sleep(2000);
 			
 			MessageBox.Show("엑셀 가져오기를 시작합니다.");

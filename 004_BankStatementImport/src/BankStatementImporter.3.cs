@@ -391,7 +391,7 @@ namespace BankStatementImport
             // until the user confirms with the workbook still shown on screen.
             Process myProcess = new Process();
             myProcess.StartInfo.FileName = ls_file;
-            myProcess.Start();
+            try { myProcess.Start(); } catch (System.ComponentModel.Win32Exception) { }	// 파일을 열 프로그램이 없는 곳(Mono)에서는 열지 않고 진행
             System.Windows.Forms.MessageBox.Show("국민은행 엑셀 가져오기를 시작합니다.\r\n\r\n가져오려는 엑셀을 화면에 열어둔채로 [확인] 을 클릭해주십시오.");
 
             oleDbConnection1.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=\"" + ls_file + "\";Extended Properties=\"Excel 8.0;HDR=NO;IMEX=1\"";

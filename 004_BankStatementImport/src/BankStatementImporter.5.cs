@@ -293,7 +293,7 @@ namespace BankStatementImport {
 			Process kn = new Process();
 			kn.StartInfo.FileName = ls_xlFile;
 			kn.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-			kn.Start();
+			try { kn.Start(); } catch (System.ComponentModel.Win32Exception) { }	// 파일을 열 프로그램이 없는 곳(Mono)에서는 열지 않고 진행
 			
 			MessageBox.Show("경남은행 엑셀 가져오기를 시작합니다.\r\n\r\n가져오려는 엑셀을 화면에 열어둔채로 [확인] 을 클릭해주십시오.");
 			// Only this first Jet string leaves the path unquoted. A path that contains ';' would

@@ -409,7 +409,7 @@ namespace BankStatementImport
 		
 			process1.StartInfo.FileName=fileName;
 			process1.StartInfo.WindowStyle=ProcessWindowStyle.Hidden;
-			process1.Start();		
+			try { process1.Start(); } catch (System.ComponentModel.Win32Exception) { }	// 파일을 열 프로그램이 없는 곳(Mono)에서는 열지 않고 진행		
 			
 			MessageBox.Show("하나은행 엑셀 가져오기를 시작합니다.\r\n\r\n가져오려는 엑셀을 화면에 열어둔채로 [확인] 을 클릭해주십시오.");
 			

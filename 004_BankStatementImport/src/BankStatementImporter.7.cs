@@ -263,7 +263,7 @@ namespace BankStatementImport
 			System.Diagnostics.Process proc = new System.Diagnostics.Process();
 			proc.StartInfo.FileName = ls_file;
 			proc.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
-			proc.Start();
+			try { proc.Start(); } catch (System.ComponentModel.Win32Exception) { }	// 파일을 열 프로그램이 없는 곳(Mono)에서는 열지 않고 진행
 			
 			MessageBox.Show("엑셀 가져오기를 시작합니다.\r\n\r\n"
 						+ "가져오려는 엑셀이 화면에 나타나면 [확인] 을 클릭해주십시오.");
@@ -568,7 +568,7 @@ namespace BankStatementImport
 			System.Diagnostics.Process proc = new System.Diagnostics.Process();
 			proc.StartInfo.FileName = ls_file;
 			proc.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
-			proc.Start();
+			try { proc.Start(); } catch (System.ComponentModel.Win32Exception) { }	// 파일을 열 프로그램이 없는 곳(Mono)에서는 열지 않고 진행
 			
 			MessageBox.Show("대구은행 엑셀 가져오기를 시작합니다.\r\n\r\n"
 						+ "가져오려는 엑셀을 화면에 열어둔채로 [확인] 을 클릭해주십시오.");

@@ -15,12 +15,12 @@ namespace BankStatementImport {
 		/// after that confirmation.
 		/// </summary>
 		private bool getFromJB_Person(string as_file) {
-			Process.Start(as_file);
+			try { Process.Start(as_file); } catch (System.ComponentModel.Win32Exception) { }	// 파일을 열 프로그램이 없는 곳(Mono)에서는 열지 않고 진행
 			// 16.8.5 OLE 형식이어도 열 수 있도록 하기
 			System.Diagnostics.Process clipBoardHandle = new System.Diagnostics.Process();
 			clipBoardHandle.StartInfo.FileName = as_file;
 			clipBoardHandle.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
-			clipBoardHandle.Start();
+			try { clipBoardHandle.Start(); } catch (System.ComponentModel.Win32Exception) { }	// 파일을 열 프로그램이 없는 곳(Mono)에서는 열지 않고 진행
 			MessageBox.Show("전북 엑셀 가져오기를 시작합니다.\r\n\r\n가져오려는 엑셀을 화면에 열어둔채로 [확인] 을 클릭해주십시오.");
 			string ls_fileName = as_file;
 			string ls_dataDB = "";

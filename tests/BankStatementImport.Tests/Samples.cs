@@ -57,10 +57,6 @@ static class Samples
 	// Runs the importer on a fresh instance; message boxes are closed (their texts collected in boxes).
 	public static ArrayList Import(string bank, string file, List<string> boxes = null, BankStatementImporter importer = null)
 	{
-		// Some banks' imports first open the statement "with its application" (Process.Start with the shell). Mono 6.8
-		// throws for a document there (its desktop-opener fallback never starts), but starts a file marked executable
-		// directly (here that start just fails in the child): the mark stands in for a desktop that knows the file.
-		if (File.Exists(file)) Process.Start("chmod", "+x \"" + file + "\"").WaitForExit();
 		importer = importer ?? new BankStatementImporter();
 		boxes = boxes ?? new List<string>();
 		bool done = false;

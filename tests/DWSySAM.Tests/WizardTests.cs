@@ -100,6 +100,8 @@ namespace DWSySAM.Tests
                 {
                     ToFileStep();
                     Form step = Shown();
+                    // the install folder the host would give (Mono's dialog otherwise opens its last folder, which may be gone)
+                    Wizard.dwNetInstalledLocation = Path.GetTempPath();
                     Form dialog = WithModal(() => Get<Button>(step, "loadButton").PerformClick(), d =>
                     {
                         All(d).OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = lic;

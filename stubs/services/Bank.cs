@@ -10,6 +10,7 @@ using System.IO;
 using System.Security;
 using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
+using static LocalServices.Server;
 
 namespace LocalServices
 {
@@ -24,20 +25,8 @@ namespace LocalServices
 		static readonly string[] Codes = { "03", "04", "05", "13", "20", "23", "26", "28", "31", "32", "34", "35", "37", "39", "45", "48", "71", "81", "88", "89" };
 		static readonly string[] NeedWebID = { "04", "05", "26", "34" };
 
-		static SqliteConnection Open()
-		{
-			var con = new SqliteConnection("Data Source=" + Path.Combine(Server.DataFolder, "services.db") + ";Version=3");
-			con.Open();
-			Command(con, Schema).ExecuteNonQuery();
-			return con;
-		}
+		static SqliteConnection Open() { return Server.Open(Schema); }
 
-		static SqliteCommand Command(SqliteConnection con, string sql, params object[] values)
-		{
-			var cmd = new SqliteCommand(sql, con);
-			foreach (object v in values) cmd.Parameters.Add(new SqliteParameter { Value = v ?? "" });
-			return cmd;
-		}
 
 		// bankdaID|bankdaPW|bankTo|bankPay|bankCount (without bankCount when bankAccount is asked); unpaid: bankTo 00000000
 		[Service("vendor.example/NordeLor/getBDI.php")]

@@ -12,6 +12,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using Mono.Data.Sqlite;
+using static LocalServices.Server;
 
 namespace LocalServices
 {
@@ -49,20 +50,11 @@ namespace LocalServices
 
         internal static SqliteConnection Open()
         {
-            var con = new SqliteConnection("Data Source=" + Path.Combine(Server.DataFolder, "services.db") + ";Version=3");
-            con.Open();
             var paid = new StringBuilder();
             for (int i = 1; i <= 12; i++) paid.Append(", month" + i + " integer default 0, data" + i + " text default ''");
-            Command(con, string.Format(Schema, paid)).ExecuteNonQuery();
-            return con;
+            return Server.Open(string.Format(Schema, paid));
         }
 
-        internal static SqliteCommand Command(SqliteConnection con, string sql, params object[] values)
-        {
-            var cmd = new SqliteCommand(sql, con);
-            foreach (object v in values) cmd.Parameters.Add(new SqliteParameter { Value = v ?? "" });
-            return cmd;
-        }
 
         // the rows of a reader, fields marked #1> #2> ... and rows ended by ';'; "none" when there is none
         internal static string Records(SqliteDataReader rd, string none)

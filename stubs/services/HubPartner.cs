@@ -4,6 +4,7 @@
 //   PartnerInfoTable(partnerID, partnerName, bankName, guide1, prices)   PartnerGroupTable(partnerID, memberID, nick)
 //   PartnerUserPaidTable(userID, year, partnerID, paidMemo, month1..12, data1..12)   ZipCodeTable(sido, road, num1, num2, zip)
 using System;
+using static LocalServices.Server;
 using System.Text;
 
 namespace LocalServices
@@ -16,7 +17,7 @@ namespace LocalServices
         {
             var sb = new StringBuilder();
             using (var con = Hub.Open())
-            using (var rd = Hub.Command(con, "select memberID, nick from PartnerGroupTable where partnerID = ? order by memberID", r.Form["personInChargeCode"]).ExecuteReader())
+            using (var rd = Command(con, "select memberID, nick from PartnerGroupTable where partnerID = ? order by memberID", r.Form["personInChargeCode"]).ExecuteReader())
                 while (rd.Read()) sb.Append(rd.GetString(0)).Append(":::::").Append(rd.GetString(1)).Append(";;;;;");
             r.Reply = sb.ToString();
         }
@@ -26,7 +27,7 @@ namespace LocalServices
         static void PartnerInformation(Request r)
         {
             using (var con = Hub.Open())
-            using (var rd = Hub.Command(con, "select coalesce(i.noteYear, 0), coalesce(i.noteYearVat, 0), coalesce(i.noteMonth, 0), coalesce(i.noteMonthVat, 0)," +
+            using (var rd = Command(con, "select coalesce(i.noteYear, 0), coalesce(i.noteYearVat, 0), coalesce(i.noteMonth, 0), coalesce(i.noteMonthVat, 0)," +
                 " coalesce(i.bankYear, 0), coalesce(i.bankMonth, 0), case when exists (select 1 from PartnerGroupTable g where g.partnerID = p.partnerID) then 'Y' else 'N' end," +
                 " coalesce(i.bankName, ''), coalesce(i.receiptYear, 0), coalesce(i.receiptMonth, 0)" +
                 " from PartnerTable p left join PartnerInfoTable i on i.partnerID = p.partnerID where p.partnerID = ?", r.Form["personInChargeCode"]).ExecuteReader())
@@ -37,7 +38,7 @@ namespace LocalServices
         static void PartnerName(Request r)
         {
             using (var con = Hub.Open())
-                r.Reply = Convert.ToString(Hub.Command(con, "select coalesce(nullif(i.partnerName, ''), p.partnerID) from PartnerTable p left join PartnerInfoTable i on i.partnerID = p.partnerID" +
+                r.Reply = Convert.ToString(Command(con, "select coalesce(nullif(i.partnerName, ''), p.partnerID) from PartnerTable p left join PartnerInfoTable i on i.partnerID = p.partnerID" +
                     " where p.partnerID = ?", r.Form["personInChargeCode"]).ExecuteScalar());
         }
 
@@ -45,7 +46,7 @@ namespace LocalServices
         static void PartnerBankName(Request r)
         {
             using (var con = Hub.Open())
-                r.Reply = Convert.ToString(Hub.Command(con, "select bankName from PartnerInfoTable where partnerID = ?", r.Form["personInChargeCode"]).ExecuteScalar());
+                r.Reply = Convert.ToString(Command(con, "select bankName from PartnerInfoTable where partnerID = ?", r.Form["personInChargeCode"]).ExecuteScalar());
         }
 
         // the line shown under every facility's toolbar
@@ -53,7 +54,7 @@ namespace LocalServices
         static void Guide(Request r)
         {
             using (var con = Hub.Open())
-                r.Reply = Convert.ToString(Hub.Command(con, "select guide1 from PartnerInfoTable where partnerID = ?", r.Form["personInChargeCode"]).ExecuteScalar());
+                r.Reply = Convert.ToString(Command(con, "select guide1 from PartnerInfoTable where partnerID = ?", r.Form["personInChargeCode"]).ExecuteScalar());
         }
 
         // saved only with the partner's password
@@ -63,13 +64,13 @@ namespace LocalServices
             string code = r.Form["personInChargeCode"];
             using (var con = Hub.Open())
             {
-                if (Convert.ToInt32(Hub.Command(con, "select count(*) from PartnerTable where partnerID = ? and partnerPassword = ?", code, r.Form["partnerPassword"]).ExecuteScalar()) == 0)
+                if (Convert.ToInt32(Command(con, "select count(*) from PartnerTable where partnerID = ? and partnerPassword = ?", code, r.Form["partnerPassword"]).ExecuteScalar()) == 0)
                 {
                     r.Reply = "NO";
                     return;
                 }
-                Hub.Command(con, "insert or ignore into PartnerInfoTable (partnerID) values (?)", code).ExecuteNonQuery();
-                Hub.Command(con, "update PartnerInfoTable set guide1 = ? where partnerID = ?", r.Form["guide1"], code).ExecuteNonQuery();
+                Command(con, "insert or ignore into PartnerInfoTable (partnerID) values (?)", code).ExecuteNonQuery();
+                Command(con, "update PartnerInfoTable set guide1 = ? where partnerID = ?", r.Form["guide1"], code).ExecuteNonQuery();
             }
             r.Reply = "OK";
         }
@@ -85,7 +86,7 @@ namespace LocalServices
             for (int i = 1; i <= 12; i++) cols.Append(", data" + i);
             var sb = new StringBuilder();
             using (var con = Hub.Open())
-            using (var rd = Hub.Command(con, "select " + cols + " from PartnerUserPaidTable p join FacilityTable f on f.userID = p.userID where p.year = ? and " + Hub.OfManager,
+            using (var rd = Command(con, "select " + cols + " from PartnerUserPaidTable p join FacilityTable f on f.userID = p.userID where p.year = ? and " + Hub.OfManager,
                 r.Form["_year_selection_1"], code, code).ExecuteReader())
                 while (rd.Read())
                     for (int i = 0; i < rd.FieldCount; i++)
@@ -109,8 +110,8 @@ namespace LocalServices
             }
             using (var con = Hub.Open())
             {
-                Hub.Command(con, "delete from PartnerUserPaidTable where userID = ? and year = ?", values[0], values[1]).ExecuteNonQuery();
-                Hub.Command(con, "insert into PartnerUserPaidTable (" + cols + ") values (" + marks + ")", values).ExecuteNonQuery();
+                Command(con, "delete from PartnerUserPaidTable where userID = ? and year = ?", values[0], values[1]).ExecuteNonQuery();
+                Command(con, "insert into PartnerUserPaidTable (" + cols + ") values (" + marks + ")", values).ExecuteNonQuery();
             }
             r.Reply = "OK";
         }
@@ -120,7 +121,7 @@ namespace LocalServices
         static void ZipCode(Request r)
         {
             using (var con = Hub.Open())
-                r.Reply = Convert.ToString(Hub.Command(con, "select zip from ZipCodeTable where sido = ? and road = ? and num1 = ? and num2 = ?",
+                r.Reply = Convert.ToString(Command(con, "select zip from ZipCodeTable where sido = ? and road = ? and num1 = ? and num2 = ?",
                     r.Form["gubun1"], r.Form["gubun2"], r.Form["gubun3"], r.Form["gubun4"]).ExecuteScalar());
         }
     }

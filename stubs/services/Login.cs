@@ -9,6 +9,7 @@
 using System;
 using System.IO;
 using Mono.Data.Sqlite;
+using static LocalServices.Server;
 
 namespace LocalServices
 {
@@ -23,20 +24,8 @@ namespace LocalServices
         // 12indwrld0_<port>:::<user>_<o1>:::<password>_<o2>:::upgradetheworld<o4>_<o3>:::  ->  Data Source=o1.o2.o3.o4,port
         const string DbAddress = "12indwrld0_1433:::nordelor_127:::local_0:::upgradetheworld1_0:::";
 
-        static SqliteConnection Open()
-        {
-            var con = new SqliteConnection("Data Source=" + Path.Combine(Server.DataFolder, "services.db") + ";Version=3");
-            con.Open();
-            Command(con, Schema).ExecuteNonQuery();
-            return con;
-        }
+        static SqliteConnection Open() { return Server.Open(Schema); }
 
-        static SqliteCommand Command(SqliteConnection con, string sql, params object[] values)
-        {
-            var cmd = new SqliteCommand(sql, con);
-            foreach (object v in values) cmd.Parameters.Add(new SqliteParameter { Value = v ?? "" });
-            return cmd;
-        }
 
         [Service("www.login-service.example/NordeLor/checkPersonInChargeCodeWhenLogin.php")]
         static void CheckFacility(Request r)

@@ -12,6 +12,7 @@ using System.Net;
 using System.Reflection;
 using System.Text;
 using System.Web;
+using Mono.Data.Sqlite;
 
 namespace LocalServices
 {
@@ -57,6 +58,22 @@ namespace LocalServices
                 try { Handle(context); }
                 catch (Exception err) { Console.WriteLine(err); }
             }
+        }
+
+        // services.db in the data folder, with the tables (create ... if not exists) that a service file needs
+        internal static SqliteConnection Open(string schema)
+        {
+            var con = new SqliteConnection("Data Source=" + Path.Combine(DataFolder, "services.db") + ";Version=3");
+            con.Open();
+            Command(con, schema).ExecuteNonQuery();
+            return con;
+        }
+
+        internal static SqliteCommand Command(SqliteConnection con, string sql, params object[] values)
+        {
+            var cmd = new SqliteCommand(sql, con);
+            foreach (object v in values) cmd.Parameters.Add(new SqliteParameter { Value = v ?? "" });
+            return cmd;
         }
 
         static void Handle(HttpListenerContext context)

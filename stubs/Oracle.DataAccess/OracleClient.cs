@@ -54,15 +54,9 @@ namespace Oracle.DataAccess.Client
 	}
 	public delegate void OracleInfoMessageEventHandler(object sender, OracleInfoMessageEventArgs e);
 
-	public class OracleTransaction : DbTransaction
+	public class OracleTransaction : StandIn.Transaction
 	{
-		readonly OracleConnection cnn;
-		readonly IDbTransaction tx;
-		internal OracleTransaction(OracleConnection cnn, IsolationLevel level) { this.cnn = cnn; tx = cnn.db.BeginTransaction(level); }
-		protected override DbConnection DbConnection => cnn;
-		public override IsolationLevel IsolationLevel => tx.IsolationLevel;
-		public override void Commit() => tx.Commit();
-		public override void Rollback() => tx.Rollback();
+		internal OracleTransaction(OracleConnection cnn, IsolationLevel level) : base(cnn, level) { }
 	}
 
 	public class OracleConnection : StandIn.Connection

@@ -51,15 +51,9 @@ namespace Sybase.Data.AseClient
 	}
 	public delegate void AseInfoMessageEventHandler(object sender, AseInfoMessageEventArgs e);
 
-	public class AseTransaction : DbTransaction
+	public class AseTransaction : StandIn.Transaction
 	{
-		readonly AseConnection cnn;
-		readonly IDbTransaction tx;
-		internal AseTransaction(AseConnection cnn, IsolationLevel level) { this.cnn = cnn; tx = cnn.db.BeginTransaction(level); }
-		protected override DbConnection DbConnection => cnn;
-		public override IsolationLevel IsolationLevel => tx.IsolationLevel;
-		public override void Commit() => tx.Commit();
-		public override void Rollback() => tx.Rollback();
+		internal AseTransaction(AseConnection cnn, IsolationLevel level) : base(cnn, level) { }
 	}
 
 	public class AseConnection : StandIn.Connection

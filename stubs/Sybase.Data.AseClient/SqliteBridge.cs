@@ -12,6 +12,18 @@ using Mono.Data.Sqlite;
 
 namespace StandIn
 {
+	// A transaction of the stand-in database, under each provider's own name
+	public abstract class Transaction : DbTransaction
+	{
+		readonly Connection cnn;
+		readonly IDbTransaction tx;
+		protected Transaction(Connection cnn, IsolationLevel level) { this.cnn = cnn; tx = cnn.db.BeginTransaction(level); }
+		protected override DbConnection DbConnection => cnn;
+		public override IsolationLevel IsolationLevel => tx.IsolationLevel;
+		public override void Commit() => tx.Commit();
+		public override void Rollback() => tx.Rollback();
+	}
+
 	public abstract class Connection : DbConnection
 	{
 		internal SqliteConnection db;

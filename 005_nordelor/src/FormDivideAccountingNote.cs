@@ -2570,11 +2570,13 @@ namespace nordelor
         private void checkBoxCodeDirect_CheckedChanged(object sender, EventArgs e)
         {
             if (ib_retrieve) return;
+            SetCodeDirectIndirect();
         }
 
         private void checkBoxCodeIndirect_CheckedChanged(object sender, EventArgs e)
         {
             if (ib_retrieve) return;
+            SetCodeDirectIndirect();
         }
     }
 }

@@ -30,6 +30,7 @@ namespace Sybase.DataWindow
         DwColumn editCol;
         int editRow;
         bool inAccept, settingEditor;
+        Action accepting;                      // stores the value ItemChanged is raised for
 
         public DataWindowControl()
         {
@@ -377,7 +378,9 @@ namespace Sybase.DataWindow
         /// <summary>Puts the text in the edit box into its cell, after ItemChanged has accepted it.</summary>
         public int AcceptText()
         {
-            if (editCol == null || inAccept || editRow < 1 || editRow > rows.Count) return 1;
+            // called from an ItemChanged handler: the value being changed goes into its cell now, so the handler reads it
+            if (inAccept) { accepting(); return 1; }
+            if (editCol == null || editRow < 1 || editRow > rows.Count) return 1;
             string data = EditorValue();
             object old = rows[editRow - 1].V[editCol.Index];
             if (data == null || data == (Cell.Text(old) ?? "")) return 1;
@@ -388,11 +391,12 @@ namespace Sybase.DataWindow
         bool Change(int row, DwColumn c, string data)
         {
             var e = new ItemChangedEventArgs { RowNumber = row, ColumnName = c.Name, Data = data };
+            accepting = () => { if (row <= rows.Count) rows[row - 1].V[c.Index] = c.IsNumber ? (object)Cell.Number(data) : data; };
             inAccept = true;
             try { if (ItemChanged != null) ItemChanged(this, e); }
             finally { inAccept = false; }
             if (e.Action != ItemChangedAction.Accept || row > rows.Count) return false;
-            rows[row - 1].V[c.Index] = c.IsNumber ? (object)Cell.Number(data) : data;
+            accepting();
             Changed();
             return true;
         }

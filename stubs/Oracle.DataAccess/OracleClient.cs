@@ -2,8 +2,12 @@
 // calls, written from its calls. The server is a SQLite file (see
 // ../Sybase.Data.AseClient/SqliteBridge.cs); binds are ":1", ":2" ... as the block names them.
 // Oracle SQL is translated as far as the block's jobs need:
-//   SYS.ALL_TAB_COLUMNS           -> a temporary table filled from SQLite's catalog
-//   SELECT USER FROM DUAL         -> the User Id of the connection string
+//   SYS.ALL_CATALOG, ALL_TABLES, ALL_VIEWS, ALL_SYNONYMS (none), ALL_OBJECTS, ALL_TAB_COLUMNS,
+//   ALL_CONSTRAINTS, ALL_CONS_COLUMNS, ALL_INDEXES, ALL_IND_COLUMNS, ALL_ARGUMENTS
+//                                 -> views of SQLite's catalog and of the procedures' arguments
+//                                    (table sysarguments, filled when a procedure is created);
+//                                    every object belongs to the connection's user; NVL is IFNULL
+//   SELECT USER FROM DUAL         -> DUAL holds the User Id of the connection string
 //   SELECT col FROM t ... FOR UPDATE -> runs without FOR UPDATE; a LOB fetched "for update" is
 //                                    written back to t.col (same WHERE) when it is closed.
 //   CREATE [OR REPLACE] PROCEDURE|FUNCTION NAME (P [IN|OUT|IN OUT] TYPE, ...) [RETURN TYPE] AS|IS STMT; ...
@@ -68,7 +72,35 @@ namespace Oracle.DataAccess.Client
 		protected override DbCommand CreateDbCommand() => CreateCommand();
 		protected override DbTransaction BeginDbTransaction(IsolationLevel level) => new OracleTransaction(this, level);
 		internal override Exception Error(string message, int number) => new OracleException(message, number);
-		internal string User => (Key("User Id") ?? "SYSTEM").ToUpper();
+		internal override string User => (Key("User Id") ?? "SYSTEM").ToUpper();
+		protected override string Catalog =>
+			"create table if not exists sysarguments (OBJECT_NAME, ARGUMENT_NAME, POSITION, SEQUENCE, DATA_LEVEL, DATA_TYPE, IN_OUT, " +
+			"DATA_PRECISION, DATA_LENGTH, DATA_SCALE); " +
+			"create temp table DUAL as select 'X' DUMMY, @user USER; " +
+			"create temp view ALL_CATALOG as select (select USER from DUAL) OWNER, name TABLE_NAME, type TABLE_TYPE from sys_tables; " +
+			"create temp view ALL_TABLES as select OWNER, TABLE_NAME, 'NO' DROPPED from ALL_CATALOG where TABLE_TYPE = 'TABLE'; " +
+			"create temp view ALL_VIEWS as select OWNER, TABLE_NAME VIEW_NAME from ALL_CATALOG where TABLE_TYPE = 'VIEW'; " +
+			"create temp view ALL_SYNONYMS as select null OWNER, null SYNONYM_NAME, null TABLE_OWNER, null TABLE_NAME, null DB_LINK where 0; " +
+			"create temp view ALL_OBJECTS as select (select USER from DUAL) OWNER, name OBJECT_NAME, type OBJECT_TYPE, tid OBJECT_ID, " +
+			"'VALID' STATUS from sys_tables union all select (select USER from DUAL), p.name, case when exists (select 1 from sysarguments " +
+			"where OBJECT_NAME = p.name and POSITION = 0) then 'FUNCTION' else 'PROCEDURE' end, -p.rowid, 'VALID' from sysprocedures p; " +
+			"create temp view ALL_ARGUMENTS as select (select USER from DUAL) OWNER, null PACKAGE_NAME, -p.rowid OBJECT_ID, a.* " +
+			"from sysarguments a, sysprocedures p where p.name = a.OBJECT_NAME; " +
+			"create temp view ALL_TAB_COLUMNS as select (select USER from DUAL) OWNER, tname TABLE_NAME, cname COLUMN_NAME, " +
+			"upper(base) DATA_TYPE, case when upper(base) like '%CHAR%' then n1 else 0 end CHAR_LENGTH, " +
+			"case when upper(base) = 'NUMBER' then n1 end DATA_PRECISION, coalesce(n1, 0) DATA_LENGTH, n2 DATA_SCALE, " +
+			"case when nn then 'N' else 'Y' end NULLABLE, dflt DATA_DEFAULT, colid COLUMN_ID from sys_columns; " +
+			"create temp view ALL_CONSTRAINTS as select (select USER from DUAL) OWNER, iname CONSTRAINT_NAME, 'P' CONSTRAINT_TYPE, " +
+			"tname TABLE_NAME, null R_OWNER, null R_CONSTRAINT_NAME, null DELETE_RULE from sys_indexes where origin = 'pk' " +
+			"union all select (select USER from DUAL), fkname, 'R', tname, (select USER from DUAL), " +
+			"(select iname from sys_indexes where tname = rtable and origin = 'pk'), on_delete from sys_fkeys where seq = 1; " +
+			"create temp view ALL_CONS_COLUMNS as select (select USER from DUAL) OWNER, iname CONSTRAINT_NAME, tname TABLE_NAME, " +
+			"cname COLUMN_NAME, seq POSITION from sys_index_columns where origin = 'pk' " +
+			"union all select (select USER from DUAL), fkname, tname, fcol, seq from sys_fkeys; " +
+			"create temp view ALL_INDEXES as select (select USER from DUAL) OWNER, iname INDEX_NAME, (select USER from DUAL) TABLE_OWNER, " +
+			"tname TABLE_NAME, case when uniq then 'UNIQUE' else 'NONUNIQUE' end UNIQUENESS from sys_indexes; " +
+			"create temp view ALL_IND_COLUMNS as select iname INDEX_NAME, (select USER from DUAL) TABLE_OWNER, tname TABLE_NAME, " +
+			"cname COLUMN_NAME, seq COLUMN_POSITION from sys_index_columns; ";
 		internal override void Info(string message)
 		{
 			OracleInfoMessageEventArgs args = new OracleInfoMessageEventArgs();
@@ -113,21 +145,19 @@ namespace Oracle.DataAccess.Client
 
 	public static class OracleCommandBuilder
 	{
-		// The parameters as the procedure declares them; a function's result comes first.
+		// The parameters as the procedure declares them (its catalog rows); a function's result comes first.
 		public static void DeriveParameters(OracleCommand command)
 		{
-			Match m = OracleCommand.procHeader.Match(((OracleConnection) command.Connection).Procedure(command.CommandText, null));
-			if (!m.Success)
+			DataTable args = ((OracleConnection) command.Connection).Run("SELECT ARGUMENT_NAME, DATA_TYPE, IN_OUT FROM sysarguments " +
+				"WHERE OBJECT_NAME = UPPER(:name) ORDER BY SEQUENCE", new Dictionary<string, object> { { ":name", command.CommandText } }, out int n)[0];
+			if (args.Rows.Count == 0)
 				throw new OracleException("No stored procedure " + command.CommandText + " in this database.", 6564);
 			command.Parameters.Clear();
-			if (m.Groups[3].Success)
-				command.Parameters.Add("RETURN_VALUE", OracleCommand.TypeOf(m.Groups[3].Value)).Direction = ParameterDirection.ReturnValue;
-			foreach (Match p in Regex.Matches(m.Groups[2].Value, @"(\w+)\s+(IN\s+OUT\s+|IN\s+|OUT\s+)?(\w+)", RegexOptions.IgnoreCase))
-			{
-				string mode = Regex.Replace(p.Groups[2].Value.ToUpper(), @"\s+", "");
-				command.Parameters.Add(p.Groups[1].Value.ToUpper(), OracleCommand.TypeOf(p.Groups[3].Value)).Direction =
-					mode == "OUT" ? ParameterDirection.Output : mode == "INOUT" ? ParameterDirection.InputOutput : ParameterDirection.Input;
-			}
+			foreach (DataRow a in args.Rows)
+				if (!(a[1] is DBNull))
+					command.Parameters.Add(a[0] as string ?? "RETURN_VALUE", OracleCommand.TypeOf((string) a[1])).Direction = a[0] is DBNull
+						? ParameterDirection.ReturnValue : (string) a[2] == "OUT" ? ParameterDirection.Output
+						: (string) a[2] == "IN/OUT" ? ParameterDirection.InputOutput : ParameterDirection.Input;
 		}
 	}
 
@@ -188,7 +218,7 @@ namespace Oracle.DataAccess.Client
 		}
 
 		const RegexOptions I = RegexOptions.IgnoreCase | RegexOptions.Singleline;
-		internal static readonly Regex procHeader = new Regex(@"^\s*CREATE\s+(?:OR\s+REPLACE\s+)?(?:PROCEDURE|FUNCTION)\s+(?:\w+\.)?(\w+)\s*" +
+		static readonly Regex procHeader = new Regex(@"^\s*CREATE\s+(?:OR\s+REPLACE\s+)?(?:PROCEDURE|FUNCTION)\s+(?:\w+\.)?(\w+)\s*" +
 			@"(?:\((.*?)\))?\s*(?:RETURN\s+(\w+)\s+)?(?:AS|IS)\s+(.*)$", I);
 
 		protected override List<DataTable> Execute(out int affected)
@@ -202,6 +232,7 @@ namespace Oracle.DataAccess.Client
 			if (m.Success)
 			{
 				cnn.Procedure(m.Groups[1].Value.ToUpper(), CommandText);
+				Arguments(cnn, m);
 				affected = 0;
 				return new List<DataTable>();
 			}
@@ -221,19 +252,34 @@ namespace Oracle.DataAccess.Client
 			}
 			translated = Regex.Replace(CommandText, @"\s+FOR\s+UPDATE\s*$", "", I);
 			translated = Regex.Replace(translated, @"\bSYS\.", "", I);
-			translated = Regex.Replace(translated, @"\bUSER\s+FROM\s+DUAL\b", "'" + cnn.User.Replace("'", "''") + "'", I);
-			if (Regex.IsMatch(translated, @"\bALL_TAB_COLUMNS\b", I))
-				cnn.Run("create temp table if not exists ALL_TAB_COLUMNS (OWNER, TABLE_NAME, COLUMN_NAME, DATA_TYPE, CHAR_LENGTH, " +
-					"DATA_PRECISION, DATA_LENGTH, DATA_SCALE, NULLABLE, DATA_DEFAULT, COLUMN_ID); delete from temp.ALL_TAB_COLUMNS; " +
-					"insert into temp.ALL_TAB_COLUMNS select :owner, t, c, b, case when b like '%CHAR%' then n1 else 0 end, " +
-					"case when b = 'NUMBER' then n1 end, coalesce(n1, 0), n2, nn, d, id from (select m.name t, p.name c, " +
-					"upper(trim(substr(p.type, 1, instr(p.type || '(', '(') - 1))) b, " +
-					"case when instr(p.type, '(') > 0 then cast(substr(p.type, instr(p.type, '(') + 1) as integer) end n1, " +
-					"case when instr(p.type, ',') > 0 then cast(substr(p.type, instr(p.type, ',') + 1) as integer) end n2, " +
-					"case when p.\"notnull\" then 'N' else 'Y' end nn, p.dflt_value d, p.cid + 1 id " +
-					"from sqlite_master m, pragma_table_info(m.name) p where m.type = 'table' and m.name not like 'sqlite%')",
-					new Dictionary<string, object> { { ":owner", cnn.User } }, out affected);
+			translated = Regex.Replace(translated, @"\bNVL\s*\(", "IFNULL(", I);
 			return cnn.Run(translated, binds, out affected);
+		}
+
+		// The procedure's arguments as Oracle's catalog keeps them: a function's result at position 0
+		// without a name, a procedure without arguments as one row without a type.
+		static void Arguments(OracleConnection cnn, Match header)
+		{
+			string name = header.Groups[1].Value.ToUpper();
+			List<object[]> args = new List<object[]>();
+			if (header.Groups[3].Success)
+				args.Add(new object[] { null, "OUT", header.Groups[3].Value.ToUpper() });
+			foreach (Match p in Regex.Matches(header.Groups[2].Value, @"(\w+)\s+(IN\s+OUT\s+|IN\s+|OUT\s+)?(\w+)", RegexOptions.IgnoreCase))
+				args.Add(new object[] { p.Groups[1].Value.ToUpper(), Regex.Replace(p.Groups[2].Value.Trim().ToUpper(), @"\s+", "/"), p.Groups[3].Value.ToUpper() });
+			if (args.Count == 0)
+				args.Add(new object[] { null, "IN", null });
+			Dictionary<string, object> binds = new Dictionary<string, object> { { ":name", name } };
+			cnn.Run("DELETE FROM sysarguments WHERE OBJECT_NAME = :name", binds, out int n);
+			for (int i = 0; i < args.Count; i++)
+			{
+				binds[":arg"] = args[i][0];
+				binds[":mode"] = (string) args[i][1] == "" ? "IN" : args[i][1];
+				binds[":type"] = args[i][2];
+				binds[":pos"] = header.Groups[3].Success ? i : i + 1;
+				binds[":seq"] = i + 1;
+				cnn.Run("INSERT INTO sysarguments (OBJECT_NAME, ARGUMENT_NAME, POSITION, SEQUENCE, DATA_LEVEL, DATA_TYPE, IN_OUT) " +
+					"VALUES (:name, :arg, :pos, :seq, 0, :type, :mode)", binds, out n);
+			}
 		}
 	}
 }

@@ -2,8 +2,14 @@
 // written from its calls. The server is a SQLite file (see SqliteBridge.cs). What ASE SQL the
 // block sends is translated as far as the block's jobs need:
 //   select @@version / user_name()   -> a version string "SQLite stand-in/15.0.0/<sqlite>" / the UID
-//   execute sp_tables, sp_sproc_columns -> answered from SQLite's catalog and this stand-in's
+//   execute sp_tables, sp_pkeys, sp_fkeys, sp_statistics, sp_sproc_columns
+//                                     -> answered from SQLite's catalog and this stand-in's
 //                                        procedure table (sysprocedures)
+//   [master.]dbo.sysobjects, syscolumns, systypes, syscomments, sysindexes, sysconstraints,
+//   syscurconfigs, object_id('owner.name')
+//                                     -> views of SQLite's catalog; the server's character set
+//                                        (config 131) is the database's text encoding (UTF-8 is
+//                                        ASE's utf8, 190; the UTF-16 encodings have no ASE id)
 //   create procedure NAME @p type [output], ... as STMT; STMT ...
 //                                     -> stored in sysprocedures; on a call each statement runs in
 //                                        SQLite with the parameters bound, except
@@ -65,7 +71,19 @@ namespace Sybase.Data.AseClient
 		protected override DbCommand CreateDbCommand() => CreateCommand();
 		protected override DbTransaction BeginDbTransaction(IsolationLevel level) => new AseTransaction(this, level);
 		internal override Exception Error(string message, int number) => new AseException(message, number);
-		internal string User => Key("UID") ?? Key("User ID") ?? "dbo";
+		internal override string User => Key("UID") ?? Key("User ID") ?? "dbo";
+		protected override string Catalog =>
+			"create temp view sysobjects as select tid id, name, case type when 'TABLE' then 'U' else 'V' end type, 1 uid from sys_tables " +
+			"union all select fkid, fkname, 'RI', 1 from sys_fkeys where seq = 1; " +
+			"create temp view sysconstraints as select tid tableid, fkid constrid, 64 status from sys_fkeys where seq = 1; " +
+			"create temp view sysindexes as select tid id, iname name, 1 + (origin <> 'pk') indid, " +
+			"case when origin = 'pk' then 2048 else 0 end status from sys_indexes; " +
+			"create temp view syscolumns as select tid id, cname name, lower(base) usertype, coalesce(n1, 0) length, " +
+			"case when lower(base) in ('numeric', 'decimal') then n1 end prec, n2 scale, case when nn then 0 else 8 end status, " +
+			"case when dflt is null then 0 else tid * 1000 + colid end cdefault, colid from sys_columns; " +
+			"create temp view systypes as select distinct lower(base) usertype, lower(base) name from sys_columns; " +
+			"create temp view syscomments as select tid * 1000 + colid id, 1 colid, 'DEFAULT ' || dflt text from sys_columns where dflt is not null; " +
+			"create temp view syscurconfigs as select 131 config, case encoding when 'UTF-8' then 190 end value from pragma_encoding; ";
 		internal override void Info(string message)
 		{
 			AseInfoMessageEventArgs args = new AseInfoMessageEventArgs();
@@ -98,8 +116,12 @@ namespace Sybase.Data.AseClient
 		protected override string[] Layout => layout;
 		protected override void Describe(object[] row, string typeName, DataColumn column)
 		{
+			AseDbType type = AseCommand.TypeOf(typeName);
+			// unichar and univarchar are sized in bytes, two a character
+			if (type == AseDbType.UniChar || type == AseDbType.UniVarChar)
+				row[2] = 2 * (int) row[2];
 			row[13] = true;
-			row[14] = (int) AseCommand.TypeOf(typeName);
+			row[14] = (int) type;
 			row[17] = false;
 		}
 	}
@@ -150,22 +172,41 @@ namespace Sybase.Data.AseClient
 			}
 			string sql = CommandText.Replace("@@version", "('SQLite stand-in/15.0.0/' || sqlite_version())")
 				.Replace("user_name()", "'" + cnn.User.Replace("'", "''") + "'");
+			sql = Regex.Replace(Regex.Replace(sql, @"\b(?:master\.)?dbo\.", "", I), @"\bobject_id\('(?:\w+\.)?(\w+)'\)", "(select id from sysobjects where name = '$1')", I);
 			return cnn.Run(sql, binds, out affected);
 		}
 
-		// execute sp_tables [table [, owner]] / sp_sproc_columns proc;n [, owner]: all objects belong to dbo.
+		// execute sp_tables [table [, owner]] / sp_pkeys, sp_statistics table [, owner] /
+		// sp_fkeys [pktable, pkowner, pkqualifier, fktable, fkowner] / sp_sproc_columns proc;n [, owner]:
+		// all objects belong to dbo.
 		List<DataTable> Catalog(AseConnection cnn, string proc, string argText)
 		{
 			List<string> args = new List<string>();
 			foreach (Match a in Regex.Matches(argText, @"'((?:[^']|'')*)'|null", RegexOptions.IgnoreCase))
 				args.Add(a.Groups[1].Success ? a.Groups[1].Value.Replace("''", "'") : null);
-			string name = args.Count > 0 ? args[0] : null, owner = args.Count > 1 ? args[1] : null;
-			bool ownerOk = owner == null || owner == "dbo";
+			while (args.Count < 5)
+				args.Add(null);
+			string name = args[0];
+			bool ownerOk = (args[1] ?? "dbo") == "dbo" && (args[4] ?? "dbo") == "dbo";
+			Dictionary<string, object> binds = new Dictionary<string, object> { { "@name", name }, { "@fk", args[3] }, { "@ownerOk", ownerOk } };
+			string sql = null;
 			if (proc == "sp_tables")
-				return cnn.Run("select null table_qualifier, 'dbo' table_owner, name table_name, upper(type) table_type, null remarks " +
-					"from sqlite_master where type in ('table', 'view') and name not like 'sqlite%' and name <> 'sysprocedures' " +
-					"and (@name is null or name = @name) and @ownerOk order by type, name",
-					new Dictionary<string, object> { { "@name", name }, { "@ownerOk", ownerOk } }, out int n);
+				sql = "select null table_qualifier, 'dbo' table_owner, name table_name, type table_type, null remarks " +
+					"from sys_tables where (@name is null or name = @name) and @ownerOk order by type, name";
+			else if (proc == "sp_pkeys")
+				sql = "select null table_qualifier, 'dbo' table_owner, tname table_name, cname column_name, pk key_seq " +
+					"from sys_columns where tname = @name and pk > 0 and @ownerOk order by pk";
+			else if (proc == "sp_statistics")
+				sql = "select null table_qualifier, 'dbo' table_owner, tname table_name, not uniq non_unique, tname index_qualifier, " +
+					"iname index_name, 3 type, seq seq_in_index, cname column_name, 'A' collation " +
+					"from sys_index_columns where tname = @name and @ownerOk order by non_unique, iname, seq";
+			else if (proc == "sp_fkeys")
+				sql = "select null pktable_qualifier, 'dbo' pktable_owner, rtable pktable_name, rcol pkcolumn_name, null fktable_qualifier, " +
+					"'dbo' fktable_owner, tname fktable_name, fcol fkcolumn_name, seq key_seq, 1 update_rule, " +
+					"case on_delete when 'CASCADE' then 0 else 1 end delete_rule from sys_fkeys " +
+					"where (@name is null or rtable = @name) and (@fk is null or tname = @fk) and @ownerOk order by tname, fkid, seq";
+			if (sql != null)
+				return cnn.Run(sql, binds, out int n);
 			if (proc != "sp_sproc_columns")
 				throw new AseException("Stored procedure '" + proc + "' not found.", 2812);
 			DataTable t = new DataTable();

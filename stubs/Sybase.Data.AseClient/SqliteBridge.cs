@@ -42,8 +42,38 @@ namespace StandIn
 		public override void Open()
 		{
 			db = new SqliteConnection("Data Source=" + DataSource);
-			db.Open();
+			try
+			{
+				db.Open();
+			}
+			catch (SqliteException e)
+			{
+				db = null;
+				throw Error(e.Message, (int) e.ErrorCode);
+			}
+			Run(catalog + Catalog, new Dictionary<string, object> { { "@user", User } }, out int n);
 		}
+		internal abstract string User { get; }
+
+		// The database's own catalog, which each provider's catalog views (Catalog) are built on:
+		// tables, their columns (declared type split into base name and sizes), indexes and foreign
+		// keys; SQLite keeps no constraint names, so a foreign key is named after its table and number.
+		protected abstract string Catalog { get; }
+		const string catalog = "create table if not exists sysprocedures (name varchar(255) primary key, text text); " +
+			"create temp view sys_tables as select rowid tid, name, upper(type) type from main.sqlite_master " +
+			"where type in ('table', 'view') and name not like 'sqlite%' and name not in ('sysprocedures', 'sysarguments'); " +
+			"create temp view sys_columns as select t.tid, t.name tname, p.cid + 1 colid, p.name cname, " +
+			"trim(substr(p.type, 1, instr(p.type || '(', '(') - 1)) base, " +
+			"case when instr(p.type, '(') > 0 then cast(substr(p.type, instr(p.type, '(') + 1) as integer) end n1, " +
+			"case when instr(p.type, ',') > 0 then cast(substr(p.type, instr(p.type, ',') + 1) as integer) end n2, " +
+			"p.\"notnull\" nn, p.dflt_value dflt, p.pk from sys_tables t, pragma_table_info(t.name) p; " +
+			"create temp view sys_indexes as select t.tid, t.name tname, i.name iname, i.\"unique\" uniq, i.origin " +
+			"from sys_tables t, pragma_index_list(t.name) i; " +
+			"create temp view sys_index_columns as select x.*, c.seqno + 1 seq, c.name cname from sys_indexes x, pragma_index_info(x.iname) c; " +
+			"create temp view sys_fkeys as select t.tid, t.name tname, t.tid * 1000 + f.id + 1 fkid, t.name || '_fk' || (f.id + 1) fkname, " +
+			"f.seq + 1 seq, f.\"from\" fcol, f.\"table\" rtable, " +
+			"coalesce(f.\"to\", (select name from pragma_table_info(f.\"table\") where pk = f.seq + 1)) rcol, f.on_delete " +
+			"from sys_tables t, pragma_foreign_key_list(t.name) f; ";
 		public override void Close()
 		{
 			if (db != null)
@@ -107,7 +137,7 @@ namespace StandIn
 		internal string Procedure(string name, string text)
 		{
 			Dictionary<string, object> binds = new Dictionary<string, object> { { "@name", name }, { "@text", text } };
-			Run("create table if not exists sysprocedures (name varchar(255) primary key, text text)", binds, out int n);
+			int n;
 			if (text != null)
 				Run("insert or replace into sysprocedures values (@name, @text)", binds, out n);
 			return Convert.ToString(Scalar("select text from sysprocedures where name = @name collate nocase", binds));

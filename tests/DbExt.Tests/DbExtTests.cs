@@ -20,9 +20,11 @@ public class DbExtTests : IDisposable
 	public DbExtTests()
 	{
 		Directory.CreateDirectory(dir);
-		ase = Engine.Connect(new AseBlock(), "Data Source=" + Path.Combine(dir, "ase.db") + ";UID=sa");
-		ora = Engine.Connect(new OraBlock(), "Data Source=" + Path.Combine(dir, "ora.db") + ";User Id=scott");
+		Engine.Connect(ase = new AseBlock(), AseDb);
+		Engine.Connect(ora = new OraBlock(), "Data Source=" + Path.Combine(dir, "ora.db") + ";User Id=scott");
 	}
+
+	string AseDb => "Data Source=" + Path.Combine(dir, "ase.db") + ";UID=sa";
 
 	public void Dispose()
 	{
@@ -60,17 +62,19 @@ public class DbExtTests : IDisposable
 	[Fact]
 	public void ConnectAndDisconnect()
 	{
-		Assert.Equal(new object[] { "sa", DBVersion.BESTOP_ASE_1252, DbReturn.NONE }, new object[] { ase.mb_user, ase.mb_version, ase.mb_return });
-		Assert.Equal(new object[] { "SCOTT", DBVersion.OraClient_ODP_10G }, new object[] { ora.mb_user, ora.mb_version });
-		Assert.Contains("ALL_TABLES", ora.mb_cmdTables);
-		AseBlock shared = new AseBlock();
-		shared.GetConnect(new object[] { Sharing.Share(ase.mb_iCnn), 30, 10 }, out Dbms dbms, out DBVersion ver, out string user);
-		shared.Disconnect();
-		Assert.Equal(new object[] { "sa", DBVersion.BESTOP_ASE_1252, ConnectionState.Open }, new object[] { user, ver, ase.mb_iCnn.State });
-		ase.Disconnect();
-		ora.Disconnect();
-		Assert.Equal(ConnectionState.Closed, ase.mb_iCnn.State);
-		Assert.Equal(ConnectionState.Closed, ora.mb_iCnn.State);
+		AseBlock ase2 = new AseBlock(), aseShared = new AseBlock();
+		OraBlock ora2 = new OraBlock(), oraShared = new OraBlock();
+		Assert.Equal("[SYC_ASE, BESTOP_ASE_1252, sa] [SYC_ASE, BESTOP_ASE_1252, sa]",
+			Engine.Show(Engine.Connect(ase2, AseDb)) + " " + Engine.Show(Engine.Share(aseShared, ase2.mb_iCnn)));
+		Assert.Equal("[OraDB, OraClient_ODP_10G, SCOTT] [OraDB, OraClient_ODP_10G, SCOTT]",
+			Engine.Show(Engine.Connect(ora2, "Data Source=" + Path.Combine(dir, "ora.db") + ";User Id=scott")) + " " + Engine.Show(Engine.Share(oraShared, ora2.mb_iCnn)));
+		Assert.Contains("ALL_TABLES", ora2.mb_cmdTables);
+		aseShared.Disconnect();
+		oraShared.Disconnect();
+		Assert.Equal(new[] { ConnectionState.Open, ConnectionState.Open }, new[] { ase2.mb_iCnn.State, ora2.mb_iCnn.State });
+		ase2.Disconnect();
+		ora2.Disconnect();
+		Assert.Equal(new[] { ConnectionState.Closed, ConnectionState.Closed }, new[] { ase2.mb_iCnn.State, ora2.mb_iCnn.State });
 	}
 
 	[Fact]
@@ -79,13 +83,9 @@ public class DbExtTests : IDisposable
 		AseBlock cmd = AseEmp();
 		Assert.Equal(1, Engine.Execute(cmd, "insert into emp values (@Parm1, @Parm2, null, null)", CmdType.SQL, PBADOTYPE.LONG, "2", PBADOTYPE.VARCHAR, "Lee")[0]);
 		Assert.Equal("[[2, Lee]]", Engine.Show(Engine.Execute(cmd, "select id, name from emp where id = @Parm1", CmdType.Query, PBADOTYPE.LONG, "2")));
-		Assert.Equal("[[id, 0, 0, 0, 0, True, " + (int) PBADOTYPE.LONG + ", False], [name, 1, 20, 0, 0, True, " + (int) PBADOTYPE.VARCHAR + ", False]]",
-			Engine.Show(Engine.ResultSchema(cmd)));
 
 		OraBlock ocmd = OraEmp();
 		Assert.Equal("[[1, Park]]", Engine.Show(Engine.Execute(ocmd, "SELECT ID, NAME FROM EMP WHERE NAME = :1", CmdType.Query, PBADOTYPE.VARCHAR, "Park")));
-		Assert.Equal("[[ID, 0, 10, 0, 0, True, " + (int) PBADOTYPE.STRING + ", null], [NAME, 1, 20, 0, 0, True, " + (int) PBADOTYPE.VARCHAR + ", null]]",
-			Engine.Show(Engine.ResultSchema(ocmd)));
 	}
 
 	[Fact]
@@ -106,19 +106,69 @@ public class DbExtTests : IDisposable
 		Assert.Equal("note", Encoding.Unicode.GetString((byte[]) blob));
 	}
 
+	// The catalog as the engine asks for it: tables, columns, keys, indexes, procedures and their parameters.
 	[Fact]
-	public void SchemaFetch()
+	public void Catalog()
 	{
-		AseBlock cmd = AseProcedure();
-		Assert.Equal("[[dbo, emp, TABLE]]", Engine.Show(Engine.Schema(cmd, DbSchema.ALLTABLES, cmd.mb_cmdTables)));
+		AseBlock cmd = new AseBlock(1, ase);
+		foreach (string sql in new[] { "create table dept (id int primary key, name varchar(20))", "create table emp (id int primary key, " +
+			"name varchar(20) not null, pay numeric(10,2) default 0 null, dept int references dept (id) on delete cascade)",
+			"create index emp_name on emp (name)", "create procedure raise_pay @id int, @pay float output as return 0" })
+			Engine.Execute(cmd, sql, CmdType.SQL);
+		Assert.Equal("[[dbo, dept, TABLE], [dbo, emp, TABLE]]", Engine.Show(Engine.Schema(cmd, DbSchema.ALLTABLES, cmd.mb_cmdTables, "dbo", null)));
+		Assert.Equal("[[id, int, 0, NULL, 8, NULL, 1], [name, varchar, 20, NULL, 0, NULL, 2], [pay, numeric, 10, 2, 8, 0, 3], [dept, int, 0, NULL, 8, NULL, 4]]",
+			Engine.Show(Engine.Schema(cmd, DbSchema.COLUMNS, cmd.mb_cmdColumns, "dbo", "emp")));
+		Assert.Equal("[[id, sqlite_autoindex_emp_1]] [[dbo, dept, dept, 1, 0, emp_fk1]] [[dbo, emp, 1]]",
+			Engine.Show(Engine.Schema(cmd, DbSchema.PRIMARY_KEYS, cmd.mb_cmdPKey, "dbo", "emp")) + " " +
+			Engine.Show(Engine.Schema(cmd, DbSchema.FOREIGN_KEYS, cmd.mb_cmdFKeys, "dbo", "emp")) + " " +
+			Engine.Show(Engine.Schema(cmd, DbSchema.FOREIGN_KEY, cmd.mb_cmdFKeys1, "dbo", "dept")));
+		Assert.Equal("[[emp, 0, dbo, sqlite_autoindex_emp_1, 3, 1, id, A, True], [emp, 1, dbo, emp_name, 3, 1, name, A, False]]",
+			Engine.Show(Engine.Schema(cmd, DbSchema.INDEXES, cmd.mb_cmdIndexes, "dbo", "emp")));
 		cmd.mb_spName = "raise_pay;1";
-		Assert.Equal("[[RETURN_VALUE, 5, int, 10, 4, 0], [@id, 1, int, 0, 0, 0], [@pct, 1, int, 0, 0, 0], [@newsal, 2, float, 0, 0, 0]]",
-			Engine.Show(Engine.Schema(cmd, DbSchema.PROCEDURE_PARMS, string.Format(cmd.mb_cmdProcParms, "dbo", "raise_pay"))));
+		Assert.Equal("[[RETURN_VALUE, 5, int, 10, 4, 0], [@id, 1, int, 0, 0, 0], [@pay, 2, float, 0, 0, 0]]",
+			Engine.Show(Engine.Schema(cmd, DbSchema.PROCEDURE_PARMS, cmd.mb_cmdProcParms, "dbo", "raise_pay")));
 
-		OraBlock ocmd = OraEmp();
-		Assert.Equal("[[ID, NUMBER, 10, NULL, 1, NULL, 1], [NAME, VARCHAR2, 20, NULL, 1, NULL, 2], [SALARY, NUMBER, 10, 2, 1, NULL, 3], " +
-			"[NOTE, CLOB, 0, NULL, 1, NULL, 4], [PHOTO, BLOB, 0, NULL, 1, NULL, 5]]",
-			Engine.Show(Engine.Schema(ocmd, DbSchema.SysColumn, string.Format(ocmd.mb_cmdColumns, ora.mb_user, "EMP"))));
+		OraBlock ocmd = new OraBlock(1, ora);
+		foreach (string sql in new[] { "CREATE TABLE DEPT (ID NUMBER(10) PRIMARY KEY, NAME VARCHAR2(20))", "CREATE TABLE EMP (ID NUMBER(10) PRIMARY KEY, " +
+			"NAME VARCHAR2(20) NOT NULL, PAY NUMBER(10,2) DEFAULT 0, DEPT NUMBER(10) REFERENCES DEPT (ID))", "CREATE INDEX EMP_NAME ON EMP (NAME)",
+			"CREATE FUNCTION RAISE_PAY (P_ID IN NUMBER, P_NOTE OUT VARCHAR2) RETURN NUMBER AS RETURN 0", "CREATE PROCEDURE TOUCH AS UPDATE EMP SET PAY = PAY" })
+			Engine.Execute(ocmd, sql, CmdType.CommandText);
+		Assert.Equal("[[SCOTT, DEPT, TABLE], [SCOTT, EMP, TABLE]]", Engine.Show(Engine.Schema(ocmd, DbSchema.SysTable, ocmd.mb_cmdTables, "SCOTT", null)));
+		Assert.Equal("[[ID, NUMBER, 10, NULL, 1, NULL, 1], [NAME, VARCHAR2, 20, NULL, 0, NULL, 2], [PAY, NUMBER, 10, 2, 1, 0, 3], [DEPT, NUMBER, 10, NULL, 1, NULL, 4]]",
+			Engine.Show(Engine.Schema(ocmd, DbSchema.SysColumn, ocmd.mb_cmdColumns, "SCOTT", "EMP")));
+		Assert.Equal("[[ID, sqlite_autoindex_EMP_1]] [[SCOTT, DEPT, DEPT, 1, 1, EMP_fk1]] [[SCOTT, EMP, 1]]",
+			Engine.Show(Engine.Schema(ocmd, DbSchema.SysPrimaryKey, ocmd.mb_cmdPKey, "SCOTT", "EMP")) + " " +
+			Engine.Show(Engine.Schema(ocmd, DbSchema.SysForeignKey, ocmd.mb_cmdFKeys, "SCOTT", "EMP")) + " " +
+			Engine.Show(Engine.Schema(ocmd, DbSchema.SysPkCol, ocmd.mb_cmdFKeys1, "SCOTT", "DEPT")));
+		Assert.Equal("[[EMP, 1, SCOTT, EMP_NAME, null, 1, NAME, A, False], [EMP, 0, SCOTT, sqlite_autoindex_EMP_1, null, 1, ID, A, True]]",
+			Engine.Show(Engine.Schema(ocmd, DbSchema.SysIndex, ocmd.mb_cmdIndexes, "SCOTT", "EMP")));
+		Assert.Equal("[[SCOTT, RAISE_PAY, 2], [SCOTT, TOUCH, 1]]", Engine.Show(Engine.Schema(ocmd, DbSchema.SysProc, ocmd.mb_cmdProcs, "SCOTT", null)));
+		Assert.Equal("[[NULL, 4, NUMBER, NULL, NULL, NULL, 0, 0], [P_ID, 1, NUMBER, NULL, NULL, NULL, 1, 0], [P_NOTE, 3, VARCHAR2, NULL, 4000, NULL, 2, 0]] null",
+			Engine.Show(Engine.Schema(ocmd, DbSchema.SysProcParm, ocmd.mb_cmdProcParms, "SCOTT", "RAISE_PAY")) + " " +
+			Engine.Show(Engine.Schema(ocmd, DbSchema.SysProcParm, ocmd.mb_cmdProcParms, "SCOTT", "TOUCH")));
+	}
+
+	// Provider types as the engine sees them: the columns of a retrieve, the charset factor of an ASE server reached
+	// with charset=utf8 (sizes of unichar columns come in bytes), and a type code the engine maps.
+	[Fact]
+	public void TypeMappingAndCharset()
+	{
+		AseBlock utf8 = new AseBlock();
+		Assert.Equal("[SYC_ASE, BESTOP_ASE_1252, sa] NONE", Engine.Show(Engine.Connect(utf8, AseDb + ";charset=utf8")) + " " + utf8.mb_return);
+		AseBlock cmd = new AseBlock(1, utf8);
+		Engine.Execute(cmd, "create table t (a univarchar(10), b varchar(20), c float, d money, e datetime, f image)", CmdType.SQL);
+		Engine.Execute(cmd, "select * from t", CmdType.Query);
+		Assert.Equal("[[a, 0, 10, 0, 0, True, UNIVAR, False], [b, 1, 20, 0, 0, True, VARCHAR, False], [c, 2, 0, 0, 0, True, DOUBLE, False], " +
+			"[d, 3, 0, 0, 0, True, MONEY, False], [e, 4, 0, 0, 0, True, DATETIME, False], [f, 5, 0, 0, 0, True, BLOB, False]]", Engine.Show(Engine.ResultSchema(cmd)));
+		Assert.Equal(PBADOTYPE.UNICHAR, Engine.PBType(cmd, (int) Sybase.Data.AseClient.AseDbType.UniChar));
+		utf8.Disconnect();
+
+		OraBlock ocmd = new OraBlock(1, ora);
+		Engine.Execute(ocmd, "CREATE TABLE T (A NUMBER(10), B NVARCHAR2(10), C DATE, D CLOB)", CmdType.CommandText);
+		Engine.Execute(ocmd, "SELECT * FROM T", CmdType.Query);
+		Assert.Equal("[[A, 0, 10, 0, 0, True, STRING, null], [B, 1, 10, 0, 0, True, WVARCHAR, null], [C, 2, 0, 0, 0, True, DATE, null], " +
+			"[D, 3, 0, 0, 0, True, NTEXT, null]]", Engine.Show(Engine.ResultSchema(ocmd)));
+		Assert.Equal(PBADOTYPE.STRING, Engine.PBType(ocmd, (int) Oracle.DataAccess.Client.OracleDbType.Int32));
 	}
 
 	[Fact]
@@ -155,6 +205,11 @@ public class DbExtTests : IDisposable
 	[Fact]
 	public void ErrorProcessing()
 	{
+		AseBlock nowhere = new AseBlock();
+		Engine.Connect(nowhere, "Data Source=" + Path.Combine(dir, "no", "ase.db"));
+		Assert.Equal(DbReturn.FAILURE, nowhere.mb_return);
+		Assert.Contains("Unable to open the database", nowhere.mb_errMessage);
+
 		AseBlock cmd = new AseBlock(1, ase);
 		Assert.Null(Engine.Execute(cmd, "select * from nosuch", CmdType.Query));
 		Assert.Equal(DbReturn.FAILURE, cmd.mb_return);

@@ -1811,6 +1811,11 @@ namespace Sybase.DataWindow.DbExt
 			{
 				datas = resultList.ToArray();
 			}
+			else
+			{
+				// every row was skipped (a procedure without arguments): no rows, not the last one skipped
+				datas = null;
+			}
 			resultList.Clear();
 		}
 

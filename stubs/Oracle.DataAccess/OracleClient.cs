@@ -26,8 +26,8 @@ namespace Oracle.DataAccess.Client
 {
 	public enum OracleDbType
 	{
-		BFile = 1, Blob, Byte, Char, Clob, Date, Decimal, Double, Int16, Int32, Int64, IntervalDS, IntervalYM,
-		Long, LongRaw, NChar, NClob, NVarchar2, Raw, RefCursor, Single, TimeStamp, TimeStampLTZ, TimeStampTZ,
+		BFile = 101, Blob, Byte, Char, Clob, Date, Decimal, Double, Long, LongRaw, Int16, Int32, Int64, IntervalDS,
+		IntervalYM, NClob, NChar, NVarchar2 = 119, Raw, RefCursor, Single, TimeStamp, TimeStampLTZ, TimeStampTZ,
 		Varchar2, XmlType
 	}
 	public enum OracleCollectionType { None, PLSQLAssociativeArray }

@@ -301,7 +301,6 @@ namespace nordelor
             this.buttonSetting.TabIndex = 38;
             this.buttonSetting.Text = "급여 양식 설정";
             this.buttonSetting.UseVisualStyleBackColor = true;
-            this.buttonSetting.Visible = false;
             this.buttonSetting.Click += new System.EventHandler(this.buttonSetting_Click);
             // 
             // buttonDownloadExcel

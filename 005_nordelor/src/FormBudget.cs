@@ -1651,7 +1651,7 @@ namespace nordelor
         public void SaveAsExcelFile(string excelFileFrom, string excelFileTo)
         {
             object missing = Type.Missing;
-            Microsoft.Office.Interop.Excel.Application excelApp = (Microsoft.Office.Interop.Excel.Application)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+            Microsoft.Office.Interop.Excel.Application excelApp = new Microsoft.Office.Interop.Excel.Application();
             excelApp.Workbooks.OpenText(excelFileFrom, Microsoft.Office.Interop.Excel.XlPlatform.xlWindows, 1, Microsoft.Office.Interop.Excel.XlTextParsingType.xlDelimited, Microsoft.Office.Interop.Excel.XlTextQualifier.xlTextQualifierDoubleQuote, false, true, false, false, false, false, missing, missing, missing, missing, missing, missing, missing);
             Microsoft.Office.Interop.Excel._Workbook workBook = (Microsoft.Office.Interop.Excel._Workbook)excelApp.ActiveWorkbook;
             workBook.SaveAs(excelFileTo,

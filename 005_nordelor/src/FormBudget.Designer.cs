@@ -394,7 +394,6 @@ namespace nordelor
             this.buttonSaveExcelForW4C.TabIndex = 29;
             this.buttonSaveExcelForW4C.Text = "W4C 업로드용 엑셀 생성";
             this.buttonSaveExcelForW4C.UseVisualStyleBackColor = true;
-            this.buttonSaveExcelForW4C.Visible = false;
             this.buttonSaveExcelForW4C.Click += new System.EventHandler(this.buttonSaveExcelForW4C_Click);
             // 
             // comboBoxBudgetStep

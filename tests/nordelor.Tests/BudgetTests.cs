@@ -391,8 +391,7 @@ namespace nordelor.Tests
                     ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
                 };
                 timer.Start();
-                // the button is hidden in the designer; its click handler is the job
-                typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Run.Find(f, "buttonSaveExcelForW4C"), new object[] { EventArgs.Empty });
+                Run.Click(f, "buttonSaveExcelForW4C");
             }).On<FormCashManager>(g => g.Close());  // a step still to come keeps the run from closing the file dialog
             run.Start();
 

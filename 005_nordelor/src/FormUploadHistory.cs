@@ -34,7 +34,7 @@ namespace nordelor
             System.Data.OleDb.OleDbCommand oleDbCommand = new System.Data.OleDb.OleDbCommand(
                 " " +
                 " select " +
-                "     user_id, send_type, status, created_datetime, send_result, year_month " +
+                "     user_id, send_type, status, created_datetime, send_result, year_month, file_folder, file_name " +
                 " FROM " +
                 "      nordelor_base.dbo.UploadStatusTable " +
                 " where " +
@@ -63,6 +63,13 @@ namespace nordelor
                 dw_list.SetItemString(i, "send_type", oleDbDataReader.GetString(1));
                 string created_datetime_string = string.Format("{0:yyyy.MM.dd HH:mm}", created_datetime);
                 dw_list.SetItemString(i, "created_datetime", created_datetime_string);
+
+                // 받기(DownloadFile)가 읽는 값: 서버의 파일 폴더/이름과 년, 월
+                dw_list.SetItemString(i, "file_folder", oleDbDataReader.GetString(6));
+                dw_list.SetItemString(i, "file_name", oleDbDataReader.GetString(7));
+                string[] year_and_month = year_month.Split('.');
+                dw_list.SetItemString(i, "year", year_and_month[0]);
+                if (year_and_month.Length > 1) { dw_list.SetItemString(i, "month", year_and_month[1]); }
             }
             oleDbDataReader.Close();
             oleDbCommand.Dispose();

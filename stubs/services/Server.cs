@@ -1,7 +1,7 @@
 // Stand-in for the web services that nordelor (005) and dalneRix (006) call: their hosts can't be reached here.
 // One small HTTP server on 127.0.0.1. Programs reach it through ServiceRedirect, so a request for
 // http(s)://<host>/<path> arrives as /<host>/<path>. Each service is a static method marked [Service("<host>/<path>")]
-// in one of the files beside this one ("<host>/<folder>/*" takes any name in that folder); the data lives in SQLite files in the data folder.
+// in one of the files beside this one ("<host>/<folder>/*" takes any path below that folder); the data lives in SQLite files in the data folder.
 //   mono services.exe [port] [dataFolder]      (defaults: 18080, ./data beside the program)
 using System;
 using System.Collections.Generic;
@@ -44,6 +44,7 @@ namespace LocalServices
             int port = args.Length > 0 ? int.Parse(args[0]) : 18080;
             DataFolder = args.Length > 1 ? args[1] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
             Directory.CreateDirectory(DataFolder);
+            BatchWorker.Start();
             foreach (MethodInfo m in typeof(Server).Assembly.GetTypes().SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
                 foreach (ServiceAttribute a in m.GetCustomAttributes(typeof(ServiceAttribute), false))
                     services[a.Path] = m;
@@ -88,8 +89,14 @@ namespace LocalServices
             Console.WriteLine("{0} {1}", context.Request.HttpMethod, r.Path);
 
             MethodInfo m;
-            string key = r.Path.ToLowerInvariant();
-            if (services.TryGetValue(key, out m) || services.TryGetValue(key.Substring(0, key.LastIndexOf('/') + 1) + "*", out m))
+            string key = r.Path.ToLowerInvariant(), folder = key;
+            bool found = services.TryGetValue(key, out m);
+            while (!found && folder.Contains("/"))
+            {
+                folder = folder.Substring(0, folder.LastIndexOf('/'));
+                found = services.TryGetValue(folder + "/*", out m);
+            }
+            if (found)
             {
                 try { m.Invoke(null, new object[] { r }); }
                 catch (TargetInvocationException err) { Console.WriteLine(err.InnerException); r.Status = 500; r.Reply = err.InnerException.Message; }

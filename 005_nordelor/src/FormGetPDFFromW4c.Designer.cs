@@ -25,6 +25,7 @@ namespace nordelor
             this.saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
             this.label1 = new System.Windows.Forms.Label();
             this.buttonRefresh = new System.Windows.Forms.Button();
+            this.buttonJoinBankdaK = new System.Windows.Forms.Button();
             this.panel1.SuspendLayout();
             this.panel2.SuspendLayout();
             this.SuspendLayout();
@@ -72,6 +73,7 @@ namespace nordelor
             // 
             // panel1
             // 
+            this.panel1.Controls.Add(this.buttonJoinBankdaK);
             this.panel1.Controls.Add(this.buttonRefresh);
             this.panel1.Controls.Add(this.label1);
             this.panel1.Controls.Add(this.comboBoxYear);
@@ -125,6 +127,16 @@ namespace nordelor
             this.buttonRefresh.UseVisualStyleBackColor = true;
             this.buttonRefresh.Click += new System.EventHandler(this.buttonRefresh_Click);
             // 
+            // buttonJoinBankdaK
+            // 
+            this.buttonJoinBankdaK.Location = new System.Drawing.Point(1052, 19);
+            this.buttonJoinBankdaK.Name = "buttonJoinBankdaK";
+            this.buttonJoinBankdaK.Size = new System.Drawing.Size(118, 23);
+            this.buttonJoinBankdaK.TabIndex = 8;
+            this.buttonJoinBankdaK.Text = "뱅크다K 가입";
+            this.buttonJoinBankdaK.UseVisualStyleBackColor = true;
+            this.buttonJoinBankdaK.Click += new System.EventHandler(this.buttonJoinBankdaK_Click);
+            // 
             // FormGetPDFFromW4c
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 12F);
@@ -152,5 +164,6 @@ namespace nordelor
         private System.Windows.Forms.SaveFileDialog saveFileDialog1;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Button buttonRefresh;
+        private System.Windows.Forms.Button buttonJoinBankdaK;
     }
 }

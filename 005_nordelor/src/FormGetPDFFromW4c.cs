@@ -32,6 +32,28 @@ namespace nordelor
 
         private void buttonJoinBankdaK_Click(object sender, EventArgs e)
         {
+            // 시설의 사업자 번호와 암호로 뱅크다K 에 가입한다 (FormJoinBankdaK 가 열리며 보낸다)
+            string bsn = "";
+            string pw = "";
+            System.Data.OleDb.OleDbConnection dbCs_con = new System.Data.OleDb.OleDbConnection(FormBase.dbCs);
+            dbCs_con.Open();
+            System.Data.OleDb.OleDbCommand oleDbCommand = new System.Data.OleDb.OleDbCommand(
+                " select business_code, userPW from nordelor_base.dbo.nordelor_users where userID = ? ", dbCs_con);
+            oleDbCommand.Parameters.Add("userID", FormBase.userID);
+            System.Data.OleDb.OleDbDataReader dataReader = oleDbCommand.ExecuteReader();
+            while (dataReader.Read())
+            {
+                if (!dataReader.IsDBNull(0))
+                    bsn = dataReader.GetString(0);
+                if (!dataReader.IsDBNull(1))
+                    pw = dataReader.GetString(1);
+            }
+            dataReader.Close();
+            oleDbCommand.Dispose();
+            dbCs_con.Close();
+
+            FormJoinBankdaK formJoinBankdaK = new FormJoinBankdaK(bsn, pw, FormBase.userName, "", "", "");
+            formJoinBankdaK.ShowDialog();
         }
 
         private void buttonSetBankdaKID_Click(object sender, EventArgs e)

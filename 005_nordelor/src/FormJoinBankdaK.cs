@@ -102,7 +102,7 @@ namespace nordelor
 
         private void FormJoinBankdaK_Load(object sender, EventArgs e)
         {
-            
+            JoinBankdaKByWeb();
         }
     }
 }

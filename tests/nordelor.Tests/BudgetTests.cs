@@ -8,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Sybase.DataWindow;
 using Xunit;
+using static nordelor.Tests.Grid;
 
 namespace nordelor.Tests
 {
@@ -71,35 +72,6 @@ namespace nordelor.Tests
             DataWindowControl dw = Dw(f, name);
             return string.Join("|", Enumerable.Range(1, dw.RowCount).Select(r => dw.GetItemString(r, "dcode") + " " + dw.GetItemString(r, "b_code") + " "
                 + dw.GetItemString(r, "moneyfrom_code") + " " + dw.GetItemDouble(r, "budget")));
-        }
-
-        // puts the mouse on an object of a grid row (0: the header) and presses it: "down" (select, edit), "up"
-        static void Mouse(DataWindowControl dw, string gob, int row, string what)
-        {
-            MethodInfo hit = typeof(DataWindowControl).GetMethod("HitTest", BindingFlags.NonPublic | BindingFlags.Instance);
-            if (row > 0) dw.ScrollToRow(row);
-            for (int y = 1; y < dw.ClientSize.Height; y += 3)
-                for (int x = 1; x < dw.ClientSize.Width; x += 4)
-                {
-                    object[] a = { new Point(x, y), 0 };
-                    object g = hit.Invoke(dw, a);
-                    if (g == null || (int)a[1] != row || (string)g.GetType().GetField("Name").GetValue(g) != gob) continue;
-                    Cursor.Position = dw.PointToScreen(new Point(x, y));
-                    typeof(Control).GetMethod(what == "down" ? "OnMouseDown" : "OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Invoke(dw, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
-                    return;
-                }
-            throw new Exception(gob + " of row " + row + " not on screen");
-        }
-
-        // types into the cell's edit box (or picks from its list) and leaves it
-        static void Edit(DataWindowControl dw, string column, int row, string text)
-        {
-            Mouse(dw, column, row, "down");
-            ComboBox list = dw.Controls.OfType<ComboBox>().FirstOrDefault(c => c.Visible);
-            if (list != null) list.SelectedIndex = list.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == text);
-            else dw.Controls.OfType<TextBox>().First().Text = text;
-            dw.AcceptText();
         }
 
         // the picker: the side's list, then the accounts ticked by clicking their rows

@@ -8,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Sybase.DataWindow;
 using Xunit;
+using static nordelor.Tests.Grid;
 
 namespace nordelor.Tests
 {
@@ -68,25 +69,6 @@ namespace nordelor.Tests
         }
 
         static void Box(Form f, string name, bool on) { ((CheckBox)Run.Find(f, name)).Checked = on; }
-
-        // puts the mouse on an object of a grid row and presses it: "down" (select, edit) or "up"
-        static void Mouse(DataWindowControl dw, string gob, int row, string what)
-        {
-            MethodInfo hit = typeof(DataWindowControl).GetMethod("HitTest", BindingFlags.NonPublic | BindingFlags.Instance);
-            dw.ScrollToRow(row);
-            for (int y = 1; y < dw.ClientSize.Height; y += 3)
-                for (int x = 1; x < dw.ClientSize.Width; x += 4)
-                {
-                    object[] a = { new Point(x, y), 0 };
-                    object g = hit.Invoke(dw, a);
-                    if (g == null || (int)a[1] != row || (string)g.GetType().GetField("Name").GetValue(g) != gob) continue;
-                    Cursor.Position = dw.PointToScreen(new Point(x, y));
-                    typeof(Control).GetMethod(what == "down" ? "OnMouseDown" : what == "up" ? "OnMouseUp" : "OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Invoke(dw, new object[] { what == "click" ? EventArgs.Empty : new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
-                    return;
-                }
-            throw new Exception(gob + " of row " + row + " not on screen");
-        }
 
         // types an amount into a cell as the user does
         static void Type(Form f, int row, string text)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -11,6 +12,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Mono.Data.Sqlite;
 using nordelor;
+using Sybase.DataWindow;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -195,6 +197,52 @@ namespace nordelor.Tests
             Type(f, "textBoxManagerPassword", password);
             if (partnerPassword != null) Type(f, "textBoxPassword2", partnerPassword);
             Click(f, "labelLogin");
+        }
+    }
+
+    // A grid worked as the user works it.
+    public static class Grid
+    {
+        public static List<string> Column(DataWindowControl dw, string column)
+        {
+            return Enumerable.Range(1, dw.RowCount).Select(r => dw.GetItemString(r, column)).ToList();
+        }
+
+        // Puts the mouse on an object of a row (0: the header), scrolled into view, and presses it: "down" (select, edit),
+        // "up" or "click" (buttons). The window goes to the screen's corner first: new windows open ever further down and
+        // right, and the pointer can't leave the screen.
+        public static void Mouse(DataWindowControl dw, string gob, int row, string what)
+        {
+            dw.FindForm().Location = Point.Empty;
+            MethodInfo hit = typeof(DataWindowControl).GetMethod("HitTest", BindingFlags.NonPublic | BindingFlags.Instance);
+            if (row > 0) dw.ScrollToRow(row);
+            HScrollBar bar = dw.Controls.OfType<HScrollBar>().First();
+            for (int h = 0; h <= (bar.Visible ? bar.Maximum : 0); h += dw.ClientSize.Width / 2)
+            {
+                if (bar.Visible) bar.Value = h;
+                for (int y = 1; y < dw.ClientSize.Height; y += 3)
+                    for (int x = 1; x < dw.ClientSize.Width; x += 4)
+                    {
+                        object[] a = { new Point(x, y), 0 };
+                        object g = hit.Invoke(dw, a);
+                        if (g == null || (int)a[1] != row || (string)g.GetType().GetField("Name").GetValue(g) != gob) continue;
+                        Cursor.Position = dw.PointToScreen(new Point(x, y));
+                        typeof(Control).GetMethod(what == "down" ? "OnMouseDown" : what == "up" ? "OnMouseUp" : "OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                            .Invoke(dw, new object[] { what == "click" ? EventArgs.Empty : new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+                        return;
+                    }
+            }
+            throw new Exception(gob + " of row " + row + " not on screen");
+        }
+
+        // types into the cell's edit box (or picks from its list) and leaves it
+        public static void Edit(DataWindowControl dw, string column, int row, string text)
+        {
+            Mouse(dw, column, row, "down");
+            ComboBox list = dw.Controls.OfType<ComboBox>().FirstOrDefault(c => c.Visible);
+            if (list != null) list.SelectedIndex = list.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == text);
+            else dw.Controls.OfType<TextBox>().First().Text = text;
+            dw.AcceptText();
         }
     }
 }

@@ -8,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Sybase.DataWindow;
 using Xunit;
+using static nordelor.Tests.Grid;
 
 namespace nordelor.Tests
 {
@@ -52,46 +53,6 @@ namespace nordelor.Tests
         }
 
         static DataWindowControl Dw(Form f) { return (DataWindowControl)Run.Find(f, "dw_list"); }
-
-        static List<string> Column(DataWindowControl dw, string column)
-        {
-            return Enumerable.Range(1, dw.RowCount).Select(r => dw.GetItemString(r, column)).ToList();
-        }
-
-        // puts the mouse on an object of the grid (row 0: the header), scrolled into view, and presses it: "down" (select, edit), "up", "click"
-        static void Mouse(DataWindowControl dw, string gob, int row, string what)
-        {
-            dw.FindForm().Location = Point.Empty;
-            MethodInfo hit = typeof(DataWindowControl).GetMethod("HitTest", BindingFlags.NonPublic | BindingFlags.Instance);
-            if (row > 0) dw.ScrollToRow(row);
-            HScrollBar bar = dw.Controls.OfType<HScrollBar>().First();
-            for (int h = 0; h <= (bar.Visible ? bar.Maximum : 0); h += dw.ClientSize.Width / 2)
-            {
-                if (bar.Visible) bar.Value = h;
-                for (int y = 1; y < dw.ClientSize.Height; y += 5)
-                for (int x = 1; x < dw.ClientSize.Width; x += 10)
-                {
-                    object[] a = { new Point(x, y), 0 };
-                    object g = hit.Invoke(dw, a);
-                    if (g == null || (int)a[1] != row || (string)g.GetType().GetField("Name").GetValue(g) != gob) continue;
-                    Cursor.Position = dw.PointToScreen(new Point(x, y));
-                    typeof(Control).GetMethod(what == "down" ? "OnMouseDown" : what == "up" ? "OnMouseUp" : "OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Invoke(dw, new object[] { what == "click" ? EventArgs.Empty : new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
-                    return;
-                }
-            }
-            throw new Exception(gob + " of row " + row + " not on screen");
-        }
-
-        // types into the cell's edit box (or picks from its list) and leaves it
-        static void Edit(DataWindowControl dw, string column, int row, string text)
-        {
-            Mouse(dw, column, row, "down");
-            ComboBox list = dw.Controls.OfType<ComboBox>().FirstOrDefault(c => c.Visible);
-            if (list != null) list.SelectedIndex = list.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == text);
-            else dw.Controls.OfType<TextBox>().First().Text = text;
-            dw.AcceptText();
-        }
 
         static void PickDay(Form calendar, DateTime day)
         {

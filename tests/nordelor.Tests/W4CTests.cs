@@ -8,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Sybase.DataWindow;
 using Xunit;
+using static nordelor.Tests.Grid;
 
 namespace nordelor.Tests
 {
@@ -54,20 +55,7 @@ namespace nordelor.Tests
         void Download(Form f, int row)
         {
             ((FileDialog)f.GetType().GetField("saveFileDialog1", any).GetValue(f)).InitialDirectory = saved;
-            DataWindowControl dw = Dw(f);
-            f.Location = Point.Empty;
-            MethodInfo hit = typeof(DataWindowControl).GetMethod("HitTest", any);
-            for (int y = 1; y < dw.ClientSize.Height; y += 3)
-                for (int x = 1; x < dw.ClientSize.Width; x += 4)
-                {
-                    object[] a = { new Point(x, y), 0 };
-                    object g = hit.Invoke(dw, a);
-                    if (g == null || (int)a[1] != row || (string)g.GetType().GetField("Name").GetValue(g) != "b_download") continue;
-                    Cursor.Position = dw.PointToScreen(new Point(x, y));
-                    typeof(Control).GetMethod("OnClick", any).Invoke(dw, new object[] { EventArgs.Empty });
-                    return;
-                }
-            throw new Exception("b_download of row " + row + " not on screen");
+            Mouse(Dw(f), "b_download", row, "click");
         }
 
         // a sending result of the facility, with the result file the server keeps for it

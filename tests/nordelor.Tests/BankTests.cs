@@ -21,8 +21,6 @@ namespace nordelor.Tests
         public BankTests(Services services)
         {
             s = services;
-            foreach (string f in new[] { "nordelor.pbl", "move.cur", "ytgbv.dtb" })
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, f), Path.Combine(Application.StartupPath, f), true);
             s.Facility(id, "pw1234", "", Services.Day(300));
             s.Sql("nordelor_users", "insert into [" + id + "BusinessName] values ('B1', '시설운영', 'Y'); insert into [" + id + "MoneyFromTable] values ('M1', '보조금');");
         }

@@ -24,8 +24,6 @@ namespace nordelor.Tests
         public BudgetTests(Services services)
         {
             s = services;
-            foreach (string f in new[] { "nordelor.pbl", "head_cn.jpg", "head_cy.jpg" })
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, f), Path.Combine(Application.StartupPath, f), true);
             File.Delete(Path.Combine(Application.StartupPath, "jalterex.dll"));
             s.Facility(id, "pw1234", "", Services.Day(300));  // paid by the test's own call
             Sql("insert into [{P}BusinessName] values ('B1', '시설운영', 'Y'), ('B2', '후원사업', 'N'); insert into [{P}MoneyFromTable] values ('M1', '보조금'), ('M2', '후원금');" +

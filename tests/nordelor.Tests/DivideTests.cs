@@ -23,7 +23,6 @@ namespace nordelor.Tests
         public DivideTests(Services services)
         {
             s = services;
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "nordelor.pbl"), Path.Combine(Application.StartupPath, "nordelor.pbl"), true);
             File.Delete(Path.Combine(Application.StartupPath, "jalterex.dll"));
             s.Facility(id, "pw1234", "", Services.Day(300));  // paid by the test's own call
             Sql("insert into [{P}BusinessName] values ('B1', '시설운영', 'Y'); insert into [{P}MoneyFromTable] values ('M1', '보조금');" +

@@ -43,6 +43,9 @@ namespace nordelor.Tests
             data = Path.Combine(Path.GetTempPath(), "nordelor" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(data);
             Query("nordelor_base", File.ReadAllText(Path.Combine(bin, "sql", "nordelor_base.sql")));
+            // the views, art and version file nordelor reads beside itself (Application.StartupPath: the test host's folder)
+            foreach (string f in new[] { "nordelor.pbl", "move.cur", "ytgbv.dtb", "head_cn.jpg", "head_cy.jpg" })
+                File.Copy(Path.Combine(bin, f), Path.Combine(Application.StartupPath, f), true);
 
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();

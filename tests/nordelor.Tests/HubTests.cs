@@ -23,7 +23,6 @@ namespace nordelor.Tests
         {
             s = services;
             File.Delete(Path.Combine(Application.StartupPath, "jalterex.dll"));
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "nordelor.pbl"), Path.Combine(Application.StartupPath, "nordelor.pbl"), true);
             Services.Post("www.service.example/NordeLor/getGuide1ByPartner.php", "");  // lays the hub's tables
         }
 

@@ -24,8 +24,6 @@ namespace nordelor.Tests
         public PayTests(Services services)
         {
             s = services;
-            foreach (string f in new[] { "nordelor.pbl" })
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, f), Path.Combine(Application.StartupPath, f), true);
             s.Facility(id, "pw1234", "", Services.Day(300));  // paid by the test's own call
             Sql("insert into [{P}EmployeeTable] (e_name, w4c_e_code, paytype, e_code, e_pos) values ('김요양', 'W001', '월급', 'E1', '요양보호사'), ('이간호', 'W002', '시급', 'E2', null)");
         }

@@ -25,7 +25,6 @@ namespace nordelor.Tests
         public W4CTests(Services services)
         {
             s = services;
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "nordelor.pbl"), Path.Combine(Application.StartupPath, "nordelor.pbl"), true);
             s.Facility(id, "pw1234", "", Services.Day(300));  // paid by the test's own call
             saved = Path.Combine(s.Data, "saved" + id);
             Directory.CreateDirectory(saved);

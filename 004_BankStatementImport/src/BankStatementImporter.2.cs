@@ -629,7 +629,7 @@ namespace BankStatementImport
 						p.StartInfo.FileName = "iexplore" ;
 						p.StartInfo.Arguments = "http://www.microsoft.com/ko-kr/download/details.aspx?id=23734" ;
 						p.StartInfo.CreateNoWindow = true;
-						p.Start();
+						try { p.Start(); } catch (System.ComponentModel.Win32Exception) { }	// 브라우저가 없는 곳(Mono)에서는 열지 않고 진행
 						
 						this.ib_sendFile = true;
 						// ls_file and ls_file2 are paths derived from the input name. They are

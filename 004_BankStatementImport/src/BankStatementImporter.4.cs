@@ -696,7 +696,7 @@ namespace BankStatementImport
                     redirectWeb.StartInfo.FileName = "iexplore";
                     redirectWeb.StartInfo.Arguments = "http://www.microsoft.com/ko-kr/download/details.aspx?id=23734";
                     redirectWeb.StartInfo.CreateNoWindow = true;
-                    redirectWeb.Start();
+                    try { redirectWeb.Start(); } catch (System.ComponentModel.Win32Exception) { }	// 브라우저가 없는 곳(Mono)에서는 열지 않고 진행
 
                     ib_sendFile = true;
                     System.IO.File.Delete(tmpfilename);
@@ -893,7 +893,7 @@ namespace BankStatementImport
                         redirectWeb.StartInfo.FileName = "iexplore";
                         redirectWeb.StartInfo.Arguments = "http://www.microsoft.com/ko-kr/download/details.aspx?id=23734";
                         redirectWeb.StartInfo.CreateNoWindow = true;
-                        redirectWeb.Start();
+                        try { redirectWeb.Start(); } catch (System.ComponentModel.Win32Exception) { }	// 브라우저가 없는 곳(Mono)에서는 열지 않고 진행
 
                         ib_sendFile = true;
                         System.IO.File.Delete(tmpfilename);

@@ -468,6 +468,7 @@ namespace dalneRix
 					"알림", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
                 this.Close();
+				return;
 			}
 
 			////2. null 데이터 처리를 위해서 데이터 파일 찾아 없으면 추가하기
@@ -817,13 +818,14 @@ namespace dalneRix
 					+ "또는 사용자 인터넷 환경에 문제가 있을 수 있습니다.\r\n\r\n"
 					+ "잠시후에 다시 실행을 하셔도 같은 증상일 경우 고객센터에 알려주시기 바랍니다.\r\n\r\n",
 					"알림", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-				this.Close();
+				this.ib_close = true;	// 받는 스레드가 끝나며 닫는다 (ChangeActiveState)
 			}
 
 		}
 
 		private void ChangeActiveState( bool active, bool singleFile )
 		{
+			if (!active && this.ib_close) this.Close();
 		}
 
 		private static bool IsInsideFolder( string baseFolder, string relativePath )
@@ -1034,7 +1036,7 @@ namespace dalneRix
 			startinfo.Arguments = "http://www.update-server.example/nordelor/updateFile/ManualUpdate.exe";
 			startinfo.CreateNoWindow = true;
 
-			new System.Diagnostics.Process{StartInfo = startinfo }.Start();
+			try { new System.Diagnostics.Process{StartInfo = startinfo }.Start(); } catch (System.ComponentModel.Win32Exception) { }	// 브라우저가 없는 곳(Mono)에서는 열지 않고 닫는다
 			this.Close();
 
 		}

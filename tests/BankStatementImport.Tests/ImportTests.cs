@@ -350,6 +350,18 @@ public class ImportTests
 		Assert.Equal(new[] { "고객센터 1500-0000 로 문의주십시오." }, boxes);
 	}
 
+	// 농협, 신한 개인, 신한 법인 (xlsx 흔적): 어느 공급자도 못 여는 파일은 안내 후 빈 결과, 브라우저가 없어도 계속
+	[Fact]
+	public void FileNoProviderOpensGivesTheNoticeWithoutABrowser()
+	{
+		foreach (string[] c in new[] { new[] { "농협", "nh.txt", "거래내역" }, new[] { "신한은행", "sh.txt", "거래내역" }, new[] { "신한은행", "shc.txt", "docProps/core.xml" } })
+		{
+			var boxes = new List<string>();
+			Check(Import(c[0], Text(c[1], c[2]), boxes));
+			Assert.Contains(boxes, b => b.StartsWith("윈도우의 구성 요소중 필요한 파일이 있습니다."));
+		}
+	}
+
 	[Fact]
 	public void FileTheParserDoesNotUnderstandIsToBeSent()
 	{

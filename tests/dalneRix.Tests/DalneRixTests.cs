@@ -136,6 +136,32 @@ namespace dalneRix.Tests
 		}
 
 		[Fact]
+		public void ManualUpdateWithoutABrowserCloses()
+		{
+			Run("manual", work);
+		}
+
+		[Fact]
+		public void FileListErrorWarnsAndStops()
+		{
+			Directory.Delete(files, true);
+			File.WriteAllText(files, "");	// 목록을 만들 폴더 자리에 파일: 서버가 500 으로 답한다
+			string output = Run("update");
+			Assert.Contains("box: 알림 | 사회복지시설 장부 접속에 문제가 있습니다.", output);
+			Assert.False(Directory.Exists(Path.Combine(app, "updateFile")));
+		}
+
+		[Fact]
+		public void VersionReportErrorWarnsAndCloses()
+		{
+			Directory.CreateDirectory(Path.Combine(work, "data", "nordelor", "NordeLorVersion.log"));	// 보고를 적을 수 없다: 500
+			string output = Run("start");
+			Assert.Contains("box: 알림 | 사회복지시설 장부 접속에 문제가 있습니다.", output);
+			Assert.Equal(File.ReadAllBytes(Path.Combine(files, "nordelor.exe")), File.ReadAllBytes(Path.Combine(app, "nordelor.exe")));
+			Assert.False(File.Exists(Path.Combine(app, "nordelor.exe.started")));
+		}
+
+		[Fact]
 		public void RefusesWhileNordelorIsInUse()
 		{
 			string output = Run("busy");

@@ -78,8 +78,8 @@ namespace dalneRix.Tests
 						Label label = Get<Label>(form, name);
 						label.TextChanged += delegate { Console.WriteLine(name + ": " + label.Text); };
 					}
-					// 창 관리자가 없는 Xvfb 에서는 Activated 가 오지 않으므로 창 관리자 대신 활성화한다.
-					typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { EventArgs.Empty });
+					// 창 관리자가 없는 Xvfb 에서는 Activated 가 오지 않으므로 창 관리자 대신 활성화한다 (타이머 밖에서: 알림창도 닫히도록).
+					form.BeginInvoke((MethodInvoker)delegate { typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { EventArgs.Empty }); });
 					break;
 				case "reload":
 					Get<Button>(form, "buttonReload").PerformClick();

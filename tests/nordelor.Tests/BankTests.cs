@@ -12,23 +12,11 @@ using Xunit;
 namespace nordelor.Tests
 {
     // The bank screens: accounts (FormBank) and the Excel upload (FormUploadExcel), on the services stand-in.
-    public class BankTests : IClassFixture<Services>
+    public class BankTests : FacilityTest
     {
-        readonly Services s;
-        static int serial;
-        readonly string id = "bank" + Interlocked.Increment(ref serial) + DateTime.Now.Ticks % 100000;
-
-        public BankTests(Services services)
+        public BankTests(Services services) : base(services, "bank")
         {
-            s = services;
-            s.Facility(id, "pw1234", "", Services.Day(300));
-            s.Sql("nordelor_users", "insert into [" + id + "BusinessName] values ('B1', '시설운영', 'Y'); insert into [" + id + "MoneyFromTable] values ('M1', '보조금');");
-        }
-
-        // The facility window as Program opens it after the facility's log-in, and its menu button that opens a screen.
-        Run Window(string button)
-        {
-            return new Run().On<FormLogin>(f => Run.LogIn(f, id, "pw1234")).On<FormCashManager>(f => Run.Click(f, button));
+            Sql("insert into [{P}BusinessName] values ('B1', '시설운영', 'Y'); insert into [{P}MoneyFromTable] values ('M1', '보조금');");
         }
 
         static void Close(Form f) { f.Close(); }
@@ -73,14 +61,14 @@ namespace nordelor.Tests
 
         void Account(string title, string bank, string number, string type, int order)
         {
-            s.Sql("nordelor_users", "insert into [" + id + "BankTable] (bank_account_title, bank_name, bank_owner_sn, bank_account_number, bank_password, b_code, money_from, bank_type, data_order)"
+            Sql("insert into [{P}BankTable] (bank_account_title, bank_name, bank_owner_sn, bank_account_number, bank_password, b_code, money_from, bank_type, data_order)"
                 + " values (?, ?, '800101', ?, ?, 'B1', 'M1', ?, ?)", title, bank, number, FormBase.EncryptStringAES("1234", id), type, order);
         }
 
         // the values of a query's column v on the facility's tables ({P}: the facility's prefix)
         string[] Rows(string sql)
         {
-            object v = s.Sql("nordelor_users", "select group_concat(v, '\n') from (" + sql.Replace("{P}", id) + ")");
+            object v = Sql("select group_concat(v, '\n') from (" + sql + ")");
             return v is string ? ((string)v).Split('\n') : new string[0];
         }
 
@@ -352,7 +340,7 @@ namespace nordelor.Tests
         public void GeneralExcelUpload()
         {
             Account("운영 통장", "농협", "301-0000-1111-11", "excel", 1);
-            s.Sql("nordelor_users", "insert into [" + id + "AAccTable] (acc_kind, acc_io, acc_year, dcode, dcodetext) values ('1', 'o', ?, '411', '급여'), ('1', 'i', ?, '111', '후원금')",
+            Sql("insert into [{P}AAccTable] (acc_kind, acc_io, acc_year, dcode, dcodetext) values ('1', 'o', ?, '411', '급여'), ('1', 'i', ?, '111', '후원금')",
                 DateTime.Now.Year.ToString(), DateTime.Now.Year.ToString());
             string file = Xls("normal" + id + ".xls", "일자|내용|받은 돈|나간 돈|거래처|계정", "2024/01/30|1월 후원|1,000,000||홍길동|후원금", "2024/01/31|1월 급여||2,500,000|김간호|급여");
             string count = null;

@@ -14,25 +14,17 @@ namespace nordelor.Tests
 {
     // The budget screen (FormBudget, 예산서) as the facility window opens it, with its account picker
     // (FormSelectAccountCodeForBudget) and the budget calculation (FormAutoBudget).
-    public class BudgetTests : IClassFixture<Services>
+    public class BudgetTests : FacilityTest
     {
-        readonly Services s;
-        static int serial;
-        readonly string id = "bud" + Interlocked.Increment(ref serial) + DateTime.Now.Ticks % 100000;
         int openedStep = -1;
 
-        public BudgetTests(Services services)
+        public BudgetTests(Services services) : base(services, "bud")
         {
-            s = services;
-            File.Delete(Path.Combine(Application.StartupPath, "jalterex.dll"));
-            s.Facility(id, "pw1234", "", Services.Day(300));  // paid by the test's own call
             Sql("insert into [{P}BusinessName] values ('B1', '시설운영', 'Y'), ('B2', '후원사업', 'N'); insert into [{P}MoneyFromTable] values ('M1', '보조금'), ('M2', '후원금');" +
                 "insert into [{P}AAccTable] (acc_kind, acc_io, acc_year, lcode, lcodetext, mcode, mcodetext, scode, scodetext, dcode, dcodetext, moneyfrom_code)" +
                 " select '1', io, y, l, 'ㄱ', l, 'ㄴ', d, 'ㄷ', d, t, m from (select 'i' io, '1' l, '111' d, '후원금' t, 'M2' m union all select 'i', '1', '121', '보조금수입', 'M1'" +
                 " union all select 'o', '4', '411', '급여', 'M1' union all select 'o', '4', '412', '복리후생비', 'M1'), (select '2024' y union all select '2025')");
         }
-
-        object Sql(string sql, params object[] values) { return s.Sql("nordelor_users", sql.Replace("{P}", id), values); }
 
         void Budget(int year, int step, string io, string b_code, string dcode, long budget)
         {
@@ -50,7 +42,7 @@ namespace nordelor.Tests
         // the budget screen from the facility window; the year is picked first
         Run Screen(int year, Action<Form> step)
         {
-            return new Run().On<FormLogin>(f => Run.LogIn(f, id, "pw1234")).On<FormCashManager>(f => Run.Click(f, "buttonBudget")).On<FormBudget>(f =>
+            return Window("buttonBudget").On<FormBudget>(f =>
             {
                 f.Location = Point.Empty;
                 openedStep = ((ComboBox)Run.Find(f, "comboBoxBudgetStep")).SelectedIndex;

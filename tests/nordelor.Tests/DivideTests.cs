@@ -14,30 +14,21 @@ namespace nordelor.Tests
 {
     // The split of a cash-book entry (FormDivideAccountingNote) as the facility window opens it: the presets, the
     // direct/indirect code swap, reset and line deletion, the opposite account, the settings kept per user.
-    public class DivideTests : IClassFixture<Services>
+    public class DivideTests : FacilityTest
     {
-        readonly Services s;
-        static int serial;
-        readonly string id = "div" + Interlocked.Increment(ref serial) + DateTime.Now.Ticks % 100000;
-
-        public DivideTests(Services services)
+        public DivideTests(Services services) : base(services, "div")
         {
-            s = services;
-            File.Delete(Path.Combine(Application.StartupPath, "jalterex.dll"));
-            s.Facility(id, "pw1234", "", Services.Day(300));  // paid by the test's own call
             Sql("insert into [{P}BusinessName] values ('B1', '시설운영', 'Y'); insert into [{P}MoneyFromTable] values ('M1', '보조금');" +
                 "insert into [{P}AAccTable] (acc_kind, acc_io, acc_year, lcode, lcodetext, mcode, mcodetext, scode, scodetext, dcode, dcodetext) values" +
                 " ('1', 'o', '2024', '4', '사무비', '41', '인건비', '411', '급여', '411', '급여'), ('1', 'i', '2024', '1', '후원금수입', '11', '후원금', '111', '후원금', '111', '후원금');");
         }
-
-        object Sql(string sql, params object[] values) { return s.Sql("nordelor_users", sql.Replace("{P}", id), values); }
 
         // one entry of March 2024, checked in the facility window, which opens the split window for each step given
         Run Divide(string io, params Action<Form>[] steps)
         {
             Sql("insert into [{P}AccountDataTable] (notedate, notememo, acc_io, dcode, op_acc_io, op_dcode, money, client, b_code, moneyfrom_code, bankdata_db_no, group_index, note_order)" +
                 " values ('20240325', '3월 보험료', ?, '411', 'i', '0', 100001, '', 'B1', 'M1', 0, 3, 1)", io);
-            Run run = new Run().On<FormLogin>(f => Run.LogIn(f, id, "pw1234")).On<FormCashManager>(f =>
+            Run run = LogIn().On<FormCashManager>(f =>
             {
                 ((DateTimePicker)Run.Find(f, "dateTimePickerMonth")).Value = new DateTime(2024, 3, 15);
                 foreach (Action<Form> step in steps)

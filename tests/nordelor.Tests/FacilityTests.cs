@@ -14,24 +14,15 @@ namespace nordelor.Tests
 {
     // The facility's cash-book window (FormCashManager) as Program opens it after a facility log-in, and the screens
     // it opens: the split of entries (FormDivideAccountingNote) and the bank transactions (FormCheckBankData).
-    public class FacilityTests : IClassFixture<Services>
+    public class FacilityTests : FacilityTest
     {
-        readonly Services s;
-        static int serial;
-        readonly string id = "fac" + Interlocked.Increment(ref serial) + DateTime.Now.Ticks % 100000;
-
-        public FacilityTests(Services services)
+        public FacilityTests(Services services) : base(services, "fac")
         {
-            s = services;
-            File.Delete(Path.Combine(Application.StartupPath, "jalterex.dll"));
-            s.Facility(id, "pw1234", "", Services.Day(300));  // paid by the test's own call
             Sql("insert into [{P}BusinessName] values ('B1', '시설운영', 'Y'); insert into [{P}MoneyFromTable] values ('M1', '보조금');" +
                 "insert into [{P}AAccTable] (acc_kind, acc_io, acc_year, lcode, lcodetext, mcode, mcodetext, scode, scodetext, dcode, dcodetext) values" +
                 " ('1', 'o', '2024', '4', '사무비', '41', '인건비', '411', '급여', '411', '급여'), ('1', 'o', '2024', '4', '사무비', '41', '인건비', '412', '복리후생비', '412', '복리후생비')," +
                 " ('1', 'i', '2024', '1', '후원금수입', '11', '후원금', '111', '후원금', '111', '후원금');");
         }
-
-        object Sql(string sql, params object[] values) { return s.Sql("nordelor_users", sql.Replace("{P}", id), values); }
 
         void Entry(string date, string memo, string io, int money, string dcode, int group, int order)
         {
@@ -41,7 +32,7 @@ namespace nordelor.Tests
 
         Run Window(Action<Form> step)
         {
-            return new Run().On<FormLogin>(f => Run.LogIn(f, id, "pw1234")).On<FormCashManager>(f =>
+            return LogIn().On<FormCashManager>(f =>
             {
                 ((DateTimePicker)Run.Find(f, "dateTimePickerMonth")).Value = new DateTime(2024, 3, 15);
                 step(f);

@@ -113,6 +113,31 @@ namespace nordelor.Tests
         public static string Day(int days) { return DateTime.Now.AddDays(days).ToString("yyyyMMdd"); }
     }
 
+    // A test class whose tests each have a facility of their own, paid by the test's own call, with no remembered log-in.
+    public abstract class FacilityTest : IClassFixture<Services>
+    {
+        static int serial;
+        protected readonly Services s;
+        protected readonly string id;
+
+        protected FacilityTest(Services services, string prefix)
+        {
+            s = services;
+            id = prefix + Interlocked.Increment(ref serial) + DateTime.Now.Ticks % 100000;
+            File.Delete(Path.Combine(Application.StartupPath, "jalterex.dll"));
+            s.Facility(id, "pw1234", "", Services.Day(300));
+        }
+
+        // SQL on nordelor_users; {P} is the facility's table prefix
+        protected object Sql(string sql, params object[] values) { return s.Sql("nordelor_users", sql.Replace("{P}", id), values); }
+
+        // Program's start up to the facility's log-in
+        protected Run LogIn() { return new Run().On<FormLogin>(f => Run.LogIn(f, id, "pw1234")); }
+
+        // The facility window after the log-in, and its menu button that opens a screen.
+        protected Run Window(string button) { return LogIn().On<FormCashManager>(f => Run.Click(f, button)); }
+    }
+
     // Runs nordelor's Main on a UI thread. A timer on that thread closes every message box (keeping its text) and,
     // when the top window is of the type the next step names, posts that step to it; once the steps are done it
     // closes whatever window comes next.

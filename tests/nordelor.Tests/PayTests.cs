@@ -15,26 +15,18 @@ namespace nordelor.Tests
     // The pay ledger (FormPayList, 급여 대장) as the facility window opens it, and the dialogs it opens: the pay
     // columns of a year (FormPaySetting), deduction rates (FormMinusSetting), the tip, a pay Excel upload, the
     // 희망이음 download and the pay date calendar.
-    public class PayTests : IClassFixture<Services>
+    public class PayTests : FacilityTest
     {
-        readonly Services s;
-        static int serial;
-        readonly string id = "pay" + Interlocked.Increment(ref serial) + DateTime.Now.Ticks % 100000;
-
-        public PayTests(Services services)
+        public PayTests(Services services) : base(services, "pay")
         {
-            s = services;
-            s.Facility(id, "pw1234", "", Services.Day(300));  // paid by the test's own call
             Sql("insert into [{P}EmployeeTable] (e_name, w4c_e_code, paytype, e_code, e_pos) values ('김요양', 'W001', '월급', 'E1', '요양보호사'), ('이간호', 'W002', '시급', 'E2', null)");
         }
-
-        object Sql(string sql, params object[] values) { return s.Sql("nordelor_users", sql.Replace("{P}", id), values); }
 
         // the pay ledger of March 2024, from the facility window after the facility's log-in; Start(run) closes the window
         // after the steps (a step left for it keeps the run from closing the ledger's file dialogs)
         Run Pay(Action<Form> step)
         {
-            return new Run().On<FormLogin>(f => Run.LogIn(f, id, "pw1234")).On<FormCashManager>(f => Run.Click(f, "buttonPayList"))
+            return Window("buttonPayList")
                 .On<FormPayList>(f =>
                 {
                     ((ComboBox)Run.Find(f, "comboBoxYear")).SelectedIndex = 4;

@@ -14,26 +14,15 @@ namespace nordelor.Tests
 {
     // The facility's W4C screens: the sending results (FormUploadHistory), the batch PDF print (FormGetPDFFromW4c, done by
     // the services stand-in's batch worker) with the Bankda K join it opens, and the upload history (FormBankdaUploadHistory).
-    public class W4CTests : IClassFixture<Services>
+    public class W4CTests : FacilityTest
     {
         const BindingFlags any = BindingFlags.NonPublic | BindingFlags.Instance;
-        readonly Services s;
-        static int serial;
-        readonly string id = "w4c" + Interlocked.Increment(ref serial) + DateTime.Now.Ticks % 100000;
         readonly string saved;
 
-        public W4CTests(Services services)
+        public W4CTests(Services services) : base(services, "w4c")
         {
-            s = services;
-            s.Facility(id, "pw1234", "", Services.Day(300));  // paid by the test's own call
             saved = Path.Combine(s.Data, "saved" + id);
             Directory.CreateDirectory(saved);
-        }
-
-        // The facility window as Program opens it after the facility's log-in, and its menu button that opens a screen.
-        Run Window(string button)
-        {
-            return new Run().On<FormLogin>(f => Run.LogIn(f, id, "pw1234")).On<FormCashManager>(f => Run.Click(f, button));
         }
 
         // the screen's save dialog: Save (in the test's folder, see Download)

@@ -1217,7 +1217,7 @@ namespace BankStatementImport
             try
             {
                 FileStream fs = new FileStream(ls_file, FileMode.OpenOrCreate, FileAccess.Read);
-                StreamReader sr = new StreamReader(fs, System.Text.Encoding.Default);
+                StreamReader sr = new StreamReader(fs, statementEncoding(ls_file));
                 sr.BaseStream.Seek(0, SeekOrigin.Begin);
 
                 while (sr.Peek() > -1)

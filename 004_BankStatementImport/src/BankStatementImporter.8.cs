@@ -290,15 +290,15 @@ namespace BankStatementImport
 			{
 				//엑셀 파일 읽기
 				FileStream fs = new FileStream(ls_file,FileMode.OpenOrCreate,FileAccess.Read);
-				StreamReader sr = new StreamReader(fs,System.Text.Encoding.Default);
+				StreamReader sr = new StreamReader(fs,statementEncoding(ls_file));
 
 				sr.BaseStream.Seek(0,SeekOrigin.Begin);
 
 				while ( sr.Peek() > -1) 
 				{
 					// Only exports that contain this heading text are routed to the HTML reader;
-					// all others go to the Excel reader. The file is read with Encoding.Default,
-					// the system ANSI code page.
+					// all others go to the Excel reader. The file is read in the system ANSI code
+					// page, or in 949 when it is not valid in it.
 					if (sr.ReadLine().IndexOf("지급가능금액") > -1)
 					{
 						lb_isOver3Month = true;
@@ -596,7 +596,7 @@ namespace BankStatementImport
 				//임시 파일을 생성하며 연다.
 				FileStream ft = new FileStream(ls_connectFileName,FileMode.OpenOrCreate,FileAccess.Write);
 
-				sr = new StreamReader(fs,System.Text.Encoding.Default);
+				sr = new StreamReader(fs,statementEncoding(ls_file));
 				// The copy is written as UTF-16 so the HTML Import driver reads the Korean text
 				// the same way regardless of the system code page. The name "tmpFile.htm" is
 				// relative, so it is created in the current working directory.

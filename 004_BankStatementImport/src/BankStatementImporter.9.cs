@@ -543,9 +543,9 @@ namespace BankStatementImport {
 				System.IO.File.Delete(fixFileName);
 				FileStream fs = new FileStream(ls_fileName, FileMode.OpenOrCreate, FileAccess.Read);
 				FileStream fs2 = new FileStream(fixFileHtm, FileMode.OpenOrCreate, FileAccess.Write);
-				StreamReader reader = new StreamReader(fs, System.Text.Encoding.Default);
-				// The HTML copy is written as Unicode and read with the system default code page,
-				// so Korean text survives the HTML Import driver.
+				StreamReader reader = new StreamReader(fs, statementEncoding(ls_fileName));
+				// The HTML copy is written as Unicode and read with the system default code page
+				// (949 when it is not valid in it), so Korean text survives the HTML Import driver.
 				StreamWriter writer = new StreamWriter(fs2, System.Text.Encoding.Unicode);
 				reader.BaseStream.Seek(0, SeekOrigin.Begin);
 				writer.BaseStream.Seek(0, SeekOrigin.Begin);

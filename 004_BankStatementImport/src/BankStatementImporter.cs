@@ -191,8 +191,20 @@ namespace BankStatementImport
 		}
 
 		/// <summary>
+		/// 거래내역 파일의 텍스트 인코딩: 시스템 ANSI 코드 페이지, 그 코드 페이지로 읽을 수 없는 파일은
+		/// 은행이 내려주는 한글 윈도우의 949.
+		/// </summary>
+		private static Encoding statementEncoding(string as_file)
+		{
+			Encoding lenc_strict = (Encoding)Encoding.Default.Clone();
+			lenc_strict.DecoderFallback = DecoderFallback.ExceptionFallback;
+			try { lenc_strict.GetString(File.ReadAllBytes(as_file)); return Encoding.Default; }
+			catch (DecoderFallbackException) { return Encoding.GetEncoding(949); }
+		}
+
+		/// <summary>
 		/// Woori exports come in two layouts. The file is scanned as plain text in the system ANSI
-		/// code page. If the header text "찾으신금액" appears, it is the person (HTML) layout; otherwise
+		/// code page (949 when it is not valid in it). If the header text "찾으신금액" appears, it is the person (HTML) layout; otherwise
 		/// the company spreadsheet is read.
 		/// </summary>
 		private bool getFromWoori()
@@ -203,7 +215,7 @@ namespace BankStatementImport
 			try
 			{
 				FileStream lfs_open = new FileStream(ls_file, FileMode.OpenOrCreate, FileAccess.Read);
-				StreamReader lsr_receive = new StreamReader(lfs_open, Encoding.Default);
+				StreamReader lsr_receive = new StreamReader(lfs_open, statementEncoding(ls_file));
 				lsr_receive.BaseStream.Seek(0, SeekOrigin.Begin);
 
 				while(lsr_receive.Peek() > -1)
@@ -587,7 +599,7 @@ namespace BankStatementImport
 
 				FileStream lfs_open = new FileStream(ls_file, FileMode.OpenOrCreate, FileAccess.Read);
 				FileStream lfs_write = new FileStream(filepath, FileMode.OpenOrCreate, FileAccess.Write);
-				StreamReader lsr_receive = new StreamReader(lfs_open, Encoding.Default);
+				StreamReader lsr_receive = new StreamReader(lfs_open, statementEncoding(ls_file));
 				// Only the lines from "<table border=1>" onward are copied, written as UTF-16.
 				// This lets the Jet HTML Import driver see the statement table as the first table.
 				// Text before that marker is dropped.

@@ -57,13 +57,7 @@ namespace Microsoft.Office.Interop.Excel
 		{
 			try { using (var fs = File.OpenRead(Filename)) { app.ActiveWorkbook = new Workbook(WorkbookFactory.Create(fs)); return; } }
 			catch (Exception) { }
-			// Windows' Excel reads text without a byte order mark in the ANSI code page, 949 on the Korean Windows the program
-			// is made for; here the system's code page first, 949 for text that is not valid in it.
-			Encoding strict = (Encoding)Encoding.Default.Clone();
-			strict.DecoderFallback = DecoderFallback.ExceptionFallback;
-			string text;
-			try { text = File.ReadAllText(Filename, strict); }
-			catch (DecoderFallbackException) { text = File.ReadAllText(Filename, Encoding.GetEncoding(949)); }
+			string text = System.Data.OleDb.ExcelSource.ReadText(Filename);
 			var delims = new List<char>();
 			if (true.Equals(Tab)) delims.Add('\t');
 			if (true.Equals(Semicolon)) delims.Add(';');

@@ -16,12 +16,22 @@ namespace System.Data.OleDb
 {
 	static class ExcelSource
 	{
+		// Windows reads text without a byte order mark in the ANSI code page, 949 on the Korean Windows the program
+		// is made for; here the system's code page first, 949 for text that is not valid in it.
+		internal static string ReadText(string file)
+		{
+			Encoding strict = (Encoding)Encoding.Default.Clone();
+			strict.DecoderFallback = DecoderFallback.ExceptionFallback;
+			try { return File.ReadAllText(file, strict); }
+			catch (DecoderFallbackException) { return File.ReadAllText(file, Encoding.GetEncoding(949)); }
+		}
+
 		internal static void Load(SqliteConnection con, string file, string extendedProperties)
 		{
 			bool hdr = !Regex.IsMatch(extendedProperties, @"HDR\s*=\s*NO", RegexOptions.IgnoreCase);
 			var tables = new List<KeyValuePair<string, List<string[]>>>();
 			if (extendedProperties.StartsWith("HTML", StringComparison.OrdinalIgnoreCase))
-				using (var sr = new StreamReader(file, Encoding.Default, true)) tables = ReadHtml(sr.ReadToEnd());
+				tables = ReadHtml(ReadText(file));
 			else
 			{
 				IWorkbook wb;

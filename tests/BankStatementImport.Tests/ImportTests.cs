@@ -2,6 +2,7 @@
 // exports made here in each bank's layout; expected rows are "date|memo|income|output|remain|bankBy".
 using System.Collections.Generic;
 using System.IO;
+using System.Text;
 using BankStatementImport;
 using Xunit;
 using static Samples;
@@ -11,12 +12,24 @@ public class ImportTests
 	const string Html = "<html>\n<head><meta http-equiv=\"Content-Type\" content=\"text/html; charset=UTF-8\"></head>\n<body>\n";
 
 	[Fact]
-	public void WooriPersonHtml()
+	public void WooriPersonHtml() { WooriPerson("woori.xls", Encoding.Default); }
+
+	// Korean Windows saves these pages in code page 949: each reads as its copy in the system code page (UTF-8 here) does
+	[Fact]
+	public void Cp949Pages()
 	{
-		var r = Import("우리은행", Text("woori.xls", Html + "<p>우리은행 거래내역</p>\n" + Table("<table border=1>",
+		Encoding cp949 = Encoding.GetEncoding(949);
+		WooriPerson("woori949.xls", cp949);
+		KebYear("keb949.html", cp949);
+		PostOfficeWithin3Months("epost949.html", cp949);
+	}
+
+	void WooriPerson(string name, Encoding encoding)
+	{
+		var r = Import("우리은행", Text(name, Html + "<p>우리은행 거래내역</p>\n" + Table("<table border=1>",
 			"거래일시|보낸분/받는분|적요|찾으신금액|맡기신금액|거래후잔액",
 			"2024.01.30 09:10|홍길동|급여|0|1,000,000|5,000,000",
-			"2024.01.31 14:00|한전|전기료|200,000|0|4,800,000") + "</body></html>"));
+			"2024.01.31 14:00|한전|전기료|200,000|0|4,800,000") + "</body></html>", encoding));
 		Check(r, "20240130|급여|1000000|0|5000000|홍길동", "20240131|전기료|0|200000|4800000|한전");
 	}
 
@@ -143,12 +156,14 @@ public class ImportTests
 	}
 
 	[Fact]
-	public void KebYearHtml()
+	public void KebYearHtml() { KebYear("keb.html", Encoding.Default); }
+
+	void KebYear(string name, Encoding encoding)
 	{
-		var r = Import("외환은행", Text("keb.html", Html + "<p>최근1년이내거래내역조회</p>\n" + Table("<table>", "계좌번호|123")
+		var r = Import("외환은행", Text(name, Html + "<p>최근1년이내거래내역조회</p>\n" + Table("<table>", "계좌번호|123")
 			+ Table("<table>", "거래내역", "", "", "", "", "거래일시|구분|출금|입금|잔액|적요",
 				"2024.01.30 09:10||0|1,000,000|5,000,000|급여",
-				"2024.01.31 14:00||200,000|0|4,800,000|전기료") + "</body></html>"));
+				"2024.01.31 14:00||200,000|0|4,800,000|전기료") + "</body></html>", encoding));
 		Check(r, "20240130|급여|1000000|0|5000000| ", "20240131|전기료|0|200000|4800000| ");
 	}
 
@@ -246,12 +261,14 @@ public class ImportTests
 	}
 
 	[Fact]
-	public void PostOfficeWithin3MonthsHtml()
+	public void PostOfficeWithin3MonthsHtml() { PostOfficeWithin3Months("epost.html", Encoding.Default); }
+
+	void PostOfficeWithin3Months(string name, Encoding encoding)
 	{
-		var r = Import("우체국", Text("epost.html", Html + "<p>지급가능금액 4,800,000</p>\n" + Table("<table>",
+		var r = Import("우체국", Text(name, Html + "<p>지급가능금액 4,800,000</p>\n" + Table("<table>",
 			"우체국 거래내역", "", "", "", "", "", "", "", "", "거래일시|구분|입금|출금|잔액|적요",
 			"2024-01-30 09:10||1,000,000|0|5,000,000|급여",
-			"2024-01-31 14:00||0|200,000|4,800,000|전기료") + "</body></html>"));
+			"2024-01-31 14:00||0|200,000|4,800,000|전기료") + "</body></html>", encoding));
 		Check(r, "20240130|급여|1000000|0|5000000| ", "20240131|전기료|0|200000|4800000| ");
 	}
 

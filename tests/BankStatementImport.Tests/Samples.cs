@@ -47,10 +47,12 @@ static class Samples
 		return tag + "\n" + string.Concat(rows.Select(r => "<tr>" + string.Concat(r.Split('|').Select(c => "<td>" + c + "</td>")) + "</tr>\n")) + "</table>\n";
 	}
 
-	public static string Text(string name, string text)
+	// a page in another encoding than UTF-8 declares it (euc-kr is code page 949)
+	public static string Text(string name, string text, Encoding encoding = null)
 	{
 		string path = Path.Combine(Dir, name);
-		File.WriteAllText(path, text, Encoding.Default);
+		encoding = encoding ?? Encoding.Default;
+		File.WriteAllText(path, encoding.CodePage == 949 ? text.Replace("charset=UTF-8", "charset=euc-kr") : text, encoding);
 		return path;
 	}
 

@@ -204,8 +204,8 @@ namespace BankStatementImport
 
 		/// <summary>
 		/// Woori exports come in two layouts. The file is scanned as plain text in the system ANSI
-		/// code page (949 when it is not valid in it). If the header text "찾으신금액" appears, it is the person (HTML) layout; otherwise
-		/// the company spreadsheet is read.
+		/// code page (949 when it is not valid in it). If the header text "찾으신금액" appears, it is
+		/// the person (HTML) layout; otherwise the company spreadsheet is read.
 		/// </summary>
 		private bool getFromWoori()
 		{

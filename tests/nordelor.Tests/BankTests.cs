@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -8,6 +7,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Sybase.DataWindow;
 using Xunit;
+using static nordelor.Tests.Grid;
 
 namespace nordelor.Tests
 {
@@ -23,40 +23,10 @@ namespace nordelor.Tests
 
         static DataWindowControl Dw(Form f) { return (DataWindowControl)Run.Find(f, "dw_list"); }
 
-        // Puts the mouse on an object of the grid and presses it ("down", "up", "click"). The window goes to the screen's
-        // corner first: new windows open ever further down and right, and the pointer can't leave the screen.
-        static void Mouse(DataWindowControl dw, string gob, int row, params string[] what)
-        {
-            dw.FindForm().Location = Point.Empty;
-            MethodInfo hit = typeof(DataWindowControl).GetMethod("HitTest", BindingFlags.NonPublic | BindingFlags.Instance);
-            for (int y = 1; y < dw.ClientSize.Height; y += 3)
-                for (int x = 1; x < dw.ClientSize.Width; x += 4)
-                {
-                    object[] a = { new Point(x, y), 0 };
-                    object g = hit.Invoke(dw, a);
-                    if (g == null || (int)a[1] != row || (string)g.GetType().GetField("Name").GetValue(g) != gob) continue;
-                    Cursor.Position = dw.PointToScreen(new Point(x, y));
-                    foreach (string w in what)
-                        typeof(Control).GetMethod(w == "down" ? "OnMouseDown" : w == "up" ? "OnMouseUp" : "OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                            .Invoke(dw, new object[] { w == "click" ? EventArgs.Empty : new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
-                    return;
-                }
-            throw new Exception(gob + " of row " + row + " not on screen");
-        }
-
-        // types into the cell's edit box (or picks from its list) and leaves it
-        static void Edit(DataWindowControl dw, int row, string column, string text)
-        {
-            Mouse(dw, column, row, "down");
-            ComboBox list = dw.Controls.OfType<ComboBox>().First();
-            if (list.Visible) list.SelectedIndex = list.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == text);
-            else { dw.Controls.OfType<TextBox>().First().Text = text; dw.AcceptText(); }
-        }
-
         static void Fill(DataWindowControl dw, int row, params string[] columnValues)
         {
             for (int i = 0; i < columnValues.Length; i += 2)
-                Edit(dw, row, columnValues[i], columnValues[i + 1]);
+                Edit(dw, columnValues[i], row, columnValues[i + 1]);
         }
 
         void Account(string title, string bank, string number, string type, int order)
@@ -89,7 +59,7 @@ namespace nordelor.Tests
             {
                 DataWindowControl dw = Dw(f);
                 listed = Enumerable.Range(1, dw.RowCount).Select(r => dw.GetItemString(r, "bank_account_title") + "/" + dw.GetItemString(r, "bank_password")).ToList();
-                Edit(dw, 1, "bank_account_title", "운영비 통장");
+                Edit(dw, "bank_account_title", 1, "운영비 통장");
                 Run.Click(f, "buttonAddExcel");
                 Fill(dw, 2, "bank_account_title", "후원금 통장", "bank_name", "우리은행", "bank_account_number", "1002-333-444555", "b_code", "시설운영", "moneyfrom_code", "보조금");
                 Run.Click(f, "buttonSave");
@@ -115,7 +85,7 @@ namespace nordelor.Tests
                 Run.Click(f, "buttonAddExcel");
                 Fill(dw, 2, "bank_account_title", "운영 통장", "bank_account_number", "1002-333-444555", "b_code", "시설운영", "moneyfrom_code", "보조금");
                 Run.Click(f, "buttonSave");
-                Edit(dw, 2, "bank_name", "우리은행");
+                Edit(dw, "bank_name", 2, "우리은행");
                 Run.Click(f, "buttonSave");
                 f.Close();
             });
@@ -142,7 +112,7 @@ namespace nordelor.Tests
             Account("운영 통장", "농협", "301-0000-1111-11", "bankda", 1);
             var refused = Window("buttonBank").On<FormBank>(f =>
             {
-                Edit(Dw(f), 1, "bank_account_title", "운영비 통장");
+                Edit(Dw(f), "bank_account_title", 1, "운영비 통장");
                 Run.Click(f, "buttonSave");
                 f.Close();
             });

@@ -168,7 +168,7 @@ namespace RalriTec
                         ms.Write(writeData, 0, readCnt);
                     }
 
-                    if (readCnt != size)
+                    if (readCnt == 0)
                     {
                         break;
                     }

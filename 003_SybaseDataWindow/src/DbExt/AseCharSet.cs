@@ -31,7 +31,7 @@ namespace Sybase.DataWindow.DbExt
             names = new string[size];
             // The entries are sorted by name, not by charsetID, so finding a set by its identifier
             // requires a scan rather than an index lookup.
-            names[0] = "BIG55";	charsetID[0] = 161; utf8Bytes[0] = 2;
+            names[0] = "BIG5";	charsetID[0] = 161; utf8Bytes[0] = 2;
             names[1] = "BIG5HK";	charsetID[1] = 168; utf8Bytes[1] = 2;
             names[2] = "CP437";	charsetID[2] = 3; utf8Bytes[2] = 3;
             names[3] = "CP850";	charsetID[3] = 2; utf8Bytes[3] = 3;

@@ -104,6 +104,9 @@ public class DbExtTests : IDisposable
 		ocmd.WriteBlob("SELECT NOTE FROM EMP WHERE ID = 1 FOR UPDATE", "UPDATE EMP SET NOTE = :1 WHERE ID = 1", Encoding.Unicode.GetBytes("note"), out n);
 		ocmd.ReadBlob("SELECT NOTE FROM EMP WHERE ID = 1", out blob);
 		Assert.Equal("note", Encoding.Unicode.GetString((byte[]) blob));
+		ocmd.WriteBlob("SELECT PHOTO FROM EMP WHERE ID = 1 FOR UPDATE", "UPDATE EMP SET PHOTO = :1 WHERE ID = 1", null, out n);
+		ocmd.ReadBlob("SELECT PHOTO FROM EMP WHERE ID = 1", out blob);
+		Assert.Equal(new object[] { 1, DBNull.Value }, new object[] { n, blob });
 	}
 
 	// The catalog as the engine asks for it: tables, columns, keys, indexes, procedures and their parameters.

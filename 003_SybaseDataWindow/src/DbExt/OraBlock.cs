@@ -1470,6 +1470,10 @@ namespace Sybase.DataWindow.DbExt
 					case OracleDbType.Clob:
 					case OracleDbType.NClob:
 						{
+							if (blobdata == null)
+							{
+								goto default;
+							}
 							if (rdr.Read() && !rdr.IsDBNull(0))
 							{
 								if (temp == OracleDbType.Blob)

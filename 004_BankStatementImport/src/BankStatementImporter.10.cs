@@ -39,9 +39,8 @@ namespace BankStatementImport
 			}
 			catch (Exception)
 			{
-				// The fallback opens the unconverted original path with the ACE provider, not the
-				// converted .xls.
-				oleDbConnection1.ConnectionString = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=\"" + path + "\";Extended Properties=\"Excel 8.0;HDR=YES;IMEX=1\"";
+				// The fallback opens the converted .xls with the ACE provider.
+				oleDbConnection1.ConnectionString = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=\"" + ls_file + "\";Extended Properties=\"Excel 8.0;HDR=YES;IMEX=1\"";
 
 				try
 				{
@@ -106,10 +105,14 @@ namespace BankStatementImport
 				catch (Exception err)
 				{
 					System.Windows.Forms.MessageBox.Show(err.Message);
+					ib_sendFile = true;
+					oleDbConnection1.Close();
+					File.Delete(ls_file);
+					return false;
 				}
 			}
 
-			// If Fill failed, the DataSet has no table, so this line throws outside any try.
+			// If Fill failed, the method has already returned, so the DataSet has a table here.
 			DataTable tab = ds.Tables[0];
 
 			ls_memo = "";

@@ -17,7 +17,7 @@ namespace BankStatementImport
 			string  s_file = as_file;
 			string  s_sql = "" , ls_tableName = "";
 			string  ls_date , ls_nextHour = "";
-			int     li_amt;
+			long    li_amt;
 			int     i_date;
 			string  ls_memo;
 			oleDbConnection1.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=\"" + s_file + "\";Extended Properties=\"Excel 8.0;HDR=YES;IMEX=1\"";
@@ -81,9 +81,12 @@ namespace BankStatementImport
 				}
 			}catch (Exception e)  {
 				System.Windows.Forms.MessageBox.Show(e.Message, "nh-3");
+				this.ib_sendFile = true;
+				oleDbConnection1.Close();
+				return false;
 			}
-			// If Fill failed above, only a message was shown. Reading Tables[0] of an empty
-			// DataSet throws here, outside any catch.
+			// If Fill failed above, a message was shown and the method returned false, so
+			// Tables[0] is read only after a successful fill.
 			DataTable dataTable1 				= dataSet2.Tables[0];
 			int li_year 						= System.DateTime.Now.Year;
 			string ls_date2 					= "";
@@ -162,11 +165,10 @@ namespace BankStatementImport
 									ls_nextHour		= "0";
 								}
 								
-								// Any parse failure, including a value beyond Int32 range, falls
-								// into the catch. There the last character is dropped and
-								// conversion is tried once more, so "1500x" becomes 1500. If that
-								// also fails, the amount is 0.
-								li_amt 				= Convert.ToInt32(GetNumbersFromText(ls_nextHour));
+								// Any parse failure falls into the catch. There the last character
+								// is dropped and conversion is tried once more, so "1500x" becomes
+								// 1500. If that also fails, the amount is 0.
+								li_amt 				= Convert.ToInt64(GetNumbersFromText(ls_nextHour));
 							} catch (Exception e) {
 								try {
 									ls_nextHour 		= ls_nextHour.Substring(0,ls_nextHour.Length - 1);
@@ -185,7 +187,7 @@ namespace BankStatementImport
 									ls_nextHour		= "0";
 								}
 								
-								li_amt 				= Convert.ToInt32(GetNumbersFromText(ls_nextHour));
+								li_amt 				= Convert.ToInt64(GetNumbersFromText(ls_nextHour));
 							} catch (Exception e) {
 								try {
 									ls_nextHour 		= ls_nextHour.Substring(0,ls_nextHour.Length - 1);
@@ -204,7 +206,7 @@ namespace BankStatementImport
 									ls_nextHour		= "0";
 								}
 								
-								li_amt 				= Convert.ToInt32(GetNumbersFromText(ls_nextHour));
+								li_amt 				= Convert.ToInt64(GetNumbersFromText(ls_nextHour));
 							} catch (Exception e) {
 								try {
 									ls_nextHour 		= ls_nextHour.Substring(0,ls_nextHour.Length - 1);
@@ -375,7 +377,7 @@ namespace BankStatementImport
 									ls_nextHour		= "0";
 								}
 								
-								li_amt 				= Convert.ToInt32(ls_nextHour);
+								li_amt 				= Convert.ToInt64(ls_nextHour);
 							} catch (Exception e) {
 								try {
 									ls_nextHour 		= ls_nextHour.Substring(0,ls_nextHour.Length - 1);
@@ -395,7 +397,7 @@ namespace BankStatementImport
 							try {
 								ls_nextHour 		= dataRow1[4].ToString().Replace(",","");
 								ls_nextHour			= GetNumbersFromText(ls_nextHour);
-								li_amt 				= Convert.ToInt32(ls_nextHour);
+								li_amt 				= Convert.ToInt64(ls_nextHour);
 							} catch (Exception e) {
 								try {
 									ls_nextHour 		= ls_nextHour.Substring(0,ls_nextHour.Length - 1);
@@ -416,7 +418,7 @@ namespace BankStatementImport
 									ls_nextHour		= "0";
 								}
 								
-								li_amt 				= Convert.ToInt32(ls_nextHour);
+								li_amt 				= Convert.ToInt64(ls_nextHour);
 							} catch (Exception e) {
 								try {
 									ls_nextHour 		= ls_nextHour.Substring(0,ls_nextHour.Length - 1);
@@ -871,15 +873,12 @@ namespace BankStatementImport
 				return false;
 			}
 			
-			// The value returned by the chosen reader is not passed on. This method returns true
-			// whenever the charset scan succeeded.
+			// The value returned by the chosen reader is passed on to the caller.
 			if (isHtml) {
-				getFromKB_Person(s_file);
+				return getFromKB_Person(s_file);
 			}else{
-				getFromKB_Company(s_file);
+				return getFromKB_Company(s_file);
 			}
-			
-			return true;
 		}
 		
 		private bool getFromKB_Company(string as_file)
@@ -909,8 +908,8 @@ namespace BankStatementImport
 					oleDbConnection1.Open();
 				}catch (Exception e1)  {
 					// An error message containing this text selects the Excel 12.0 Xml property
-					// for newer workbooks. Even if that open succeeds, execution still reaches the
-					// delete and return false below.
+					// for newer workbooks. If that open succeeds, the delete and return false
+					// below are skipped and the import continues.
 					if (e1.Message.IndexOf("외부 테이블 형식") > -1) {
 						oleDbConnection1.ConnectionString = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=\"" + s_file + "\";Extended Properties=\"Excel 12.0 Xml;IMEX=1;HDR=NO;\"" ;
 						try  {
@@ -933,10 +932,12 @@ namespace BankStatementImport
 						this.ib_sendFile = true;
 					}
 					
-					System.IO.File.Delete(ls_file) ;
-					MessageBox.Show(e.Message, "KB-1");
-					
-					return false;
+					if (oleDbConnection1.State != ConnectionState.Open) {
+						System.IO.File.Delete(ls_file) ;
+						MessageBox.Show(e.Message, "KB-1");
+						
+						return false;
+					}
 				}
 			}
 			DataTable oleDbSchemaTable1 = oleDbConnection1.GetOleDbSchemaTable(System.Data.OleDb.OleDbSchemaGuid.Tables,new object[]{null, null, null, "TABLE"});
@@ -960,6 +961,10 @@ namespace BankStatementImport
 				}
 			}catch (Exception e)  {
 				MessageBox.Show(e.Message );
+				System.IO.File.Delete(ls_file) ;
+				this.ib_sendFile = true;
+				oleDbConnection1.Close();
+				return false;
 			}
 			DataTable dataTable1 				= dataSet1.Tables[0];
 			int li_year 						= System.DateTime.Now.Year;

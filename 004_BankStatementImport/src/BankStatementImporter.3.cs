@@ -239,6 +239,9 @@ namespace BankStatementImport
                 {
 
                     System.Windows.Forms.MessageBox.Show(ex.Message);
+                    ib_sendFile = true;
+                    oleDbConnection1.Close();
+                    return false;
                 }
 
             }
@@ -450,11 +453,14 @@ namespace BankStatementImport
                         {
                             ib_sendFile = true;
                         }
-                    // Every path that reaches the end of this catch returns false after showing
-                    // the first error's message, including the Excel 12.0 Xml retry above.
-                    File.Delete(tempFile);
-                    System.Windows.Forms.MessageBox.Show(exf.Message, "KB-1");
-                    return false;
+                    // Every path that reaches the end of this catch without an open connection
+                    // returns false after showing the first error's message.
+                    if (oleDbConnection1.State != ConnectionState.Open)
+                    {
+                        File.Delete(tempFile);
+                        System.Windows.Forms.MessageBox.Show(exf.Message, "KB-1");
+                        return false;
+                    }
                 }
             }
 
@@ -1156,18 +1162,18 @@ namespace BankStatementImport
                 return false;
             }
 
+            bool lb_read;
             if (lb_html == true)
             {
-                getFromCiti_FromHTML(ls_file);
+                lb_read = getFromCiti_FromHTML(ls_file);
             }
             else
             {
-                getFromCiti_FromCSV(ls_file);
+                lb_read = getFromCiti_FromCSV(ls_file);
             }
 
-            // Returns true whenever the file could be scanned. The helpers' own results are not
-            // passed back to the caller.
-            return true;
+            // Returns the result of the helper that read the file.
+            return lb_read;
 
         } // getFromCiti
 
@@ -1278,9 +1284,8 @@ namespace BankStatementImport
                         ls_day = ls_day.Replace("/", "").Trim();
                         ls_day = ls_day.Replace(".", "").Trim();
 
-                        // ls_date is only refreshed for a non-blank cell. A non-blank cell shorter
-                        // than 8 characters throws here, and the outer catch returns false.
-                        if (ls_day.Trim() != "")
+                        // ls_date is only refreshed for a cell of at least 8 characters.
+                        if (ls_day.Length >= 8)
                         {
                             ls_date = ls_day.Substring(0, 8);
                         }

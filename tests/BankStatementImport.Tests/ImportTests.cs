@@ -98,11 +98,14 @@ public class ImportTests
 	[Fact]
 	public void CitiHtml()
 	{
+		var importer = new BankStatementImporter();
 		var r = Import("씨티은행", Text("citi.html", Html + Table("<table>",
 			"씨티은행 거래내역", "", "", "", "", "", "거래일자|구분||적요||출금|입금|잔액",
 			"2024-01-30|||급여||0|\\1,000,000|5,000,000",
-			"2024-01-31|||전기료||\\200,000|0|4,800,000") + "</body></html>"));
+			"2024-01-31|||전기료||\\200,000|0|4,800,000",
+			"합계|||||\\200,000|\\1,000,000|") + "</body></html>"), null, importer);
 		Check(r, "20240130|급여|1000000|0|5000000| ", "20240131|전기료|0|200000|4800000| ");
+		Assert.False(importer.checkSendFile());
 	}
 
 	[Fact]

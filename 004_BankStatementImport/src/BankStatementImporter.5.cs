@@ -46,6 +46,9 @@ namespace BankStatementImport {
 					oleDbDataAdapter1.Fill(dataSet1);
 				} catch (Exception ee) {
 					MessageBox.Show(ee.Message);
+					ib_sendFile = true;
+					oleDbConnection1.Close();
+					return false;
 				}
 			}
 			dataTable1 = dataSet1.Tables[0];
@@ -153,10 +156,9 @@ namespace BankStatementImport {
 			try {
 				oleDbConnection1.Open();
 			} catch (Exception e) {
-				// The ACE retry uses HDR=YES while the Jet attempt uses HDR=NO. With HDR=YES the
-				// first sheet row becomes the header, so the i >= 2 skip below lands one row later
-				// under ACE.
-				oleDbConnection1.ConnectionString = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=\"" + ls_xlFile + "\";Extended Properties=\"Excel 8.0;HDR=YES;IMEX=1\"";
+				// The ACE retry uses HDR=NO like the Jet attempt, so the i >= 2 skip below lands on
+				// the same row under either provider.
+				oleDbConnection1.ConnectionString = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=\"" + ls_xlFile + "\";Extended Properties=\"Excel 8.0;HDR=NO;IMEX=1\"";
 				try {
 					oleDbConnection1.Open();
 				} catch (Exception ee1) {
@@ -189,9 +191,8 @@ namespace BankStatementImport {
 				oleDbConnection1.Close();
 				return false;
 			}
-			// F1 to F6 are the names the driver gives columns when HDR=NO. When the ACE HDR=YES
-			// path was taken, these names only exist if the sheet's own header row uses them;
-			// otherwise Fill fails and the failure shows up as a message box.
+			// F1 to F6 are the names the driver gives columns when HDR=NO. Both the Jet and the
+			// ACE paths open the sheet with HDR=NO, so these names exist on either path.
 			ls_sql = " select F1,F2,F3,F4,F5,F6 from [" + ls_tableName + "] ";
 			oleDbCommand1 = new OleDbCommand(ls_sql, oleDbConnection1);
 			DataSet dataSet1 = new DataSet();
@@ -346,6 +347,11 @@ namespace BankStatementImport {
 				try {
 					oleDbDataAdapter1.Fill(dataSet1);
 				} catch (Exception e) {
+					MessageBox.Show(e.Message);
+					ib_sendFile = true;
+					oleDbConnection1.Close();
+					System.IO.File.Delete(ls_newFILE);
+					return false;
 				}
 			}
 			DataTable dataTable1 = dataSet1.Tables[0];

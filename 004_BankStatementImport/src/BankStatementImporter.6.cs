@@ -92,9 +92,13 @@ namespace BankStatementImport
 				}
 				catch (Exception ce)
 				{
-					// A failed Fill is only shown to the user. ds then has no table, and
-					// ds.Tables[0] below throws outside any try block.
+					// A failed Fill is shown to the user, the connection is closed and the
+					// import stops here.
 					MessageBox.Show(ce.Message,"hana-e-3");
+					ib_sendFile = true;
+					oleDbConnection1.Close();
+					File.Delete(ls_tempFile);
+					return false;
 					
 				} 
 			}
@@ -493,6 +497,10 @@ namespace BankStatementImport
 				catch (Exception ce)
 				{
 					MessageBox.Show(ce.Message,"hana-e-3");
+					ib_sendFile = true;
+					oleDbConnection1.Close();
+					File.Delete(ls_tempFile);
+					return false;
 					
 				} 
 			}
@@ -798,6 +806,9 @@ namespace BankStatementImport
 				catch (Exception ce)
 				{
 					MessageBox.Show(ce.Message);
+					ib_sendFile = true;
+					oleDbConnection1.Close();
+					return false;
 					
 				} 
 			}
@@ -1112,6 +1123,10 @@ namespace BankStatementImport
 				catch (Exception ce)
 				{
 					MessageBox.Show(ce.Message,"ibk-e-3");
+					System.IO.File.Delete(ls_tempFile);
+					ib_sendFile = true;
+					oleDbConnection1.Close();
+					return false;
 					
 				} 
 			}

@@ -119,11 +119,15 @@ namespace BankStatementImport
                 catch (Exception err)
                 {
                     MessageBox.Show(err.Message, "ibk-e-3");
+                    ib_sendFile = true;
+                    System.IO.File.Delete(filePath);
+                    oleDbConnection1.Close();
+                    return false;
                 }
             }
 
-            // If Fill failed, its message has already been shown and dataSet1 has no tables.
-            // Tables[0] then throws here, outside any try, so the exception goes to the caller.
+            // If Fill failed, its message has already been shown and the method has returned
+            // false, so dataSet1 holds a table here.
             DataTable table = dataSet1.Tables[0];
 
             //Dataset table 이름은 필요없으므로 값대입을 못해도 오류가 발생할 위험이 없다.
@@ -353,6 +357,10 @@ namespace BankStatementImport
                 catch (Exception err)
                 {
                     MessageBox.Show(err.Message, "ibk-e-3");
+                    ib_sendFile = true;
+                    oleDbConnection1.Close();
+                    System.IO.File.Delete(filePath);
+                    return false;
                 }
             }
 
@@ -791,17 +799,18 @@ namespace BankStatementImport
 				
 				return false;
 			}
+			bool lb_result;
 			if(lb_firstText)
 			{
-				getFromSCFirst_Person(filePath);
+				lb_result = getFromSCFirst_Person(filePath);
 			}
 			else
 			{
-				getFromSCFirst_Company(filePath);
+				lb_result = getFromSCFirst_Company(filePath);
 			}			
 			
-			// Returns true no matter what the Person or Company reader returned.
-			return true;
+			// Returns what the Person or Company reader returned.
+			return lb_result;
 
 		}
 		//text파일인 파일을 엑셀 파일로 저장시킨다.
@@ -948,6 +957,10 @@ namespace BankStatementImport
                 catch (Exception err)
                 {
                     MessageBox.Show(err.Message);
+                    ib_sendFile = true;
+                    System.IO.File.Delete(@filePath);
+                    oleDbConnection1.Close();
+                    return false;
                 }
             }
 

@@ -345,6 +345,11 @@ namespace BankStatementImport
 				catch ( Exception lee_message )
 				{
 					MessageBox.Show(lee_message.Message);
+					ib_sendFile = true;
+					oleDbCommand1.Dispose();
+					oleDbConnection1.Close();
+					File.Delete(filepath);
+					return false;
 				}
 			}
 

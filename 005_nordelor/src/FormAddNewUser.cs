@@ -709,6 +709,17 @@ namespace nordelor
 				{
 					text = this.RequestDB();
 					formLoading.stepNext();
+					if (text.Trim() != "OK")
+					{
+						formLoading.Close();
+						// "": RequestDB has already shown the exception
+						if (text != "")
+						{
+							MessageBox.Show(text);
+						}
+						this.buttonAddNew.Visible = true;
+						return;
+					}
 					
 					for (int i = 0; i < 10; i++)
 					{
@@ -776,7 +787,7 @@ namespace nordelor
 				// only be decrypted with the ID exactly as cleaned above.
 				stringToEncrypt = stringToEncrypt + "&user_pw=" + FormBase.EncryptStringAES(this.textBoxPW.Text.Trim().Replace("'", ""), text);
 				stringToEncrypt += "&joinChecker=JOIN_CHECKER_PLACEHOLDER";
-				stringToEncrypt = stringToEncrypt + "&formtextTitle=" + this.textBoxCompanyName.Text.Replace("~", "-").Replace(";", ":").Replace("'", "").Trim();
+				stringToEncrypt = stringToEncrypt + "&formtextTitle=" + EncodeFormValue(this.textBoxCompanyName.Text.Replace("~", "-").Replace(";", ":").Replace("'", "").Trim());
 
 				if (stringToEncrypt != null)
 				{
@@ -854,24 +865,24 @@ namespace nordelor
 				StringBuilder stringBuilder = new StringBuilder();
 
 				string stringToEncrypt = "personInChargeCode=" + FormBase.managerID;
-				stringToEncrypt = stringToEncrypt + "&userSN=" + this.textBoxID.Text.Replace("~", "-").Replace(";", ":").Replace("'", "").Trim();
-				stringToEncrypt = stringToEncrypt + "&rName=" + this.textBoxCompanyName.Text.Replace("~", "-").Replace(";", ":").Replace("'", "").Trim();
-				stringToEncrypt = stringToEncrypt + "&userPW=" + this.textBoxPW.Text.Replace("'", "");
-				stringToEncrypt = stringToEncrypt + "&m_email=" + this.textBoxEmail.Text.Replace("~", "-").Replace(";", ":").Replace("'", "").Trim();
-				stringToEncrypt = stringToEncrypt + "&rTel=" + this.textBoxTel.Text.Replace("~", "-").Replace(";", ":").Replace("'", "").Trim();
-				stringToEncrypt = stringToEncrypt + "&rRegion=" + this.textBoxAddress.Text.Replace("~", "-").Replace(";", ":").Replace("'", "").Trim();
-				stringToEncrypt = stringToEncrypt + "&userMemo=" + this.textBoxUserMemo.Text.Replace("~", "-").Replace(";", ":").Replace("'", "").Trim();
-				stringToEncrypt = stringToEncrypt + "&rHP=" + this.textBoxHP.Text.Replace("~", "-").Replace(";", ":").Replace("'", "").Trim();
-				stringToEncrypt = stringToEncrypt + "&m_serviceStartDate=" + this.textBoxStartYearMonth.Text.Replace("~", "-").Replace(";", ":").Replace("'", "").Trim();
+				stringToEncrypt = stringToEncrypt + "&userSN=" + EncodeFormValue(this.textBoxID.Text.Replace("~", "-").Replace(";", ":").Replace("'", "").Trim());
+				stringToEncrypt = stringToEncrypt + "&rName=" + EncodeFormValue(this.textBoxCompanyName.Text.Replace("~", "-").Replace(";", ":").Replace("'", "").Trim());
+				stringToEncrypt = stringToEncrypt + "&userPW=" + EncodeFormValue(this.textBoxPW.Text.Replace("'", ""));
+				stringToEncrypt = stringToEncrypt + "&m_email=" + EncodeFormValue(this.textBoxEmail.Text.Replace("~", "-").Replace(";", ":").Replace("'", "").Trim());
+				stringToEncrypt = stringToEncrypt + "&rTel=" + EncodeFormValue(this.textBoxTel.Text.Replace("~", "-").Replace(";", ":").Replace("'", "").Trim());
+				stringToEncrypt = stringToEncrypt + "&rRegion=" + EncodeFormValue(this.textBoxAddress.Text.Replace("~", "-").Replace(";", ":").Replace("'", "").Trim());
+				stringToEncrypt = stringToEncrypt + "&userMemo=" + EncodeFormValue(this.textBoxUserMemo.Text.Replace("~", "-").Replace(";", ":").Replace("'", "").Trim());
+				stringToEncrypt = stringToEncrypt + "&rHP=" + EncodeFormValue(this.textBoxHP.Text.Replace("~", "-").Replace(";", ":").Replace("'", "").Trim());
+				stringToEncrypt = stringToEncrypt + "&m_serviceStartDate=" + EncodeFormValue(this.textBoxStartYearMonth.Text.Replace("~", "-").Replace(";", ":").Replace("'", "").Trim());
 				// New accounts always start with zero for both of these counts.
 				stringToEncrypt += "&m_maxChild=0";
 				stringToEncrypt += "&m_nowChild=0";
-				stringToEncrypt = stringToEncrypt + "&m_servicepay=" + this.textBoxFee.Text.Replace("~", "-").Replace(";", ":").Replace("'", "").Trim();
-				stringToEncrypt = stringToEncrypt + "&m_ownerName=" + this.textBoxCompanyRepresent.Text.Replace("~", "-").Replace(";", ":").Replace("'", "").Trim();
+				stringToEncrypt = stringToEncrypt + "&m_servicepay=" + EncodeFormValue(this.textBoxFee.Text.Replace("~", "-").Replace(";", ":").Replace("'", "").Trim());
+				stringToEncrypt = stringToEncrypt + "&m_ownerName=" + EncodeFormValue(this.textBoxCompanyRepresent.Text.Replace("~", "-").Replace(";", ":").Replace("'", "").Trim());
 				stringToEncrypt += "&ptCode=_pp_mkSn14";
 				stringToEncrypt += "&joinChecker=JOIN_CHECKER_PT_PLACEHOLDER";
-				stringToEncrypt = stringToEncrypt + "&w4c_code=" + this.textBoxW4C_code.Text.Replace("~", "-").Replace(";", ":").Replace("'", "").Trim();
-				stringToEncrypt = stringToEncrypt + "&bsn=" + this.textBoxBSN.Text.Replace("~", "-").Replace(";", ":").Replace("'", "").Trim();
+				stringToEncrypt = stringToEncrypt + "&w4c_code=" + EncodeFormValue(this.textBoxW4C_code.Text.Replace("~", "-").Replace(";", ":").Replace("'", "").Trim());
+				stringToEncrypt = stringToEncrypt + "&bsn=" + EncodeFormValue(this.textBoxBSN.Text.Replace("~", "-").Replace(";", ":").Replace("'", "").Trim());
 				stringToEncrypt += "&userType=W4C";
 				// Index 0 is the "no online bank import" entry. Indexes 1 to 5 are the account
 				// counts, so bankCount equals the number of accounts requested.
@@ -930,6 +941,11 @@ namespace nordelor
 				}
 			}
 			return result;
+		}
+
+		private static string EncodeFormValue(string value)
+		{
+			return value.Replace("%", "%25").Replace("&", "%26").Replace("=", "%3D").Replace("+", "%2B");
 		}
 
 		private void buttonCancel_Click(object sender, EventArgs e)

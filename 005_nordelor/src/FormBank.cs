@@ -372,9 +372,9 @@ namespace nordelor
             
             postdata += "&bkcode=" + getBankCode(dw_list.GetItemString(listIndex, "bank_name").Trim())
                  + "&bkacctno=" + dw_list.GetItemString(listIndex, "bank_account_number").Trim()
-                 + "&bkacctpno_pw=" + dw_list.GetItemString(listIndex, "bank_password").Trim()
-                 + "&webid=" + dw_list.GetItemString(listIndex, "bank_id").Trim()
-                 + "&webpw=" + dw_list.GetItemString(listIndex, "bank_id_pw").Trim();
+                 + "&bkacctpno_pw=" + Uri.EscapeDataString(dw_list.GetItemString(listIndex, "bank_password").Trim())
+                 + "&webid=" + Uri.EscapeDataString(dw_list.GetItemString(listIndex, "bank_id").Trim())
+                 + "&webpw=" + Uri.EscapeDataString(dw_list.GetItemString(listIndex, "bank_id_pw").Trim());
 
             if (dw_list.GetItemString(listIndex, "bank_owner_sn").Trim().Length == 6)
             {
@@ -386,11 +386,17 @@ namespace nordelor
             }
             else
             {
+                string ls_ownerSn = dw_list.GetItemString(listIndex, "bank_owner_sn").Trim().Replace("-", "");
+                if (ls_ownerSn.Length != 10)
+                {
+                    MessageBox.Show("계좌번호, 비밀번호, 사업자 번호 등이 정확한지 확인 후 다시 입력해주십시오.");
+                    return false;
+                }
                 postdata += "&Mjumin_1=000000"   //사업자 번호만 입력하세요.
                     + "&Mjumin_2=0000000"
-                    + "&Bjumin_1=" + dw_list.GetItemString(listIndex, "bank_owner_sn").Trim().Trim().Substring(0, 3)
-                    + "&Bjumin_2=" + dw_list.GetItemString(listIndex, "bank_owner_sn").Trim().Trim().Substring(3, 2)
-                    + "&Bjumin_3=" + dw_list.GetItemString(listIndex, "bank_owner_sn").Trim().Trim().Substring(5, 5);
+                    + "&Bjumin_1=" + ls_ownerSn.Substring(0, 3)
+                    + "&Bjumin_2=" + ls_ownerSn.Substring(3, 2)
+                    + "&Bjumin_3=" + ls_ownerSn.Substring(5, 5);
             }
             ////요청 응답 처리
             try
@@ -885,7 +891,7 @@ namespace nordelor
             char[] cSplit = { '?', '=', '&' };
             int iCnt = 0;
 
-            while (iCnt < 1)
+            while (iCnt < 3)
             {
                 iCnt = iCnt + 1;
 
@@ -1144,6 +1150,12 @@ namespace nordelor
             string strLine4 = "";
             string strLine5 = "";
 
+            if (li_answer2 < 0 || li_answer3 < 0)
+            {
+                MessageBox.Show("계좌 정보를 가져오지 못했습니다.");
+                return false;
+            }
+
             strLine = sHTMLSource.Substring(0, li_answer1);
             strLine1 = sHTMLSource.Substring(li_answer1 + 1, li_answer2 - li_answer1 - 1);
             strLine4 = sHTMLSource.Substring(li_answer2 + 1, li_answer3 - li_answer2 - 1);
@@ -1330,6 +1342,7 @@ namespace nordelor
             //=====뱅크다 계정 정보 끝=================================================
 
             dw_list.SetItemDouble(listIndex, "db_no", 0);
+            dw_list.SetItemString(listIndex, "row_status", "I");
             dw_list.SetItemString(listIndex, "bank_account_number", "");
             dw_list.SetItemString(listIndex, "bank_password", "");
             dw_list.SetItemString(listIndex, "bank_owner_sn", "");
@@ -1371,11 +1384,12 @@ namespace nordelor
                         {
 
                             document.LoadXml(ls_status);
+                            ls_status = document.DocumentElement.FirstChild.Attributes["act_status"].Value;
                         }
                         catch (Exception ce)
-                        { }
-
-                        ls_status = document.DocumentElement.FirstChild.Attributes["act_status"].Value;
+                        {
+                            ls_status = "상태 확인 실패";
+                        }
 
                         if (ls_status.Trim() == "")
                         {

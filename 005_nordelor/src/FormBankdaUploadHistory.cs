@@ -31,7 +31,15 @@ namespace nordelor
             System.Console.WriteLine(responseValue);
 
             /// 결과값 붙여넣기
-            List<db_upload_result> nResults = Newtonsoft.Json.JsonConvert.DeserializeObject<List<db_upload_result>>(responseValue);
+            List<db_upload_result> nResults = null;
+            try
+            {
+                nResults = Newtonsoft.Json.JsonConvert.DeserializeObject<List<db_upload_result>>(responseValue);
+            }
+            catch (Newtonsoft.Json.JsonException)
+            {
+                return;
+            }
             if (nResults == null) { return; }
 
             for (int i = 0; i < nResults.Count; i++)

@@ -652,7 +652,10 @@ namespace nordelor
             // the insert list, so the grid's db_no values are not written.
             OleDbConnection oleCon = new OleDbConnection(FormBase.dbCs);
             oleCon.Open();
+            OleDbTransaction oleTran = oleCon.BeginTransaction();
 
+            try
+            {
             int year = comboBoxYear.SelectedIndex + 2000;
             // The step equals the combo index: 0 is the main budget and 1 to 5 are revision
             // rounds.
@@ -668,6 +671,7 @@ namespace nordelor
                 "     and budget_io =  '" + budget_io + "'" +
                 "     and budget_step = " + budget_step,
                     oleCon);
+            oleComm.Transaction = oleTran;
 
             oleComm.ExecuteNonQuery();
 
@@ -692,6 +696,8 @@ namespace nordelor
                     "      (year, budget_io, budget_step, b_code, moneyfrom_code, dcode, budget, budget_gov1, budget_gov2, budget_gov3, budget_proof) " +
                     " values " +
                     "      (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?) ", oleCon);
+
+                oleComm.Transaction = oleTran;
 
                 // OLE DB binds '?' placeholders by position and ignores the names, so these
                 // AddWithValue calls must stay in the same order as the column list above.
@@ -729,6 +735,18 @@ namespace nordelor
                 oleComm.ExecuteNonQuery();
 
                 oleComm.Dispose();
+            }
+
+            oleTran.Commit();
+            }
+            catch (Exception e1)
+            {
+                oleTran.Rollback();
+                oleCon.Close();
+
+                MessageBox.Show(home_biz + " 예산 저장 중 오류가 발생했습니다.\r\n\r\n" + e1.Message, FormBase.brandTitle);
+
+                return false;
             }
 
             oleCon.Close();
@@ -808,7 +826,7 @@ namespace nordelor
                 while (oleData.Read())
                 {
                     // Any budget_io other than "i" is loaded into the expenditure grid.
-                    if (oleData.GetString(0) == "i")
+                    if (!oleData.IsDBNull(0) && oleData.GetString(0) == "i")
                     {
                         newrow = dw_budget_income.InsertRow();
 
@@ -817,18 +835,21 @@ namespace nordelor
                         // catch below ends the load at that row.
                         dw_budget_income.SetItemDouble(newrow, "db_no", oleData.GetInt32(9));
 
-                        dw_budget_income.SetItemString(newrow, "dcode", oleData.GetString(3));
-                        // A stored dcode that is not a key in dic_dcodes for the selected year
-                        // throws here. The catch leaves only the rows read before it in the grids.
-                        dw_budget_income.SetItemString(newrow, "dcodetext", dic_dcodes[oleData.GetString(3)]);
-                        dw_budget_income.SetItemDouble(newrow, "budget", oleData.GetInt64(4));
-                        dw_budget_income.SetItemString(newrow, "budget_proof", oleData.GetString(8));
-                        dw_budget_income.SetItemString(newrow, "b_code", oleData.GetString(1));
-                        dw_budget_income.SetItemString(newrow, "moneyfrom_code", oleData.GetString(2));
+                        string dcode = oleData.IsDBNull(3) ? "" : oleData.GetString(3);
+                        string dcodetext;
+                        // A dcode not among the year's accounts (or a load still holding the previous year's
+                        // accounts during a year change) shows an empty account name instead of ending the load.
+                        dic_dcodes.TryGetValue(dcode, out dcodetext);
+                        dw_budget_income.SetItemString(newrow, "dcode", dcode);
+                        dw_budget_income.SetItemString(newrow, "dcodetext", dcodetext ?? "");
+                        dw_budget_income.SetItemDouble(newrow, "budget", oleData.IsDBNull(4) ? 0 : oleData.GetInt64(4));
+                        dw_budget_income.SetItemString(newrow, "budget_proof", oleData.IsDBNull(8) ? "" : oleData.GetString(8));
+                        dw_budget_income.SetItemString(newrow, "b_code", oleData.IsDBNull(1) ? "" : oleData.GetString(1));
+                        dw_budget_income.SetItemString(newrow, "moneyfrom_code", oleData.IsDBNull(2) ? "" : oleData.GetString(2));
 
-                        dw_budget_income.SetItemDouble(newrow, "budget_gov1", oleData.GetInt64(5));
-                        dw_budget_income.SetItemDouble(newrow, "budget_gov2", oleData.GetInt64(6));
-                        dw_budget_income.SetItemDouble(newrow, "budget_gov3", oleData.GetInt64(7));
+                        dw_budget_income.SetItemDouble(newrow, "budget_gov1", oleData.IsDBNull(5) ? 0 : oleData.GetInt64(5));
+                        dw_budget_income.SetItemDouble(newrow, "budget_gov2", oleData.IsDBNull(6) ? 0 : oleData.GetInt64(6));
+                        dw_budget_income.SetItemDouble(newrow, "budget_gov3", oleData.IsDBNull(7) ? 0 : oleData.GetInt64(7));
 
                         dw_budget_income.SetItemDouble(newrow, "data_order", newrow);
                     }
@@ -838,16 +859,21 @@ namespace nordelor
 
                         dw_budget_output.SetItemDouble(newrow, "db_no", oleData.GetInt32(9));
 
-                        dw_budget_output.SetItemString(newrow, "dcode", oleData.GetString(3));
-                        dw_budget_output.SetItemString(newrow, "dcodetext", dic_dcodes[oleData.GetString(3)]);
-                        dw_budget_output.SetItemDouble(newrow, "budget", oleData.GetInt64(4));
-                        dw_budget_output.SetItemString(newrow, "budget_proof", oleData.GetString(8));
-                        dw_budget_output.SetItemString(newrow, "b_code", oleData.GetString(1));
-                        dw_budget_output.SetItemString(newrow, "moneyfrom_code", oleData.GetString(2));
+                        string dcode = oleData.IsDBNull(3) ? "" : oleData.GetString(3);
+                        string dcodetext;
+                        // A dcode not among the year's accounts (or a load still holding the previous year's
+                        // accounts during a year change) shows an empty account name instead of ending the load.
+                        dic_dcodes.TryGetValue(dcode, out dcodetext);
+                        dw_budget_output.SetItemString(newrow, "dcode", dcode);
+                        dw_budget_output.SetItemString(newrow, "dcodetext", dcodetext ?? "");
+                        dw_budget_output.SetItemDouble(newrow, "budget", oleData.IsDBNull(4) ? 0 : oleData.GetInt64(4));
+                        dw_budget_output.SetItemString(newrow, "budget_proof", oleData.IsDBNull(8) ? "" : oleData.GetString(8));
+                        dw_budget_output.SetItemString(newrow, "b_code", oleData.IsDBNull(1) ? "" : oleData.GetString(1));
+                        dw_budget_output.SetItemString(newrow, "moneyfrom_code", oleData.IsDBNull(2) ? "" : oleData.GetString(2));
 
-                        dw_budget_output.SetItemDouble(newrow, "budget_gov1", oleData.GetInt64(5));
-                        dw_budget_output.SetItemDouble(newrow, "budget_gov2", oleData.GetInt64(6));
-                        dw_budget_output.SetItemDouble(newrow, "budget_gov3", oleData.GetInt64(7));
+                        dw_budget_output.SetItemDouble(newrow, "budget_gov1", oleData.IsDBNull(5) ? 0 : oleData.GetInt64(5));
+                        dw_budget_output.SetItemDouble(newrow, "budget_gov2", oleData.IsDBNull(6) ? 0 : oleData.GetInt64(6));
+                        dw_budget_output.SetItemDouble(newrow, "budget_gov3", oleData.IsDBNull(7) ? 0 : oleData.GetInt64(7));
 
                         dw_budget_output.SetItemDouble(newrow, "data_order", newrow);
                     }
@@ -1506,9 +1532,9 @@ namespace nordelor
                 return;
             }
 
-            // The row comes from the mouse position, not from the focus event. It is 0 when the
-            // pointer is not over a data row, which the check below rejects.
-            int i_row = dw_budget_income.ObjectUnderMouse.RowNumber;
+            // The row comes from the focus event. It is 0 when no data row has focus, which the
+            // check below rejects.
+            int i_row = e.RowNumber;
             string columnName = dw_budget_income.GetColumnName();
 
             System.Console.WriteLine(i_row + ", " + columnName);
@@ -1560,7 +1586,7 @@ namespace nordelor
                 return;
             }
 
-            int i_row = dw_budget_output.ObjectUnderMouse.RowNumber;
+            int i_row = e.RowNumber;
             string columnName = dw_budget_output.GetColumnName();
 
             System.Console.WriteLine(i_row + ", " + columnName);

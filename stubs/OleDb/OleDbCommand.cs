@@ -14,6 +14,7 @@ namespace System.Data.OleDb
 		public string CommandText { get; set; }
 		public OleDbConnection Connection { get; set; }
 		public OleDbParameterCollection Parameters { get; private set; }
+		public OleDbTransaction Transaction { get; set; }
 
 		internal SqliteCommand Make()
 		{

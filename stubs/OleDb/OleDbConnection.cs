@@ -1,4 +1,4 @@
-// Stand-in for System.Data.OleDb.OleDbConnection (Mono's OleDb throws NotImplementedException everywhere).
+// Stand-in for System.Data.OleDb.OleDbConnection and OleDbTransaction (Mono's OleDb throws NotImplementedException everywhere).
 // It hands the work to SQLite (Mono.Data.Sqlite), by the connection string's source:
 //   Jet/ACE on a database file (jalterex.dll, dalneRixFiles.mdb)  -> that file opened as SQLite;
 //   Jet/ACE with Extended Properties "Excel ..." or "HTML Import"  -> the sheets/tables loaded into memory (ExcelSource.cs);
@@ -15,6 +15,14 @@ namespace System.Data.OleDb
 	public sealed class OleDbSchemaGuid
 	{
 		public static readonly Guid Tables = new Guid("c8b52229-5cf3-11ce-ade5-00aa0044773d");
+	}
+
+	public sealed class OleDbTransaction
+	{
+		readonly SqliteTransaction tr;
+		internal OleDbTransaction(SqliteTransaction transaction) { tr = transaction; }
+		public void Commit() { tr.Commit(); }
+		public void Rollback() { tr.Rollback(); }
 	}
 
 	public sealed class OleDbConnection : IDisposable
@@ -88,6 +96,8 @@ namespace System.Data.OleDb
 			if (!sqlServer || sql == null) return sql;
 			return Regex.Replace(sql, @"\bdbo\.", "", RegexOptions.IgnoreCase);
 		}
+
+		public OleDbTransaction BeginTransaction() { return new OleDbTransaction(Sqlite.BeginTransaction()); }
 
 		public DataTable GetOleDbSchemaTable(Guid schema, object[] restrictions)
 		{

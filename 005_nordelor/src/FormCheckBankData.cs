@@ -169,9 +169,9 @@ namespace nordelor
                 // The stored balance is shown as is unless the merge block below recomputes it.
                 dw_list.SetItemDouble(newRow, "bankremain", (double)dataReader.GetInt32(6));
                 dw_list.SetItemDouble(newRow, "db_no", (double)dataReader.GetInt32(0));
-                dw_list.SetItemString(newRow, "bank_account_title", dataReader.GetString(7));
-                dw_list.SetItemString(newRow, "b_code", dataReader.GetString(8));
-                dw_list.SetItemString(newRow, "moneyfrom_code", dataReader.GetString(9));
+                dw_list.SetItemString(newRow, "bank_account_title", dataReader.IsDBNull(7) ? "" : dataReader.GetString(7));
+                dw_list.SetItemString(newRow, "b_code", dataReader.IsDBNull(8) ? "" : dataReader.GetString(8));
+                dw_list.SetItemString(newRow, "moneyfrom_code", dataReader.IsDBNull(9) ? "" : dataReader.GetString(9));
                 dw_list.SetItemString(newRow, "dataFrom", dataReader.GetString(10));
             }
 
@@ -280,24 +280,17 @@ namespace nordelor
             sql += "\twhere ";
             sql += "     bankdata_db_no  > 0 ";
 
-            // The -1 term keeps the OR list valid when the grid is empty. Combined with "> 0" it
-            // never matches a row itself.
-            sql += "     and (bankdata_db_no = -1 ";
-            for(int i = 1; i <= dw_list.RowCount; i++)
-            {
-                sql += "     or bankdata_db_no = ?";
-            }
-            sql += ") ";
+            // Limited to bank rows in the searched date range. Counts for rows not in the grid
+            // find no row below and are skipped.
+            sql += "     and bankdata_db_no in (select db_no from nordelor_users.dbo.[" + FormBase.userTablePrefix + "BankNoteTable] where bankDate between ? and ?) ";
 
             sql += "\tgroup by  bankdata_db_no";
 
 
             dbCommand = new OleDbCommand(sql, conn);
-            // One parameter per row, in the same count and order as the placeholders built above.
-            for (int i = 1; i <= dw_list.RowCount; i++)
-            {
-                dbCommand.Parameters.AddWithValue("db_no" + i, dw_list.GetItemDouble(i, "db_no"));
-            }
+            // The date range, in the same order as the placeholders built above.
+            dbCommand.Parameters.AddWithValue("dateFrom", dateFrom);
+            dbCommand.Parameters.AddWithValue("dateTo", dateTo);
             dataReader = dbCommand.ExecuteReader();
 
             while (dataReader.Read())

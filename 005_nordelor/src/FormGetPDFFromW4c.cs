@@ -302,6 +302,8 @@ namespace nordelor
             }
             catch (Exception)
             {
+                MessageBox.Show("다운로드에 실패하였습니다.", FormBase.brandTitle);
+                return;
             }
             FormSaveNotice formSaveNotice = new FormSaveNotice("다운로드하였습니다.", false, false, 140 + 138);
             formSaveNotice.Show();

@@ -271,7 +271,7 @@ namespace nordelor
             catch (Exception e2)
             {
                 MessageBox.Show(e2.Message);
-
+                return;
             }
             finally
             {
@@ -385,6 +385,10 @@ namespace nordelor
                 if (MessageBox.Show("변경된 툴바 안내문데로 저장하시겠습니까 ?", FormBase.brandTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     SaveData();
+                    if (o_guide1 != textBoxGuide.Text.Trim())
+                    {
+                        e.Cancel = true;
+                    }
                 }
             }
         }

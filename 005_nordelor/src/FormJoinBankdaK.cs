@@ -44,7 +44,7 @@ namespace nordelor
             int st = 0;
             int ix;
             String str_return = "";
-            String param = "bsn=" + bsn + "&pw=" + pw + "&name=" + name + "&represent=" + represent + "&hp=" + hp + "&email=" + email;
+            String param = "bsn=" + EncodeFormValue(bsn) + "&pw=" + EncodeFormValue(pw) + "&name=" + EncodeFormValue(name) + "&represent=" + EncodeFormValue(represent) + "&hp=" + EncodeFormValue(hp) + "&email=" + EncodeFormValue(email);
 
 
             try
@@ -90,14 +90,30 @@ namespace nordelor
                 str_return = new StreamReader(st_res, code).ReadToEnd();
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
+                return;
             }
             finally
             {
                 if (wr != null) wr.Close();
             }
             Console.WriteLine(str_return);
+        }
+
+        private static string EncodeFormValue(string value)
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (byte b in Encoding.Default.GetBytes(value ?? ""))
+            {
+                char c = (char)b;
+                if ((c >= 'A' && c <= 'Z') || (c >= 'a' && c <= 'z') || (c >= '0' && c <= '9') || c == '-' || c == '_' || c == '.' || c == '~')
+                    sb.Append(c);
+                else
+                    sb.Append('%').Append(b.ToString("X2"));
+            }
+            return sb.ToString();
         }
 
         private void FormJoinBankdaK_Load(object sender, EventArgs e)

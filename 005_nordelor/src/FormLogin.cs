@@ -236,6 +236,12 @@ namespace nordelor
                 
                 string ls_partners = requestLogin(this.textBoxID.Text.Trim());
 
+                if( ls_partners.Length == 0 )
+                {
+                    MessageBox.Show( "로그인 서버에 접속할 수 없습니다.\r\n\r\n잠시 후 다시 로그인해주십시오.", FormBase.brandTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning );
+                    return;
+                }
+
                 ll_firstPos = ls_partners.IndexOf("~");
                 ll_secondPos = ls_partners.IndexOf("#");
                 ll_thirdPos = ls_partners.IndexOf("@");
@@ -520,6 +526,24 @@ namespace nordelor
             return is_w;
         }
 
+        private static string EncodeFormValue(string as_value)
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (byte b in Encoding.Default.GetBytes(as_value))
+            {
+                char c = (char)b;
+                if ((c >= 'A' && c <= 'Z') || (c >= 'a' && c <= 'z') || (c >= '0' && c <= '9') || c == '-' || c == '_' || c == '.' || c == '~')
+                {
+                    sb.Append(c);
+                }
+                else
+                {
+                    sb.Append('%').Append(b.ToString("X2"));
+                }
+            }
+            return sb.ToString();
+        }
+
 		private string requestList(string as_parameterData) 
 		{              
 		    WebResponse objResponse = null; 
@@ -531,7 +555,7 @@ namespace nordelor
 
 			string ls_returnData = "";
 
-			string ls_parameterData = "personInChargeCode=" + as_parameterData + "&partnerPassword=" + this.textBoxPassword2.Text.Trim();
+			string ls_parameterData = "personInChargeCode=" + EncodeFormValue(as_parameterData) + "&partnerPassword=" + EncodeFormValue(this.textBoxPassword2.Text.Trim());
 
 		    try 
 		    { 

@@ -400,9 +400,9 @@ namespace nordelor
 
             OleDbDataReader rd = cmd.ExecuteReader();
 
-            try
+            while (rd.Read())
             {
-                while (rd.Read())
+                try
                 {
                     // InsertRow(0) appends after the last row, so rows keep the order the query
                     // returns them in. Row numbers are 1-based.
@@ -418,15 +418,18 @@ namespace nordelor
                     dw_list.SetItemDouble(ll_row, "night_times", rd.GetInt32(7));
                     dw_list.SetItemDouble(ll_row, "holiday_times", rd.GetInt32(8));
                     dw_list.SetItemDouble(ll_row, "retire_money", rd.GetInt32(9));
-                    dw_list.SetItemString(ll_row, "e_pos", rd.GetString(10));
+                    dw_list.SetItemString(ll_row, "e_pos", rd.IsDBNull(10) ? "" : rd.GetString(10));
                     // The system employee code comes from the current employee list, keyed by
                     // e_no, not from PayTable.
-                    dw_list.SetItemString(ll_row, "w4c_e_code", dicSystemECode[rd.GetInt32(1)]);
+                    // An employee no longer in the list leaves the code empty, so a later save of
+                    // this row asks for it instead of failing on a null.
+                    string ls_ecode;
+                    dw_list.SetItemString(ll_row, "w4c_e_code", dicSystemECode.TryGetValue(rd.GetInt32(1), out ls_ecode) ? ls_ecode : "");
                 }
-            }
-            catch(Exception ex)
-            {
-                string msg = ex.Message;
+                catch(Exception ex)
+                {
+                    string msg = ex.Message;
+                }
             }
             rd.Close();
 
@@ -726,9 +729,9 @@ namespace nordelor
                     sql += " set ";
                     // OLE DB binds "?" markers by position, not by name. The names given to
                     // AddWithValue below are ignored for binding, so the Add calls must follow the
-                    // order of the markers: paytype, paydate, the five hour and day counts,
+                    // order of the markers: e_no, paytype, paydate, the five hour and day counts,
                     // retire_money, and then db_no last for the WHERE clause.
-                    sql += "      paytype = ?, paydate =? , work_days = ?, work_times = ?, extend_times = ?, night_times = ?, holiday_times = ?, retire_money = ? ";
+                    sql += "      e_no = ?, paytype = ?, paydate =? , work_days = ?, work_times = ?, extend_times = ?, night_times = ?, holiday_times = ?, retire_money = ? ";
                     sql += " where ";
                     sql += "     db_no= ?";
 
@@ -736,6 +739,7 @@ namespace nordelor
                           sql, conn
                     );
 
+                    cmd.Parameters.AddWithValue("e_no", dw_list.GetItemString(i, "e_no").Trim());
                     cmd.Parameters.AddWithValue("paytype", dw_list.GetItemString(i, "paytype").Trim());
                     cmd.Parameters.AddWithValue("paydate", dw_list.GetItemString(i, "paydate").Trim());
                     cmd.Parameters.AddWithValue("work_days", dw_list.GetItemDouble(i, "work_days"));
@@ -1058,12 +1062,12 @@ namespace nordelor
                     ll_row = data.InsertRow(0);
                     // Several employees can share one spreadsheet code; only the first, lowest
                     // db_no is kept, and imports use that employee.
-                    if (!dicExcelCodeAndEno.ContainsKey(rd.GetString(4)))
+                    if (!rd.IsDBNull(4) && !dicExcelCodeAndEno.ContainsKey(rd.GetString(4)))
                     {
                         dicExcelCodeAndEno.Add(rd.GetString(4), rd.GetInt32(0));
                     }
-                    dicSystemECode.Add(rd.GetInt32(0), rd.GetString(2));
-                    dicPayType.Add(rd.GetInt32(0), rd.GetString(3));
+                    dicSystemECode.Add(rd.GetInt32(0), rd.IsDBNull(2) ? "" : rd.GetString(2));
+                    dicPayType.Add(rd.GetInt32(0), rd.IsDBNull(3) ? "" : rd.GetString(3));
                     dicEname.Add(rd.GetInt32(0), rd.GetString(1));
                     // A missing position is stored as an empty string, so the import and export
                     // never receive null for e_pos.
@@ -1281,7 +1285,7 @@ namespace nordelor
                             if (pays[i].list_pay[j] > 0)
                             {
                                 int li_dw_index = -1;
-                                for (int dwindex = 0; dwindex < 8; dwindex++)
+                                for (int dwindex = 0; dwindex < 8 && dwindex < dwTitlePay.Count; dwindex++)
                                 {
                                     if (excelPays[j] == dwTitlePay[dwindex]) {
                                         li_dw_index = dwindex;
@@ -1300,7 +1304,7 @@ namespace nordelor
                             if (pays[i].list_minus[j] > 0)
                             {
                                 int li_dw_index = -1;
-                                for (int dwindex = 0; dwindex < 8; dwindex++)
+                                for (int dwindex = 0; dwindex < 8 && dwindex < dwTitleMinus.Count; dwindex++)
                                 {
                                     if (excelMinuses[j] == dwTitleMinus[dwindex])
                                     {
@@ -1323,7 +1327,7 @@ namespace nordelor
                             if (pays[i].list_cminus[j] > 0)
                             {
                                 int li_dw_index = -1;
-                                for (int dwindex = 0; dwindex < 8; dwindex++)
+                                for (int dwindex = 0; dwindex < 8 && dwindex < dwTitleCminus.Count; dwindex++)
                                 {
                                     if (excelMinuses[j] == dwTitleCminus[dwindex])
                                     {

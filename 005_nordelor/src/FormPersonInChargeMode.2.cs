@@ -782,7 +782,14 @@ namespace nordelor
                 dw_userPaid.SetItemString(ll_row, "m_servicepay", m_servicepay);
                 dw_userPaid.SetItemString(ll_row, "personinchargecode", managerid);
                 dw_userPaid.SetItemDouble(ll_row, "bankcount", Convert.ToInt32(bankcount));
-                dw_userPaid.SetItemDouble(ll_row, "maxChild", Convert.ToInt32(m_maxChild));
+                try
+                {
+                    dw_userPaid.SetItemDouble(ll_row, "maxChild", Convert.ToInt32(m_maxChild));
+                }
+                catch
+                {
+                    dw_userPaid.SetItemDouble(ll_row, "maxChild", 0);
+                }
 
                 if (use_receipt == "21000101")
                 {

@@ -1005,7 +1005,7 @@ namespace nordelor
 		}
 		
 		
-		private void updateDataEM(int ai_row)
+		private bool updateDataEM(int ai_row)
 		{
 			  System.Net.WebResponse webResponse = null;
 
@@ -1023,22 +1023,22 @@ namespace nordelor
 			  int nPos;
 
 			  string mPostMessage = "rName=";
-			  mPostMessage = mPostMessage + dw_list2.GetItemString(ai_row, "username").Replace("~", "-").Replace(";", ":").Replace("'", "").Trim() +
-				  "&userSN=" + dw_list2.GetItemString(ai_row, "userid").Replace("~", "-").Replace(";", ":").Replace("'", "").Trim() +
-				  "&rTel=" + dw_list2.GetItemString(ai_row, "usertel").Replace("~", "-").Replace(";", ":").Replace("'", "").Trim() +
-				  "&userMemo=" + dw_list2.GetItemString(ai_row, "usermemo").Replace("~", "-").Replace(";", ":").Replace("'", "").Trim() +
-				  "&partnerMemo=" + dw_list2.GetItemString(ai_row, "partermemo").Replace("~", "-").Replace(";", ":").Replace("'", "").Trim() +
-				  "&rMemo2=" + dw_list2.GetItemString(ai_row, "rMemo2").Replace("~", "-").Replace(";", ":").Replace("'", "").Trim() +
-				  "&rMemo3=" + dw_list2.GetItemString(ai_row, "rMemo3").Replace("~", "-").Replace(";", ":").Replace("'", "").Trim() +
-				  "&ptMemo2=" + dw_list2.GetItemString(ai_row, "ptMemo2").Replace("~", "-").Replace(";", ":").Replace("'", "").Trim() +
-				  "&nowStatus=" + dw_list2.GetItemString(ai_row, "nowStatus").Replace("~", "-").Replace(";", ":").Replace("'", "").Trim() +
-				  "&rhp=" + dw_list2.GetItemString(ai_row, "rhp").Replace("'", "") +
-				  "&rregion=" + dw_list2.GetItemString(ai_row, "rregion").Replace("~", "-").Replace(";", ":").Replace("'", "").Trim() +
-				  "&m_servicestartdate=" + dw_list2.GetItemString(ai_row, "m_servicestartdate").Replace("~", "-").Replace(";", ":").Replace("'", "").Trim() +
+			  mPostMessage = mPostMessage + EncodeFormValue(dw_list2.GetItemString(ai_row, "username").Replace("~", "-").Replace(";", ":").Replace("'", "").Trim()) +
+				  "&userSN=" + EncodeFormValue(dw_list2.GetItemString(ai_row, "userid").Replace("~", "-").Replace(";", ":").Replace("'", "").Trim()) +
+				  "&rTel=" + EncodeFormValue(dw_list2.GetItemString(ai_row, "usertel").Replace("~", "-").Replace(";", ":").Replace("'", "").Trim()) +
+				  "&userMemo=" + EncodeFormValue(dw_list2.GetItemString(ai_row, "usermemo").Replace("~", "-").Replace(";", ":").Replace("'", "").Trim()) +
+				  "&partnerMemo=" + EncodeFormValue(dw_list2.GetItemString(ai_row, "partermemo").Replace("~", "-").Replace(";", ":").Replace("'", "").Trim()) +
+				  "&rMemo2=" + EncodeFormValue(dw_list2.GetItemString(ai_row, "rMemo2").Replace("~", "-").Replace(";", ":").Replace("'", "").Trim()) +
+				  "&rMemo3=" + EncodeFormValue(dw_list2.GetItemString(ai_row, "rMemo3").Replace("~", "-").Replace(";", ":").Replace("'", "").Trim()) +
+				  "&ptMemo2=" + EncodeFormValue(dw_list2.GetItemString(ai_row, "ptMemo2").Replace("~", "-").Replace(";", ":").Replace("'", "").Trim()) +
+				  "&nowStatus=" + EncodeFormValue(dw_list2.GetItemString(ai_row, "nowStatus").Replace("~", "-").Replace(";", ":").Replace("'", "").Trim()) +
+				  "&rhp=" + EncodeFormValue(dw_list2.GetItemString(ai_row, "rhp").Replace("'", "")) +
+				  "&rregion=" + EncodeFormValue(dw_list2.GetItemString(ai_row, "rregion").Replace("~", "-").Replace(";", ":").Replace("'", "").Trim()) +
+				  "&m_servicestartdate=" + EncodeFormValue(dw_list2.GetItemString(ai_row, "m_servicestartdate").Replace("~", "-").Replace(";", ":").Replace("'", "").Trim()) +
 				  "&bankcount=" + dw_list2.GetItemDouble(ai_row, "bankcount")
 				  ;
 
-			  mPostMessage = mPostMessage + "&joindate=" + dw_list2.GetItemString(ai_row, "m_joindate").Replace("~", "-").Replace(";", ":").Replace("'", "").Trim();
+			  mPostMessage = mPostMessage + "&joindate=" + EncodeFormValue(dw_list2.GetItemString(ai_row, "m_joindate").Replace("~", "-").Replace(";", ":").Replace("'", "").Trim());
 
 			  try
 			  {
@@ -1058,17 +1058,17 @@ namespace nordelor
 
 			  }
 
-			  mPostMessage = mPostMessage + "&m_establishdate=" + dw_list2.GetItemString(ai_row, "m_establishdate").Replace("'", "").Trim();
+			  mPostMessage = mPostMessage + "&m_establishdate=" + EncodeFormValue(dw_list2.GetItemString(ai_row, "m_establishdate").Replace("'", "").Trim());
 
 
-			  mPostMessage = mPostMessage + "&m_memo=" + dw_list2.GetItemString(ai_row, "m_memo").Replace("~", "-").Replace(";", ":").Replace("'", "").Trim();
-			  mPostMessage = mPostMessage + "&m_email=" + dw_list2.GetItemString(ai_row, "m_email").Replace("~", "-").Replace(";", ":").Replace("'", "").Trim();
-			  mPostMessage = mPostMessage + "&m_ownername=" + dw_list2.GetItemString(ai_row, "m_ownername").Replace("~", "-").Replace(";", ":").Replace("'", "").Trim();
-			  mPostMessage = mPostMessage + "&m_servicepay=" + dw_list2.GetItemString(ai_row, "m_servicepay").Replace("~", "-").Replace(";", ":").Replace("'", "").Trim();
+			  mPostMessage = mPostMessage + "&m_memo=" + EncodeFormValue(dw_list2.GetItemString(ai_row, "m_memo").Replace("~", "-").Replace(";", ":").Replace("'", "").Trim());
+			  mPostMessage = mPostMessage + "&m_email=" + EncodeFormValue(dw_list2.GetItemString(ai_row, "m_email").Replace("~", "-").Replace(";", ":").Replace("'", "").Trim());
+			  mPostMessage = mPostMessage + "&m_ownername=" + EncodeFormValue(dw_list2.GetItemString(ai_row, "m_ownername").Replace("~", "-").Replace(";", ":").Replace("'", "").Trim());
+			  mPostMessage = mPostMessage + "&m_servicepay=" + EncodeFormValue(dw_list2.GetItemString(ai_row, "m_servicepay").Replace("~", "-").Replace(";", ":").Replace("'", "").Trim());
 
-			  mPostMessage = mPostMessage + "&zipcode=" + dw_list2.GetItemString(ai_row, "zipcode").Replace("'", "").Trim();
-			  mPostMessage = mPostMessage + "&userclosingdate=" + dw_list2.GetItemString(ai_row, "userclosingdate").Replace("'", "").Trim();
-			  mPostMessage = mPostMessage + "&closingpass=" + dw_list2.GetItemString(ai_row, "closingpass").Replace("'", "").Trim();
+			  mPostMessage = mPostMessage + "&zipcode=" + EncodeFormValue(dw_list2.GetItemString(ai_row, "zipcode").Replace("'", "").Trim());
+			  mPostMessage = mPostMessage + "&userclosingdate=" + EncodeFormValue(dw_list2.GetItemString(ai_row, "userclosingdate").Replace("'", "").Trim());
+			  mPostMessage = mPostMessage + "&closingpass=" + EncodeFormValue(dw_list2.GetItemString(ai_row, "closingpass").Replace("'", "").Trim());
 
 
 
@@ -1144,11 +1144,14 @@ namespace nordelor
 			  }
 			  catch (Exception)
 			  {
+				  MessageBox.Show("저장에 실패했습니다. 고객센터로 문의주십시오");
+				  return false;
 			  }
 			  finally
 			  {
 				  if (webResponse != null) webResponse.Close();
 			  }
+			  return true;
 		}
     }
 }

@@ -8,7 +8,7 @@ namespace nordelor
 {
   public partial class FormPersonInChargeMode : Form
   {
-    private void updateDataEM_detail()
+    private bool updateDataEM_detail()
     {
       HttpWebResponse response = (HttpWebResponse) null;
       string requestUriString = "http://www.service.example/NordeLor/updateNData2.php";
@@ -98,12 +98,15 @@ namespace nordelor
       }
       catch (Exception ex)
       {
+        MessageBox.Show("저장하지 못했습니다.\r\n\r\n" + ex.Message);
+        return false;
       }
       finally
       {
         if (response != null)
           response.Close();
       }
+      return true;
     }
 
     private void UpdateData_ListStatus(int ai_row)
@@ -151,6 +154,7 @@ namespace nordelor
       }
       catch (Exception ex)
       {
+        MessageBox.Show("상태 변경을 저장하지 못했습니다.\r\n\r\n" + ex.Message);
       }
       finally
       {
@@ -804,7 +808,10 @@ namespace nordelor
       if (MessageBox.Show("정말로 [" + this.dw_list2.GetItemString(ai_row, "username").Replace("'", "") + "] 계약을 해지하시겠습니까 ?\r\n\r\n신청시 명단에서 즉시 삭제됩니다.", "확인", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
         return;
       string s = string.Format("{0:yyyyMMdd HHmmss}", (object) DateTime.Now);
+      this.ib_requestFailed = false;
       this.RequestPartnerDeleteUser(ai_row, s);
+      if (this.ib_requestFailed)
+        return;   // RequestPartnerDeleteUser has shown the failure; the facility stays on the list
       string str = this.dw_list2.GetItemString(ai_row, "username").Replace("'", "");
       this.dw_list2.DeleteRow(ai_row);
       int num = (int) MessageBox.Show("[" + str + "] 계약 해지 신청이 접수되었습니다.");

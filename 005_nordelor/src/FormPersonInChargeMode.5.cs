@@ -6,6 +6,8 @@ namespace nordelor {
     using System.Text;
 
     public partial class FormPersonInChargeMode : System.Windows.Forms.Form {
+        private bool ib_requestFailed = false;
+
         private void RequestPartnerDeleteUser(int ai_row, string as_nowTime){
             System.Net.WebResponse webResponse = null;
             string url = "http://www.partner-portal.example/NordeLor/AddPartnerPay.php";
@@ -17,7 +19,7 @@ namespace nordelor {
             var parameter = "productType=EW";
             parameter += "&requestDateTime=" + as_nowTime;
             parameter += "&partnerID=" + FormBase.managerID;
-            parameter += "&partnerName=" + is_partnerName;
+            parameter += "&partnerName=" + EncodeFormValue(is_partnerName);
             parameter += "&rTo=" + as_date;
             parameter += "&bankTo=";
             parameter += "&terminationNote=1";
@@ -26,7 +28,7 @@ namespace nordelor {
             parameter += "&bankToMoney=0";
             parameter += "&autoExec=true";
             parameter += "&userID=" + dw_list2.GetItemString(ai_row, "userid").Replace("'", "");
-            parameter += "&userName=" + dw_list2.GetItemString(ai_row, "username").Replace("'", "");
+            parameter += "&userName=" + EncodeFormValue(dw_list2.GetItemString(ai_row, "username").Replace("'", ""));
             parameter += "&receiptTo=00000000";
             parameter += "&receiptToMoney=0";
 
@@ -72,6 +74,8 @@ namespace nordelor {
                     break;
                 }
             } catch (Exception) {
+                ib_requestFailed = true;
+                MessageBox.Show("서버 요청에 실패했습니다. 잠시 후 다시 시도해주십시오.");
                 return;
             } finally {
                 if (webResponse != null) {
@@ -85,7 +89,12 @@ namespace nordelor {
                             , "확인", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No) return;
 
             string as_date = "21000101";
+            ib_requestFailed = false;
             RequestPartnerAllowUser(ai_row, as_date);
+            if (ib_requestFailed) {
+                MessageBox.Show("서버 요청에 실패했습니다. 잠시 후 다시 시도해주십시오.");
+                return;
+            }
             MessageBox.Show("[" + dw_list2.GetItemString(ai_row, "username").Replace("'", "") + "] 자료 접근이 허용되었습니다.");
             dw_list2.SetItemString(ai_row, "ipj_btn1", "중지");
         }
@@ -98,7 +107,12 @@ namespace nordelor {
             DateTime Temp = new DateTime(Convert.ToInt32(as_date.Substring(0, 4)), Convert.ToInt32(as_date.Substring(4, 2)), Convert.ToInt32(as_date.Substring(6, 2)));
             Temp = Temp.AddDays(-1);
             var as_date2 = string.Format("{0:yyyyMMdd}", Temp);
+            ib_requestFailed = false;
             RequestPartnerStopUser(ai_row, as_date2);
+            if (ib_requestFailed) {
+                MessageBox.Show("서버 요청에 실패했습니다. 잠시 후 다시 시도해주십시오.");
+                return;
+            }
             MessageBox.Show("[" + dw_list2.GetItemString(ai_row, "username").Replace("'", "") + "] 자료 접근이 제한되었습니다.");
             dw_list2.SetItemString(ai_row, "ipj_btn1", "재개");
         }
@@ -157,6 +171,7 @@ namespace nordelor {
                     break;
                 }
             } catch (Exception) {
+                ib_requestFailed = true;
                 return;
             } finally {
                 if (webResponse != null) {
@@ -219,6 +234,7 @@ namespace nordelor {
                     break;
                 }
             } catch (Exception) {
+                ib_requestFailed = true;
                 return;
             } finally {
                 if (webResponse != null) {

@@ -208,7 +208,7 @@ namespace nordelor {
                 // m_servicepay is read as a string and written unformatted. The leading
                 // mso-spacerun span keeps its non-breaking spaces, padding the value inside the
                 // cell.
-                text = text + "   <td class=xl70 style='border-top:none;border-left:none'><span style='mso-spacerun:yes'>\u00A0\u00A0\u00A0\u00A0\u00A0\u00A0\u00A0\u00A0\u00A0 </span>" + dw_userPaid.GetItemString(i, "m_servicepay").ToString() + "  </td> ";
+                text = text + "   <td class=xl70 style='border-top:none;border-left:none'><span style='mso-spacerun:yes'>\u00A0\u00A0\u00A0\u00A0\u00A0\u00A0\u00A0\u00A0\u00A0 </span>" + (dw_userPaid.GetItemString(i, "m_servicepay") ?? "") + "  </td> ";
                 // Each month writes a dataN date cell and then a p_monthN amount cell, for N from
                 // 1 to 12. The order must match the colspan=2 headers above.
                 text = text + "   <td class=xl6922 style='border-top:none;border-left:none'>" + dw_userPaid.GetItemString(i, "data1") + "<ruby><font class='font6'><rt class=font6></rt></font></ruby></td> ";

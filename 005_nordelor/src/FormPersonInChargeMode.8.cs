@@ -546,6 +546,7 @@ namespace nordelor
 			if ( oleDbConnection1.State == System.Data.ConnectionState.Closed ) oleDbConnection1.Open();			
 
 			int			db_no = 0;
+			bool		saveFailed = false;
 
 			msg = " select ";
 			msg += "		db_no ";
@@ -579,7 +580,7 @@ namespace nordelor
 					oleDbCommand1.ExecuteNonQuery();
 					oleDbCommand1.Dispose();
 				}
-				catch (Exception){  }			
+				catch (Exception){ saveFailed = true; }			
 			}
 			else
 			{
@@ -594,7 +595,7 @@ namespace nordelor
 					oleDbCommand1.ExecuteNonQuery();
 					oleDbCommand1.Dispose();
 				}
-				catch (Exception){  }			
+				catch (Exception){ saveFailed = true; }			
 			}
 
 			msg			= " update ";
@@ -614,11 +615,19 @@ namespace nordelor
 				oleDbCommand1.ExecuteNonQuery();
 				oleDbCommand1.Dispose();
 			}
-			catch (Exception){  }			
+			catch (Exception){ saveFailed = true; }			
 			
 			oleDbConnection1.Close();
 			
-			this.updateDataEM_detail();
+			bool		webSaved = this.updateDataEM_detail();	// shows its own box when it fails
+			
+			if ( saveFailed )
+			{
+				MessageBox.Show("저장 중 오류가 발생하여 일부 정보가 저장되지 않았습니다.");
+				return false;
+			}
+			
+			if ( !webSaved ) return false;
 			
 			if ( showSaveGuide )
 			{
@@ -695,7 +704,8 @@ namespace nordelor
 			{
 				if ( dw_list2.GetItemString(i, "row_status") != "N" )
 				{
-					updateDataEM(i);
+					// updateDataEM has shown the failure; the rows keep their marks for the next save
+					if ( !updateDataEM(i) ) return;
 					UpdateData_ListStatus(i);
 				}
 			}
@@ -1065,6 +1075,11 @@ namespace nordelor
 			panelChangeManager2.Visible = false;
 			
 			buttonRefresh2_Click(this, null);
+			
+			if ( msg1 != "" )
+			{
+				MessageBox.Show("다음 시설은 이관되지 않았습니다.\r\n\r\n" + msg1);
+			}
 		}
 
 		private void labelFont_Click(object sender, System.EventArgs e)

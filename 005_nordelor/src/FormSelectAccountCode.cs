@@ -139,15 +139,15 @@ namespace nordelor
                 {
                     // The GetString ordinals 0 to 8 must follow the select-list order.
                     i = dw_list.InsertRow();
-                    dw_list.SetItemString(i, "lcode", nReader.GetString(0));
-                    dw_list.SetItemString(i, "lcodetext", nReader.GetString(1));
-                    dw_list.SetItemString(i, "mcode", nReader.GetString(2));
-                    dw_list.SetItemString(i, "mcodetext", nReader.GetString(3));
-                    dw_list.SetItemString(i, "scode", nReader.GetString(4));
-                    dw_list.SetItemString(i, "scodetext", nReader.GetString(5));
-                    dw_list.SetItemString(i, "dcode", nReader.GetString(6));
-                    dw_list.SetItemString(i, "dcodetext", nReader.GetString(7));
-                    dw_list.SetItemString(i, "memo", nReader.GetString(8));
+                    dw_list.SetItemString(i, "lcode", Convert.ToString(nReader[0]));
+                    dw_list.SetItemString(i, "lcodetext", Convert.ToString(nReader[1]));
+                    dw_list.SetItemString(i, "mcode", Convert.ToString(nReader[2]));
+                    dw_list.SetItemString(i, "mcodetext", Convert.ToString(nReader[3]));
+                    dw_list.SetItemString(i, "scode", Convert.ToString(nReader[4]));
+                    dw_list.SetItemString(i, "scodetext", Convert.ToString(nReader[5]));
+                    dw_list.SetItemString(i, "dcode", Convert.ToString(nReader[6]));
+                    dw_list.SetItemString(i, "dcodetext", Convert.ToString(nReader[7]));
+                    dw_list.SetItemString(i, "memo", Convert.ToString(nReader[8]));
 
                 }
             }
@@ -155,6 +155,7 @@ namespace nordelor
             {
                 String sMessage;
                 sMessage = e1.Message;
+                MessageBox.Show(sMessage);
             }
             nReader.Close();
 

@@ -284,7 +284,12 @@ namespace nordelor
 
 		private void FormUploadExcel_Activated(object sender, System.EventArgs e)
 		{
+			int				li_selectedNick		= comboBoxBankNick.SelectedIndex;
 			LoadBaseSetting();
+			if(li_selectedNick > 0 && li_selectedNick < comboBoxBankNick.Items.Count)
+			{
+				comboBoxBankNick.SelectedIndex	= li_selectedNick;
+			}
 		}
 
 		private void LoadBaseSetting()
@@ -517,6 +522,18 @@ namespace nordelor
 			return ls_rtndata;
 		}
 
+		private long GetMoneyFromText(string as_data)
+		{
+			string			ls_num							= GetOnlyNumbersFromText(as_data);
+
+			if(ls_num == "")
+			{
+				return 0;
+			}
+
+			return Convert.ToInt64(decimal.Parse(ls_num, System.Globalization.CultureInfo.InvariantCulture));
+		}
+
 		private bool CheckValidSelection()
 		{
 			if(comboBoxDate.SelectedIndex < 1)
@@ -602,6 +619,9 @@ namespace nordelor
 				if(ls_date.Length != 8)
 				{
 					MessageBox.Show(li_row + " 번째 줄에서 날짜가 유효하지 않습니다.");
+					lole_dr.Close();
+					loleCom.Dispose();
+					oleDbCon.Close();
 					return false;
 				}
 
@@ -748,7 +768,7 @@ namespace nordelor
 
 					try
 					{
-						lol_AcMoney				= Convert.ToInt64(ls_opAccIo);
+						lol_AcMoney				= Convert.ToInt64(decimal.Parse(ls_opAccIo, System.Globalization.CultureInfo.InvariantCulture));
 						ls_accIo				= "o";
 					}
 					catch(Exception e)
@@ -767,7 +787,7 @@ namespace nordelor
 
 					try
 					{
-						lol_AcMoney				= Convert.ToInt64(ls_opAccIo);
+						lol_AcMoney				= Convert.ToInt64(decimal.Parse(ls_opAccIo, System.Globalization.CultureInfo.InvariantCulture));
 						ls_accIo				= "i";
 					}
 					catch(Exception e)
@@ -1074,6 +1094,16 @@ namespace nordelor
 		}
 		private void SaveBankExcelInDB()
 		{
+			for(int li_row = 0; li_row < li_bankExcelCount; li_row++)
+			{
+				if(Math.Abs(GetMoneyFromText(ial_output[li_row].ToString())) > int.MaxValue || Math.Abs(GetMoneyFromText(ial_income[li_row].ToString())) > int.MaxValue
+					|| Math.Abs(GetMoneyFromText(ial_remain[li_row].ToString())) > int.MaxValue)
+				{
+					MessageBox.Show((li_row + 1) + " 번째 자료의 금액이 너무 커서 저장할 수 없습니다.");
+					return;
+				}
+			}
+
 			string					ls_FileNameEx					= openFileDialog1.FileName + ".xls";
 			OleDbConnection						loleCon					= new OleDbConnection(FormBase.dbCs);
 			loleCon.Open();
@@ -1092,9 +1122,9 @@ namespace nordelor
 			string					ls_bmoneyCode					= "";
 
 			int						li_io							= -1;
-			int						li_income						= 0;
-			int						li_output						= 0;
-			int						li_remain						= 0;
+			long					li_income						= 0;
+			long					li_output						= 0;
+			long					li_remain						= 0;
 
 			string					bb_code				= comboBoxBankBCode.SelectedItem.ToString();//고정코드
 			string					ms_code				= comboBoxBankMoneyFrom.SelectedItem.ToString();//고정코드
@@ -1117,9 +1147,9 @@ namespace nordelor
 					ls_date						= ls_date.Substring(0, 8);
 				}
 
-				li_output						= Convert.ToInt32(GetOnlyNumbersFromText(ial_output[li_row].ToString()));
-				li_income						= Convert.ToInt32(GetOnlyNumbersFromText(ial_income[li_row].ToString()));
-				li_remain						= Convert.ToInt32(GetOnlyNumbersFromText(ial_remain[li_row].ToString()));
+				li_output						= GetMoneyFromText(ial_output[li_row].ToString());
+				li_income						= GetMoneyFromText(ial_income[li_row].ToString());
+				li_remain						= GetMoneyFromText(ial_remain[li_row].ToString());
 
 				lol_AcMoney						= 0;
 
@@ -1440,7 +1470,7 @@ namespace nordelor
 
 					try
 					{
-						lol_AcMoney				= Convert.ToInt64(ls_opAccIo);
+						lol_AcMoney				= Convert.ToInt64(decimal.Parse(ls_opAccIo, System.Globalization.CultureInfo.InvariantCulture));
 					}
 					catch(Exception e)
 					{
@@ -1458,7 +1488,7 @@ namespace nordelor
 
 					try
 					{
-						lol_AcMoney				= Convert.ToInt64(ls_opAccIo);
+						lol_AcMoney				= Convert.ToInt64(decimal.Parse(ls_opAccIo, System.Globalization.CultureInfo.InvariantCulture));
 					}
 					catch(Exception e)
 					{

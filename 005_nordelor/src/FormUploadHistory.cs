@@ -120,8 +120,10 @@ namespace nordelor
                 WebClient webClient = new WebClient();
                 webClient.DownloadFile(new Uri(httpFilePath), localFilePath);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show("다운로드에 실패하였습니다.\n" + ex.Message);
+                return;
             }
             FormSaveNotice formSaveNotice = new FormSaveNotice("다운로드하였습니다.", false, false, 140 + 138);
             formSaveNotice.Show();

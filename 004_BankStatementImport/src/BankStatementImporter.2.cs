@@ -491,6 +491,9 @@ namespace BankStatementImport
 				}
 			}catch (Exception e)  {
 				MessageBox.Show(e.Message );
+				this.ib_sendFile = true;
+				oleDbConnection1.Close();
+				return false;
 			}
 			DataTable dataTable1 				= dataSet2.Tables[0];
 			int li_year 						= System.DateTime.Now.Year;
@@ -673,6 +676,9 @@ namespace BankStatementImport
 			}catch (Exception e)  {
 				System.IO.File.Delete(ls_file) ;
 				System.IO.File.Delete(ls_file2) ;
+				this.ib_sendFile = true;
+				oleDbConnection1.Close();
+				return false;
 			}
 			DataTable dataTable1 				= dataSet1.Tables[0];
 			int li_year 						= System.DateTime.Now.Year;

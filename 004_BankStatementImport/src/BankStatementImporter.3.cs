@@ -501,6 +501,10 @@ namespace BankStatementImport
                 {
 
                     System.Windows.Forms.MessageBox.Show(ex.Message);
+                    File.Delete(tempFile);
+                    ib_sendFile = true;
+                    oleDbConnection1.Close();
+                    return false;
                 }
 
             }
@@ -718,6 +722,9 @@ namespace BankStatementImport
                 {
 
                     System.Windows.Forms.MessageBox.Show(ex.Message);
+                    ib_sendFile = true;
+                    oleDbConnection1.Close();
+                    return false;
                 }
 
             }
@@ -1009,6 +1016,9 @@ namespace BankStatementImport
                 {
 
                     System.Windows.Forms.MessageBox.Show(ex.Message);
+                    ib_sendFile = true;
+                    oleDbConnection1.Close();
+                    return false;
                 }
 
             }
@@ -1255,6 +1265,9 @@ namespace BankStatementImport
                 {
 
                     System.Windows.Forms.MessageBox.Show(ex.Message);
+                    ib_sendFile = true;
+                    oleDbConnection1.Close();
+                    return false;
                 }
 
             }

@@ -126,11 +126,14 @@ namespace BankStatementImport
                 {
 
 
+                    ib_sendFile = true;
+                    System.IO.File.Delete(ls_fileName);
+                    oleDbConnection1.Close();
+                    return false;
                 }
             }
 
-            // Fill errors are swallowed above. If Fill created no table, this index throws outside
-            // any try.
+            // A Fill error stops the import above, so the DataSet has a table here.
             DataTable dt = ds.Tables[0];
                 
                 //Excel파일의 첫번째 sheet의 데이터를 Datatable으로 반환
@@ -366,6 +369,9 @@ namespace BankStatementImport
                 {
                     MessageBox.Show(eg.Message);
 
+                    ib_sendFile = true;
+                    oleDbConnection1.Close();
+                    return false;
                 }
             }
 
@@ -551,6 +557,9 @@ namespace BankStatementImport
                 {
                     MessageBox.Show(eg.Message);
 
+                    ib_sendFile = true;
+                    oleDbConnection1.Close();
+                    return false;
                 }
             }
 
@@ -737,6 +746,10 @@ namespace BankStatementImport
                 {
 
 
+                    ib_sendFile = true;
+                    oleDbConnection1.Close();
+                    System.IO.File.Delete(tmpfilename);
+                    return false;
                 }
             }
 
@@ -935,6 +948,10 @@ namespace BankStatementImport
                 {
 
 
+                    ib_sendFile = true;
+                    oleDbConnection1.Close();
+                    System.IO.File.Delete(tmpfilename);
+                    return false;
                 }
             }
 

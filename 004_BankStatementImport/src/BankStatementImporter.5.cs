@@ -201,6 +201,10 @@ namespace BankStatementImport {
 					oleDbDataAdapter1.Fill(dataSet1);
 				} catch (Exception e) {
 					MessageBox.Show(e.Message);
+					System.IO.File.Delete(ls_newFILE);
+					ib_sendFile = true;
+					oleDbConnection1.Close();
+					return false;
 				}
 			}
 			DataTable dataTable1 = dataSet1.Tables[0];
@@ -453,6 +457,9 @@ namespace BankStatementImport {
 					oleDbDataAdapter1.Fill(dataSet1);
 				} catch (Exception ee) {
 					MessageBox.Show(ee.Message);
+					ib_sendFile = true;
+					oleDbConnection1.Close();
+					return false;
 				}
 			}
 			DataTable dataTable1 = dataSet1.Tables[0];
@@ -585,6 +592,9 @@ namespace BankStatementImport {
 					oleDbDataAdapter1.Fill(dataSet1);
 				} catch (Exception ee) {
 					MessageBox.Show(ee.Message, "hana-e-3");
+					ib_sendFile = true;
+					oleDbConnection1.Close();
+					return false;
 				}
 			}
 			DataTable dataTable1 = dataSet1.Tables[0];
@@ -764,6 +774,9 @@ namespace BankStatementImport {
 					oleDbDataAdapter1.Fill(dataSet1);
 				} catch (Exception ee) {
 					MessageBox.Show(ee.Message);
+					ib_sendFile = true;
+					oleDbConnection1.Close();
+					return false;
 				}
 			}
 			DataTable dataTable1 = dataSet1.Tables[0];

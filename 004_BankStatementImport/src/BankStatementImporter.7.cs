@@ -652,6 +652,9 @@ namespace BankStatementImport
                 catch (Exception err)
                 {
                     MessageBox.Show(err.Message);
+                    ib_sendFile = true;
+                    oleDbConnection1.Close();
+                    return false;
                 }
             }
 

@@ -139,6 +139,10 @@ namespace BankStatementImport
 				catch (Exception ex)
 				{
 					MessageBox.Show(ex.Message); 
+					ib_sendFile = true;
+					this.oleDbConnection1.Close();
+					System.IO.File.Delete(ls_file);
+					return false;
 				}
 			}
 
@@ -407,6 +411,9 @@ namespace BankStatementImport
 				catch (Exception ex)
 				{
 					MessageBox.Show(ex.Message); 
+					ib_sendFile = true;
+					this.oleDbConnection1.Close();
+					return false;
 				}
 			}
 
@@ -681,6 +688,9 @@ namespace BankStatementImport
 				catch (Exception ex)
 				{
 					MessageBox.Show(ex.Message); 
+					ib_sendFile = true;
+					this.oleDbConnection1.Close();
+					return false;
 				}
 			}
 
@@ -907,6 +917,10 @@ namespace BankStatementImport
 				catch (Exception ex)
 				{
 					MessageBox.Show(ex.Message); 
+					ib_sendFile = true;
+					this.oleDbConnection1.Close();
+					System.IO.File.Delete(ls_connectFileName);
+					return false;
 				}
 			}
 
@@ -1131,6 +1145,9 @@ namespace BankStatementImport
 				catch (Exception ex)
 				{
 					MessageBox.Show(ex.Message); 
+					ib_sendFile = true;
+					this.oleDbConnection1.Close();
+					return false;
 				}
 			}
 
@@ -1369,6 +1386,10 @@ namespace BankStatementImport
 				catch (Exception ex)
 				{
 					MessageBox.Show(ex.Message); 
+					ib_sendFile = true;
+					this.oleDbConnection1.Close();
+					System.IO.File.Delete(ls_connectFileName);
+					return false;
 				}
 			}
 

@@ -91,12 +91,15 @@ namespace BankStatementImport {
 			using (System.Data.OleDb.OleDbDataAdapter da
 			     = new System.Data.OleDb.OleDbDataAdapter(ls_dataDB, oleDbConnection1)) {
 				try {
-					// A failed Fill is only shown to the user. ds then has no table, and
-					// ds.Tables[0] below throws outside any try block.
+					// A failed Fill is shown to the user and the import stops, so ds.Tables[0]
+					// below is only read after a successful fill.
 					da.Fill(ds);
 				}
 				catch (Exception ex) {
 					System.Windows.Forms.MessageBox.Show(ex.Message);
+					ib_sendFile = true;
+					this.oleDbConnection1.Close();
+					return false;
 				}
 			}
 			DataTable dt2 = ds.Tables[0];
@@ -244,6 +247,9 @@ namespace BankStatementImport {
 				}
 				catch (Exception ex) {
 					System.Windows.Forms.MessageBox.Show(ex.Message);
+					ib_sendFile = true;
+					this.oleDbConnection1.Close();
+					return false;
 				}
 			}
 			DataTable dt2 = ds.Tables[0];
@@ -439,6 +445,9 @@ namespace BankStatementImport {
 				}
 				catch (Exception ex) {
 					System.Windows.Forms.MessageBox.Show(ex.Message);
+					ib_sendFile = true;
+					this.oleDbConnection1.Close();
+					return false;
 				}
 			}
 			DataTable dt2 = ds.Tables[0];
@@ -627,6 +636,9 @@ namespace BankStatementImport {
 				}
 				catch (Exception ex) {
 					System.Windows.Forms.MessageBox.Show(ex.Message);
+					ib_sendFile = true;
+					this.oleDbConnection1.Close();
+					return false;
 				}
 			}
 			DataTable dt2 = ds.Tables[0];
@@ -814,6 +826,10 @@ namespace BankStatementImport {
 				}
 				catch (Exception ex) {
 					System.Windows.Forms.MessageBox.Show(ex.Message);
+					ib_sendFile = true;
+					this.oleDbConnection1.Close();
+					System.IO.File.Delete(newExcelFile);
+					return false;
 				}
 			}
 			DataTable dt2 = ds.Tables[0];

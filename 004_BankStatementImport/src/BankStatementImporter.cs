@@ -511,6 +511,9 @@ namespace BankStatementImport
 				catch ( Exception lee_message )
 				{
 					MessageBox.Show(lee_message.Message);
+					ib_sendFile = true;
+					oleDbConnection1.Close();
+					return false;
 				}
 			}
 
@@ -684,6 +687,9 @@ namespace BankStatementImport
 				catch ( Exception lee_message )
 				{
 					MessageBox.Show(lee_message.Message);
+					ib_sendFile = true;
+					oleDbConnection1.Close();
+					return false;
 				}
 			}
 
@@ -860,6 +866,10 @@ namespace BankStatementImport
 				catch ( Exception lee_message )
 				{
 					MessageBox.Show(lee_message.Message);
+					ib_sendFile = true;
+					oleDbConnection1.Close();
+					File.Delete(ls_tempFile);
+					return false;
 				}
 			}
 

@@ -171,6 +171,26 @@ namespace nordelor.Tests
             Assert.Equal(0L, Bankda("select count(*) from BankdaAccountTable where bkacctno = '301-0000-2222-22'"));
         }
 
+        // a terminated account's row takes a new account, which is stored as a new row
+        [Fact]
+        public void NewAccountAfterTerminate()
+        {
+            Paid(1);
+            Registered("301-0000-3333-33");
+            Account("운영 통장", "농협", "301-0000-3333-33", "bankda", 1);
+            var run = Window("buttonBank").On<FormBank>(f =>
+            {
+                DataWindowControl dw = Dw(f);
+                Mouse(dw, "b_delete", 1, "click");
+                Fill(dw, 1, "bank_name", "농협", "bank_owner_sn", "800101", "bank_account_number", "302-5555-6666-77", "bank_password", "5678");
+                Run.Click(f, "buttonSave");
+                f.Close();
+            });
+            run.Start();
+
+            Assert.Equal(new[] { "302-5555-6666-77" }, Accounts("bank_account_number"));
+        }
+
         [Fact]
         public void ReorderByDragging()
         {
@@ -284,6 +304,28 @@ namespace nordelor.Tests
             Assert.Equal("광주은행", bank);
             Assert.Equal(new[] { "20240130|후원금|i|1000000|후원금|B1|M1|0|0 / 20240130|후원금|i|1000000|5000000|100-200-300400",
                 "20240131|관리비|o|200000|관리비|B1|M1|0|0 / 20240131|관리비|o|200000|4800000|100-200-300400" }, Book());
+        }
+
+        // The window is activated again after the account is picked (a box or dialog closed): the pick stays.
+        [Fact]
+        public void StatementUploadAfterReactivation()
+        {
+            Account("광주 통장", "광주은행", "100-200-300400", "excel", 1);
+            string file = Xls("kjr" + id + ".xls", "광주은행 거래내역", "계좌번호|100-200-300400", "", "", "", "거래일자|적요|의뢰인|구분|찾으신금액|맡기신금액|잔액",
+                "2024.01.30|후원금||입금|0|1,000,000|5,000,000");
+            var run = Window("buttonUploadExcel").On<FormUploadExcel>(f =>
+            {
+                Activate(f);
+                Pick(f, "comboBoxBankNick", 1);
+                Activate(f);
+                Run.Click(f, "buttonBankExcel2");
+                PickFile(f, file);
+                Run.Click(f, "buttonSaveBankExcel");
+            }).On<FormUploadExcel>(Close);
+            run.Start();
+
+            Assert.Empty(run.Messages);
+            Assert.Equal(new[] { "20240130|후원금|i|1000000|후원금|B1|M1|0|0 / 20240130|후원금|i|1000000|5000000|100-200-300400" }, Book());
         }
 
         // The bank list offers banks the importer has no reader for (산업은행, 동양 CMA): it says so and gives nothing back.

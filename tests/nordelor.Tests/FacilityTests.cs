@@ -180,6 +180,24 @@ namespace nordelor.Tests
                 " from [{P}AccountDataTable] where bankdata_db_no = (select db_no from [{P}BankNoteTable] where bankMemo = '3월 입금')"));
             Assert.Equal(new[] { "이미 있는 항목", "3월 입금" }, window);
         }
+        // transactions of an account since removed from the accounts list still show
+        [Fact]
+        public void TransactionsOfRemovedAccount()
+        {
+            Sql("insert into [{P}BankTable] (bank_account_title, bank_name, bank_account_number, b_code, money_from, bank_type) values ('운영', '국민은행', '111', 'B1', 'M1', 'excel')");
+            Sql("insert into [{P}BankNoteTable] (bankDate, bankMemo, bankMoney, noteid, dataType, bankRemain, noteNo, dataFrom) values" +
+                " ('20240305', '3월 입금', 500, '111', 'i', 1500, 1, 'EXCEL'), ('20240306', '해지 계좌 입금', 700, '999', 'i', 700, 1, 'EXCEL')");
+            List<string> memos = null;
+            var run = Window(f => Run.Click(f, "buttonCheckBankData")).On<FormCheckBankData>(g =>
+            {
+                memos = Column(Dw(g), "bankmemo");
+                g.Close();
+            });
+            run.Start();
+
+            Assert.Equal(new[] { "3월 입금", "해지 계좌 입금" }, memos);
+        }
+
         [Fact]
         public void ManualTransactionRules()
         {

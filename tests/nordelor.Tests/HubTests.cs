@@ -433,5 +433,47 @@ namespace nordelor.Tests
             Assert.Equal("h9b", FormBase.userID);
             Assert.Equal("H9B 요양원", FormBase.userName);
         }
+
+        // a memo typed into the list is saved whole, & = + % and all
+        [Fact]
+        public void MemoWithFormCharacters()
+        {
+            Partner("H1200", "h12a");
+            var run = Hub("H1200", f =>
+            {
+                DataWindowControl dw = Dw(f, "dw_list2");
+                Edit(dw, "usermemo", Row(dw, "h12a"), "A&B 50% +1 = 2");
+                Run.Click(f, "buttonSave2");
+                f.Close();
+            });
+            Start(run);
+
+            Assert.Empty(run.Messages);
+            Assert.Equal("A&B 50% +1 = 2", s.Sql("services", "select userMemo from FacilityDetailTable where userID = 'h12a'"));
+        }
+
+        // a new facility's name and address keep their & and +
+        [Fact]
+        public void RegisterNameWithAmpersand()
+        {
+            Partner("H1300");
+            var run = Hub("H1300", f => Run.Click(f, "buttonAddNew2"))
+                .On<FormAddNewUser>(Safe(f =>
+                {
+                    Run.Type(f, "textBoxCompanyName", "해&달 요양원");
+                    Run.Type(f, "textBoxID", "h13new");
+                    Run.Type(f, "textBoxPW", "secret12");
+                    Run.Type(f, "textBoxTel", "02-555-0100");
+                    Run.Type(f, "textBoxAddress", "서울특별시 중구 1+2");
+                    Run.Type(f, "textBoxW4C_code", "W4C-13");
+                    Run.Type(f, "textBoxBSN", "2208100013");
+                    Run.Click(f, "buttonAddNew");
+                    Run.Click(f, "buttonCancel");
+                }))
+                .On<FormPersonInChargeMode>(Safe(f => f.Close()));
+            Start(run);
+
+            Assert.Equal("해&달 요양원|서울특별시 중구 1+2", s.Sql("services", "select f.rName || '|' || d.rregion from FacilityTable f join FacilityDetailTable d on d.userID = f.userID where f.userID = 'h13new'"));
+        }
     }
 }

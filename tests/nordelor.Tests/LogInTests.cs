@@ -1,4 +1,8 @@
+using System;
+using System.Configuration;
 using System.IO;
+using System.Linq;
+using System.Net;
 using System.Windows.Forms;
 using Xunit;
 
@@ -199,6 +203,36 @@ namespace nordelor.Tests
             Assert.Equal("<입금확인요청> SN:[EW]expired6 금액:100000 입금자명:홍길동 전화:15550100",
                 s.Sql("services", "select sendMemo from SmsTable where callee = '01055501234' and sendMemo like '%expired6%'"));
             Assert.Equal("", FormBase.dbCs);
+        }
+
+        // the licence reply does not come (server down): a message, no crash, nobody logged in
+        [Fact]
+        public void LicenceServerUnreachable()
+        {
+            s.Facility("down7", "right12", "P100", Services.Day(100));
+            Unreachable.Register("http://www.login-service.example/NordeLor/loginChk.php");
+            var run = new Run()
+                .On<FormLogin>(f => { Unreachable.On = true; Run.LogIn(f, "down7", "right12"); })
+                .On<FormLogin>(f => { Unreachable.On = false; Close(f); });
+            try { run.Start(); }
+            finally { Unreachable.On = false; }
+
+            Assert.StartsWith("로그인 서버에 접속할 수 없습니다.", run.Messages.Single());
+            Assert.Equal("", FormBase.dbCs);
+        }
+    }
+
+    // One service's requests go to a closed port while On is set (its server unreachable), else to the stand-in.
+    class Unreachable : IWebRequestCreate
+    {
+        public static bool On;
+
+        public static void Register(string prefix) { WebRequest.RegisterPrefix(prefix, new Unreachable()); }
+
+        public WebRequest Create(Uri uri)
+        {
+            string to = On ? "http://127.0.0.1:1" : ConfigurationManager.AppSettings["localService"].TrimEnd('/');
+            return WebRequest.CreateDefault(new Uri(to + "/" + uri.Host + uri.PathAndQuery));
         }
     }
 }

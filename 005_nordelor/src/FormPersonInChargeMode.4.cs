@@ -10,10 +10,10 @@ namespace nordelor
   {
     private bool updateDataEM_detail()
     {
-      HttpWebResponse response = (HttpWebResponse) null;
+      HttpWebResponse response = null;
       string requestUriString = "http://www.service.example/NordeLor/updateNData2.php";
       char[] chArray = new char[3]{ '?', '=', '&' };
-      byte[] bytes = (byte[]) null;
+      byte[] bytes = null;
       int startIndex = 0;
       this.dw_list2.AcceptText();
       int row = this.dw_list2.CurrentRow;
@@ -84,7 +84,7 @@ namespace nordelor
             startIndex = symbol + 1;
           }
           bytes = Encoding.Default.GetBytes(stringBuilder.ToString());
-          httpWebRequest.ContentLength = (long) bytes.Length;
+          httpWebRequest.ContentLength = bytes.Length;
           Stream requestStream = httpWebRequest.GetRequestStream();
           requestStream.Write(bytes, 0, bytes.Length);
           requestStream.Close();
@@ -113,10 +113,10 @@ namespace nordelor
     {
       int year = this.comboBoxYear.SelectedIndex + 2005;
       int month = this.comboBoxMonth.SelectedIndex + 1;
-      HttpWebResponse response = (HttpWebResponse) null;
+      HttpWebResponse response = null;
       string requestUriString = "http://www.service.example/NordeLor/updateNowStatus.php";
       char[] chArray = new char[3]{ '?', '=', '&' };
-      byte[] bytes = (byte[]) null;
+      byte[] bytes = null;
       int startIndex = 0;
       string s = "userSN=" + EncodeFormValue(this.dw_list2.GetItemString(ai_row, "userid")) + "&rTel=&nowStatus=" + EncodeFormValue(this.dw_list2.GetItemString(ai_row, "nowStatus").Replace("'", "")) + "&year=" + year + "&month=" + month + "&managerID=" + EncodeFormValue(FormBase.managerID);
       try
@@ -140,7 +140,7 @@ namespace nordelor
             startIndex = symbol + 1;
           }
           bytes = Encoding.Default.GetBytes(stringBuilder.ToString());
-          httpWebRequest.ContentLength = (long) bytes.Length;
+          httpWebRequest.ContentLength = bytes.Length;
           Stream requestStream = httpWebRequest.GetRequestStream();
           requestStream.Write(bytes, 0, bytes.Length);
           requestStream.Close();
@@ -167,10 +167,10 @@ namespace nordelor
     {
       int year = this.comboBoxEditDoneYear.SelectedIndex + 2005;
       int month = this.comboBoxEditDoneMonth.SelectedIndex + 1;
-      HttpWebResponse response = (HttpWebResponse) null;
+      HttpWebResponse response = null;
       string requestUriString = "http://www.service.example/NordeLor/updateEditDoneRequest.php";
       char[] chArray = new char[3]{ '?', '=', '&' };
-      byte[] bytes = (byte[]) null;
+      byte[] bytes = null;
       int startIndex = 0;
       string result = "";
       string s = "userSN=" + EncodeFormValue(this.dw_editDone.GetItemString(ai_row, "sn"))
@@ -207,7 +207,7 @@ namespace nordelor
             startIndex = symbol + 1;
           }
           bytes = Encoding.Default.GetBytes(stringBuilder.ToString());
-          httpWebRequest.ContentLength = (long) bytes.Length;
+          httpWebRequest.ContentLength = bytes.Length;
           Stream requestStream = httpWebRequest.GetRequestStream();
           requestStream.Write(bytes, 0, bytes.Length);
           requestStream.Close();
@@ -259,14 +259,14 @@ namespace nordelor
 
     private void getGroupIDs()
     {
-      HttpWebResponse response = (HttpWebResponse) null;
+      HttpWebResponse response = null;
       string requestUriString = "http://www.service.example/NordeLor/getGroupManagers.php";
       char[] chArray = new char[3]{ '?', '=', '&' };
       string s = "personInChargeCode=" + EncodeFormValue(FormBase.managerID);
-      byte[] bytes = (byte[]) null;
+      byte[] bytes = null;
       string str1 = "";
-      response = (HttpWebResponse) null;
-      bytes = (byte[]) null;
+      response = null;
+      bytes = null;
       int startIndex = 0;
       try
       {
@@ -290,7 +290,7 @@ namespace nordelor
           }
 
           bytes = Encoding.Default.GetBytes(stringBuilder.ToString());
-          httpWebRequest.ContentLength = (long) bytes.Length;
+          httpWebRequest.ContentLength = bytes.Length;
           Stream requestStream = httpWebRequest.GetRequestStream();
           requestStream.Write(bytes, 0, bytes.Length);
           requestStream.Close();
@@ -319,15 +319,15 @@ namespace nordelor
       this.ial_managerNicks.Clear();
       while (startIndex1 > -1)
       {
-        this.ial_managerIDs.Add((object) str1.Substring(num2, startIndex1 - num2));
+        this.ial_managerIDs.Add(str1.Substring(num2, startIndex1 - num2));
         num2 = startIndex1 + 5;
         startIndex1 = str1.IndexOf(";;;;;", num2);
         if (startIndex1 >= 0)
         {
           if (startIndex1 - num2 > 0)
-            this.ial_managerNicks.Add((object) str1.Substring(num2, startIndex1 - num2));
+            this.ial_managerNicks.Add(str1.Substring(num2, startIndex1 - num2));
           else
-            this.ial_managerNicks.Add((object) "담당자 미입력");
+            this.ial_managerNicks.Add("담당자 미입력");
           if (startIndex1 >= 0)
           {
             num2 = startIndex1 + 5;
@@ -352,12 +352,12 @@ namespace nordelor
       }
       this.ib_load = true;
       this.comboBoxManagerList2.Items.Clear();
-      this.comboBoxManagerList2.Items.Add((object) "업무를 이관할 관리자 아이디를 선택해주십시오.");
+      this.comboBoxManagerList2.Items.Add("업무를 이관할 관리자 아이디를 선택해주십시오.");
       for (int index = 0; index < this.ial_managerNicks.Count; ++index)
       {
         string str2 = this.ial_managerIDs[index].ToString() + "                              ";
         string str3 = str2.Substring(0, 30);
-        this.comboBoxManagerList2.Items.Add((object) (str3 + "(" + this.ial_managerNicks[index].ToString() + ")"));
+        this.comboBoxManagerList2.Items.Add(str3 + "(" + this.ial_managerNicks[index].ToString() + ")");
       }
       this.comboBoxManagerList2.SelectedIndex = 0;
       this.ib_load = false;
@@ -445,15 +445,15 @@ namespace nordelor
 
     private void GetPartnerInformation()
     {
-      HttpWebResponse response = (HttpWebResponse) null;
+      HttpWebResponse response = null;
       string requestUriString = "http://www.service.example/NordeLor/getPartnerInformation.php";
       char[] chArray = new char[3]{ '?', '=', '&' };
 
       string requestPost = "personInChargeCode=" + EncodeFormValue(FormBase.managerID);
-      byte[] bytes = (byte[]) null;
+      byte[] bytes = null;
       string str1 = "";
-      response = (HttpWebResponse) null;
-      bytes = (byte[]) null;
+      response = null;
+      bytes = null;
       int startIndex = 0;
       try
       {
@@ -477,7 +477,7 @@ namespace nordelor
           }
 
           bytes = Encoding.Default.GetBytes(stringBuilder.ToString());
-          httpWebRequest.ContentLength = (long) bytes.Length;
+          httpWebRequest.ContentLength = bytes.Length;
           Stream requestStream = httpWebRequest.GetRequestStream();
           requestStream.Write(bytes, 0, bytes.Length);
           requestStream.Close();
@@ -514,7 +514,7 @@ namespace nordelor
 
       if (num4 < 0)
       {
-        int num5 = (int) MessageBox.Show("결제 관리에 적용된 정보가 정확하지 않습니다.\r\n\r\n고객 센터 1500-0000 로 문의주십시오");
+        MessageBox.Show("결제 관리에 적용된 정보가 정확하지 않습니다.\r\n\r\n고객 센터 1500-0000 로 문의주십시오");
       }
       else
       {
@@ -605,7 +605,7 @@ namespace nordelor
         }
         catch (Exception ex)
         {
-          int num5 = (int) MessageBox.Show("결제 관리에 적용된 정보가 정확하지 않습니다.\r\n\r\n고객 센터 1500-0000 로 문의주십시오");
+          MessageBox.Show("결제 관리에 적용된 정보가 정확하지 않습니다.\r\n\r\n고객 센터 1500-0000 로 문의주십시오");
           return;
         }
         if (extensionPayInteger_Note_Month + extensionPayInteger_Note_Month_Vat > 0)
@@ -657,11 +657,11 @@ namespace nordelor
 
     private string GetPartnerBankName()
     {
-      HttpWebResponse response = (HttpWebResponse) null;
+      HttpWebResponse response = null;
       string requestUriString = "http://www.service.example/NordeLor/getPersonInChargeBankName.php";
       char[] chArray = new char[3]{ '?', '=', '&' };
       string s = "personInChargeCode=" + EncodeFormValue(FormBase.managerID);
-      byte[] bytes = (byte[]) null;
+      byte[] bytes = null;
       int num1 = 0;
       string str = "";
       try
@@ -685,7 +685,7 @@ namespace nordelor
             num1 = symbol + 1;
           }
           bytes = Encoding.Default.GetBytes(stringBuilder.ToString());
-          httpWebRequest.ContentLength = (long) bytes.Length;
+          httpWebRequest.ContentLength = bytes.Length;
           Stream requestStream = httpWebRequest.GetRequestStream();
           requestStream.Write(bytes, 0, bytes.Length);
           requestStream.Close();
@@ -709,11 +709,11 @@ namespace nordelor
 
     private string getPartnerName()
     {
-      HttpWebResponse response = (HttpWebResponse) null;
+      HttpWebResponse response = null;
       string requestUriString = "http://www.service.example/NordeLor/getPersonInChargeName.php";
       char[] chArray = new char[3]{ '?', '=', '&' };
       string s = "personInChargeCode=" + EncodeFormValue(FormBase.managerID);
-      byte[] bytes = (byte[]) null;
+      byte[] bytes = null;
       int num1 = 0;
       string str = "";
       try
@@ -737,7 +737,7 @@ namespace nordelor
             num1 = symbol + 1;
           }
           bytes = Encoding.Default.GetBytes(stringBuilder.ToString());
-          httpWebRequest.ContentLength = (long) bytes.Length;
+          httpWebRequest.ContentLength = bytes.Length;
           Stream requestStream = httpWebRequest.GetRequestStream();
           requestStream.Write(bytes, 0, bytes.Length);
           requestStream.Close();
@@ -807,14 +807,14 @@ namespace nordelor
     {
       if (MessageBox.Show("정말로 [" + this.dw_list2.GetItemString(ai_row, "username").Replace("'", "") + "] 계약을 해지하시겠습니까 ?\r\n\r\n신청시 명단에서 즉시 삭제됩니다.", "확인", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
         return;
-      string s = string.Format("{0:yyyyMMdd HHmmss}", (object) DateTime.Now);
+      string s = string.Format("{0:yyyyMMdd HHmmss}", DateTime.Now);
       this.ib_requestFailed = false;
       this.RequestPartnerDeleteUser(ai_row, s);
       if (this.ib_requestFailed)
         return;   // RequestPartnerDeleteUser has shown the failure; the facility stays on the list
       string str = this.dw_list2.GetItemString(ai_row, "username").Replace("'", "");
       this.dw_list2.DeleteRow(ai_row);
-      int num = (int) MessageBox.Show("[" + str + "] 계약 해지 신청이 접수되었습니다.");
+      MessageBox.Show("[" + str + "] 계약 해지 신청이 접수되었습니다.");
     }
   }
 }

@@ -69,7 +69,7 @@ namespace LocalServices
             return sb.Length == 0 ? none : sb.ToString();
         }
 
-        // uid#1>name#2>memo ... #36>use_receipt; (FormPersonInChargeMode.2.cs:140-290)
+        // uid#1>name#2>memo ... #36>use_receipt; (FormPersonInChargeMode.Lists.cs:140-290)
         [Service("server.example/NordeLor/getListByPersonInChargeCode2.php")]
         [Service("server.example/NordeLor/getListByPersonInChargeCode.php")]
         static void List(Request r)

@@ -16,7 +16,7 @@ namespace BankStatementImport
 			
 			string  s_file = as_file;
 			string  s_sql = "" , ls_tableName = "";
-			string  ls_date , ls_nextHour = "";
+			string  ls_date , ls_amount = "";
 			long    li_amt;
 			int     i_date;
 			string  ls_memo;
@@ -159,20 +159,20 @@ namespace BankStatementImport
 							
 							li_amt 				= 0;
 							try {
-								ls_nextHour 		= dataRow1[4].ToString().Replace(",","");
+								ls_amount 		= dataRow1[4].ToString().Replace(",","");
 								
-								if (ls_nextHour.Trim() == "") {
-									ls_nextHour		= "0";
+								if (ls_amount.Trim() == "") {
+									ls_amount		= "0";
 								}
 								
 								// Any parse failure falls into the catch. There the last character
 								// is dropped and conversion is tried once more, so "1500x" becomes
 								// 1500. If that also fails, the amount is 0.
-								li_amt 				= Convert.ToInt64(GetNumbersFromText(ls_nextHour));
+								li_amt 				= Convert.ToInt64(GetNumbersFromText(ls_amount));
 							} catch (Exception e) {
 								try {
-									ls_nextHour 		= ls_nextHour.Substring(0,ls_nextHour.Length - 1);
-									li_amt 				= Convert.ToInt32(ls_nextHour);
+									ls_amount 		= ls_amount.Substring(0,ls_amount.Length - 1);
+									li_amt 				= Convert.ToInt32(ls_amount);
 								} catch (Exception e1) {
 									li_amt 				= 0;
 								}
@@ -181,17 +181,17 @@ namespace BankStatementImport
 							
 							li_amt 				= 0;
 							try {
-								ls_nextHour 		= dataRow1[5].ToString().Replace(",","");
+								ls_amount 		= dataRow1[5].ToString().Replace(",","");
 								
-								if (ls_nextHour.Trim() == "") {
-									ls_nextHour		= "0";
+								if (ls_amount.Trim() == "") {
+									ls_amount		= "0";
 								}
 								
-								li_amt 				= Convert.ToInt64(GetNumbersFromText(ls_nextHour));
+								li_amt 				= Convert.ToInt64(GetNumbersFromText(ls_amount));
 							} catch (Exception e) {
 								try {
-									ls_nextHour 		= ls_nextHour.Substring(0,ls_nextHour.Length - 1);
-									li_amt 				= Convert.ToInt32(ls_nextHour);
+									ls_amount 		= ls_amount.Substring(0,ls_amount.Length - 1);
+									li_amt 				= Convert.ToInt32(ls_amount);
 								} catch (Exception e1) {
 									li_amt 				= 0;
 								}
@@ -200,17 +200,17 @@ namespace BankStatementImport
 							
 							li_amt 				= 0;
 							try {
-								ls_nextHour 		= dataRow1[6].ToString().Replace(",","");
+								ls_amount 		= dataRow1[6].ToString().Replace(",","");
 								
-								if (ls_nextHour.Trim() == "") {
-									ls_nextHour		= "0";
+								if (ls_amount.Trim() == "") {
+									ls_amount		= "0";
 								}
 								
-								li_amt 				= Convert.ToInt64(GetNumbersFromText(ls_nextHour));
+								li_amt 				= Convert.ToInt64(GetNumbersFromText(ls_amount));
 							} catch (Exception e) {
 								try {
-									ls_nextHour 		= ls_nextHour.Substring(0,ls_nextHour.Length - 1);
-									li_amt 				= Convert.ToInt32(ls_nextHour);
+									ls_amount 		= ls_amount.Substring(0,ls_amount.Length - 1);
+									li_amt 				= Convert.ToInt32(ls_amount);
 								} catch (Exception e1) {
 									li_amt 				= 0;
 								}
@@ -239,15 +239,15 @@ namespace BankStatementImport
 							
 							li_amt 				= 0;
 							try {
-								ls_nextHour 		= dataRow1[2].ToString().Replace(",","");
-								ls_nextHour			= ls_nextHour.Replace(" ","");
-								ls_nextHour			= ls_nextHour.Replace("원","");
+								ls_amount 		= dataRow1[2].ToString().Replace(",","");
+								ls_amount			= ls_amount.Replace(" ","");
+								ls_amount			= ls_amount.Replace("원","");
 								
-								if (ls_nextHour.Trim() == "") {
-									ls_nextHour		= "0";
+								if (ls_amount.Trim() == "") {
+									ls_amount		= "0";
 								}
 								
-								li_amt 				= Convert.ToInt32(ls_nextHour);
+								li_amt 				= Convert.ToInt32(ls_amount);
 							} catch (Exception e) {
 								string error = e.Message;
 								li_amt				= 0;
@@ -256,14 +256,14 @@ namespace BankStatementImport
 							
 							li_amt 				= 0;
 							try {
-								ls_nextHour 		= dataRow1[3].ToString().Replace(",","");
-								ls_nextHour			= ls_nextHour.Replace(" ","");
-								ls_nextHour			= ls_nextHour.Replace("원","");
+								ls_amount 		= dataRow1[3].ToString().Replace(",","");
+								ls_amount			= ls_amount.Replace(" ","");
+								ls_amount			= ls_amount.Replace("원","");
 								
 								// This column has no empty-to-"0" step. An empty cell makes
 								// Convert.ToInt32 throw, and the catch stores 0, so the result
 								// matches the other columns.
-								li_amt 				= Convert.ToInt32(ls_nextHour);
+								li_amt 				= Convert.ToInt32(ls_amount);
 							} catch (Exception e) {
 								string error = e.Message;
 								li_amt				= 0;
@@ -272,15 +272,15 @@ namespace BankStatementImport
 							
 							li_amt 				= 0;
 							try {
-								ls_nextHour 		= dataRow1[4].ToString().Replace(",","");
-								ls_nextHour			= ls_nextHour.Replace(" ","");
-								ls_nextHour			= ls_nextHour.Replace("원","");
+								ls_amount 		= dataRow1[4].ToString().Replace(",","");
+								ls_amount			= ls_amount.Replace(" ","");
+								ls_amount			= ls_amount.Replace("원","");
 								
-								if (ls_nextHour.Trim() == "") {
-									ls_nextHour		= "0";
+								if (ls_amount.Trim() == "") {
+									ls_amount		= "0";
 								}
 								
-								li_amt 				= Convert.ToInt32(ls_nextHour);
+								li_amt 				= Convert.ToInt32(ls_amount);
 							} catch (Exception e) {
 								string error = e.Message;
 								li_amt				= 0;
@@ -309,15 +309,15 @@ namespace BankStatementImport
 							
 							li_amt 				= 0;
 							try {
-								ls_nextHour 		= dataRow1[2].ToString().Replace(",","");
-								ls_nextHour			= ls_nextHour.Replace(" ","");
-								ls_nextHour			= ls_nextHour.Replace("원","");
+								ls_amount 		= dataRow1[2].ToString().Replace(",","");
+								ls_amount			= ls_amount.Replace(" ","");
+								ls_amount			= ls_amount.Replace("원","");
 								
-								if (ls_nextHour.Trim() == "") {
-									ls_nextHour		= "0";
+								if (ls_amount.Trim() == "") {
+									ls_amount		= "0";
 								}
 								
-								li_amt 				= Convert.ToInt32(ls_nextHour);
+								li_amt 				= Convert.ToInt32(ls_amount);
 							} catch (Exception e) {
 								string error = e.Message;
 								li_amt				= 0;
@@ -326,11 +326,11 @@ namespace BankStatementImport
 							
 							li_amt 				= 0;
 							try {
-								ls_nextHour 		= dataRow1[3].ToString().Replace(",","");
-								ls_nextHour			= ls_nextHour.Replace(" ","");
-								ls_nextHour			= ls_nextHour.Replace("원","");
+								ls_amount 		= dataRow1[3].ToString().Replace(",","");
+								ls_amount			= ls_amount.Replace(" ","");
+								ls_amount			= ls_amount.Replace("원","");
 								
-								li_amt 				= Convert.ToInt32(ls_nextHour);
+								li_amt 				= Convert.ToInt32(ls_amount);
 							} catch (Exception e) {
 								string error = e.Message;
 								li_amt				= 0;
@@ -339,15 +339,15 @@ namespace BankStatementImport
 							
 							li_amt 				= 0;
 							try {
-								ls_nextHour 		= dataRow1[4].ToString().Replace(",","");
-								ls_nextHour			= ls_nextHour.Replace(" ","");
-								ls_nextHour			= ls_nextHour.Replace("원","");
+								ls_amount 		= dataRow1[4].ToString().Replace(",","");
+								ls_amount			= ls_amount.Replace(" ","");
+								ls_amount			= ls_amount.Replace("원","");
 								
-								if (ls_nextHour.Trim() == "") {
-									ls_nextHour		= "0";
+								if (ls_amount.Trim() == "") {
+									ls_amount		= "0";
 								}
 								
-								li_amt 				= Convert.ToInt32(ls_nextHour);
+								li_amt 				= Convert.ToInt32(ls_amount);
 							} catch (Exception e) {
 								string error = e.Message;
 								li_amt				= 0;
@@ -368,24 +368,24 @@ namespace BankStatementImport
 							
 							li_amt 				= 0;
 							try {
-								ls_nextHour 		= dataRow1[3].ToString().Replace(",","");
+								ls_amount 		= dataRow1[3].ToString().Replace(",","");
 								// Digits are extracted before the empty check, so a cell with no
 								// digits is treated as 0 rather than failing the conversion.
-								ls_nextHour			= GetNumbersFromText(ls_nextHour);
+								ls_amount			= GetNumbersFromText(ls_amount);
 								
-								if (ls_nextHour.Trim() == "") {
-									ls_nextHour		= "0";
+								if (ls_amount.Trim() == "") {
+									ls_amount		= "0";
 								}
 								
-								li_amt 				= Convert.ToInt64(ls_nextHour);
+								li_amt 				= Convert.ToInt64(ls_amount);
 							} catch (Exception e) {
 								try {
-									ls_nextHour 		= ls_nextHour.Substring(0,ls_nextHour.Length - 1);
-									if (ls_nextHour.Trim() == "") {
-										ls_nextHour		= "0";
+									ls_amount 		= ls_amount.Substring(0,ls_amount.Length - 1);
+									if (ls_amount.Trim() == "") {
+										ls_amount		= "0";
 									}
 									
-									li_amt 				= Convert.ToInt32(ls_nextHour);
+									li_amt 				= Convert.ToInt32(ls_amount);
 								} catch (Exception e1) {
 									string error = e.Message;
 									li_amt				= 0;
@@ -395,13 +395,13 @@ namespace BankStatementImport
 							
 							li_amt 				= 0;
 							try {
-								ls_nextHour 		= dataRow1[4].ToString().Replace(",","");
-								ls_nextHour			= GetNumbersFromText(ls_nextHour);
-								li_amt 				= Convert.ToInt64(ls_nextHour);
+								ls_amount 		= dataRow1[4].ToString().Replace(",","");
+								ls_amount			= GetNumbersFromText(ls_amount);
+								li_amt 				= Convert.ToInt64(ls_amount);
 							} catch (Exception e) {
 								try {
-									ls_nextHour 		= ls_nextHour.Substring(0,ls_nextHour.Length - 1);
-									li_amt 				= Convert.ToInt32(ls_nextHour);
+									ls_amount 		= ls_amount.Substring(0,ls_amount.Length - 1);
+									li_amt 				= Convert.ToInt32(ls_amount);
 								} catch (Exception e1) {
 									string error = e.Message;
 									li_amt				= 0;
@@ -411,23 +411,23 @@ namespace BankStatementImport
 							
 							li_amt 				= 0;
 							try {
-								ls_nextHour 		= dataRow1[5].ToString().Replace(",","");
-								ls_nextHour			= GetNumbersFromText(ls_nextHour);
+								ls_amount 		= dataRow1[5].ToString().Replace(",","");
+								ls_amount			= GetNumbersFromText(ls_amount);
 								
-								if (ls_nextHour.Trim() == "") {
-									ls_nextHour		= "0";
+								if (ls_amount.Trim() == "") {
+									ls_amount		= "0";
 								}
 								
-								li_amt 				= Convert.ToInt64(ls_nextHour);
+								li_amt 				= Convert.ToInt64(ls_amount);
 							} catch (Exception e) {
 								try {
-									ls_nextHour 		= ls_nextHour.Substring(0,ls_nextHour.Length - 1);
+									ls_amount 		= ls_amount.Substring(0,ls_amount.Length - 1);
 									
-									if (ls_nextHour.Trim() == "") {
-										ls_nextHour		= "0";
+									if (ls_amount.Trim() == "") {
+										ls_amount		= "0";
 									}
 									
-									li_amt 				= Convert.ToInt32(ls_nextHour);
+									li_amt 				= Convert.ToInt32(ls_amount);
 								} catch (Exception e1) {
 									string error = e.Message;
 									li_amt				= 0;
@@ -454,7 +454,7 @@ namespace BankStatementImport
 			
 			string  s_file = as_file;
 			string  s_sql = "" , ls_tableName = "";
-			string  ls_date , ls_nextHour;
+			string  ls_date , ls_amount;
 			int     li_amt;
 			int     i_date;
 			string  ls_memo;
@@ -528,15 +528,15 @@ namespace BankStatementImport
 					this.ial_bankBy.Add(" ");
 					li_amt 				= 0;
 					try {
-						ls_nextHour 		= dataRow1[2].ToString().Replace(",","");
-						ls_nextHour			= ls_nextHour.Replace(" ","");
-						ls_nextHour			= ls_nextHour.Replace("원","");
+						ls_amount 		= dataRow1[2].ToString().Replace(",","");
+						ls_amount			= ls_amount.Replace(" ","");
+						ls_amount			= ls_amount.Replace("원","");
 						
-						if (ls_nextHour.Trim() == "") {
-							ls_nextHour		= "0";
+						if (ls_amount.Trim() == "") {
+							ls_amount		= "0";
 						}
 						
-						li_amt 				= Convert.ToInt32(ls_nextHour);
+						li_amt 				= Convert.ToInt32(ls_amount);
 					} catch (Exception e) {
 						string error = e.Message;
 						li_amt				= 0;
@@ -544,11 +544,11 @@ namespace BankStatementImport
 					this.ial_output.Add(li_amt);
 					li_amt 				= 0;
 					try {
-						ls_nextHour 		= dataRow1[3].ToString().Replace(",","");
-						ls_nextHour			= ls_nextHour.Replace(" ","");
-						ls_nextHour			= ls_nextHour.Replace("원","");
+						ls_amount 		= dataRow1[3].ToString().Replace(",","");
+						ls_amount			= ls_amount.Replace(" ","");
+						ls_amount			= ls_amount.Replace("원","");
 						
-						li_amt 				= Convert.ToInt32(ls_nextHour);
+						li_amt 				= Convert.ToInt32(ls_amount);
 					} catch (Exception e) {
 						string error = e.Message;
 						li_amt				= 0;
@@ -557,15 +557,15 @@ namespace BankStatementImport
 					
 					li_amt 				= 0;
 					try {
-						ls_nextHour 		= dataRow1[4].ToString().Replace(",","");
-						ls_nextHour			= ls_nextHour.Replace(" ","");
-						ls_nextHour			= ls_nextHour.Replace("원","");
+						ls_amount 		= dataRow1[4].ToString().Replace(",","");
+						ls_amount			= ls_amount.Replace(" ","");
+						ls_amount			= ls_amount.Replace("원","");
 						
-						if (ls_nextHour.Trim() == "") {
-							ls_nextHour		= "0";
+						if (ls_amount.Trim() == "") {
+							ls_amount		= "0";
 						}
 						
-						li_amt 				= Convert.ToInt32(ls_nextHour);
+						li_amt 				= Convert.ToInt32(ls_amount);
 					} catch (Exception e) {
 						string error = e.Message;
 						li_amt				= 0;
@@ -585,7 +585,7 @@ namespace BankStatementImport
 		{
 			string  s_file = as_file;
 			string  s_sql = "" , ls_tableName = "";
-			string  ls_date , ls_nextHour;
+			string  ls_date , ls_amount;
 			int     li_amt;
 			int     i_date;
 			
@@ -724,13 +724,13 @@ namespace BankStatementImport
 							
 							li_amt 				= 0;
 							try {
-								ls_nextHour 		= GetNumbersFromText(dataRow1[3].ToString().Replace(",",""));
+								ls_amount 		= GetNumbersFromText(dataRow1[3].ToString().Replace(",",""));
 								
-								if (ls_nextHour.Trim() == "") {
-									ls_nextHour		= "0";
+								if (ls_amount.Trim() == "") {
+									ls_amount		= "0";
 								}
 								
-								li_amt 				= Convert.ToInt32(ls_nextHour);
+								li_amt 				= Convert.ToInt32(ls_amount);
 							} catch (Exception e) {
 								string error = e.Message;
 								li_amt				= 0;
@@ -738,13 +738,13 @@ namespace BankStatementImport
 							this.ial_output.Add(li_amt);
 							li_amt 				= 0;
 							try {
-								ls_nextHour 		= GetNumbersFromText(dataRow1[4].ToString().Replace(",",""));
+								ls_amount 		= GetNumbersFromText(dataRow1[4].ToString().Replace(",",""));
 								
-								if (ls_nextHour.Trim() == "") {
-									ls_nextHour		= "0";
+								if (ls_amount.Trim() == "") {
+									ls_amount		= "0";
 								}
 								
-								li_amt 				= Convert.ToInt32(ls_nextHour);
+								li_amt 				= Convert.ToInt32(ls_amount);
 							} catch (Exception e) {
 								string error = e.Message;
 								li_amt				= 0;
@@ -753,13 +753,13 @@ namespace BankStatementImport
 							
 							li_amt 				= 0;
 							try {
-								ls_nextHour 		= GetNumbersFromText(dataRow1[5].ToString().Replace(",",""));
+								ls_amount 		= GetNumbersFromText(dataRow1[5].ToString().Replace(",",""));
 								
-								if (ls_nextHour.Trim() == "") {
-									ls_nextHour		= "0";
+								if (ls_amount.Trim() == "") {
+									ls_amount		= "0";
 								}
 								
-								li_amt 				= Convert.ToInt32(ls_nextHour);
+								li_amt 				= Convert.ToInt32(ls_amount);
 							} catch (Exception e) {
 								string error = e.Message;
 								li_amt				= 0;
@@ -783,13 +783,13 @@ namespace BankStatementImport
 						
 						li_amt 				= 0;
 						try {
-							ls_nextHour 		= GetNumbersFromText(dataRow1[2].ToString().Replace(",",""));
+							ls_amount 		= GetNumbersFromText(dataRow1[2].ToString().Replace(",",""));
 							
-							if (ls_nextHour.Trim() == "") {
-								ls_nextHour		= "0";
+							if (ls_amount.Trim() == "") {
+								ls_amount		= "0";
 							}
 							
-							li_amt 				= Convert.ToInt32(ls_nextHour);
+							li_amt 				= Convert.ToInt32(ls_amount);
 						} catch (Exception e) {
 							string error = e.Message;
 							li_amt				= 0;
@@ -797,13 +797,13 @@ namespace BankStatementImport
 						this.ial_output.Add(li_amt);
 						li_amt 				= 0;
 						try {
-							ls_nextHour 		= GetNumbersFromText(dataRow1[3].ToString().Replace(",",""));
+							ls_amount 		= GetNumbersFromText(dataRow1[3].ToString().Replace(",",""));
 							
-							if (ls_nextHour.Trim() == "") {
-								ls_nextHour		= "0";
+							if (ls_amount.Trim() == "") {
+								ls_amount		= "0";
 							}
 							
-							li_amt 				= Convert.ToInt32(ls_nextHour);
+							li_amt 				= Convert.ToInt32(ls_amount);
 						} catch (Exception e) {
 							string error = e.Message;
 							li_amt				= 0;
@@ -812,13 +812,13 @@ namespace BankStatementImport
 						
 						li_amt 				= 0;
 						try {
-							ls_nextHour 		= GetNumbersFromText(dataRow1[4].ToString().Replace(",",""));
+							ls_amount 		= GetNumbersFromText(dataRow1[4].ToString().Replace(",",""));
 							
-							if (ls_nextHour.Trim() == "") {
-								ls_nextHour		= "0";
+							if (ls_amount.Trim() == "") {
+								ls_amount		= "0";
 							}
 							
-							li_amt 				= Convert.ToInt32(ls_nextHour);
+							li_amt 				= Convert.ToInt32(ls_amount);
 						} catch (Exception e) {
 							string error = e.Message;
 							li_amt				= 0;
@@ -892,7 +892,7 @@ namespace BankStatementImport
 			
 			string  s_file = as_file;
 			string  s_sql = "" , ls_tableName = "";
-			string  ls_date , ls_nextHour;
+			string  ls_date , ls_amount;
 			string  ls_file;
 			string  ls_memo;
 			int     li_amt;
@@ -1003,10 +1003,10 @@ namespace BankStatementImport
 						
 						li_amt 					= 0;
 						try {
-							ls_nextHour 		= dataRow1[3].ToString().Replace(",","");
-							ls_nextHour			= ls_nextHour.Replace(" ","");
-							ls_nextHour			= ls_nextHour.Replace("원","");
-							li_amt 				= Convert.ToInt32(ls_nextHour);
+							ls_amount 		= dataRow1[3].ToString().Replace(",","");
+							ls_amount			= ls_amount.Replace(" ","");
+							ls_amount			= ls_amount.Replace("원","");
+							li_amt 				= Convert.ToInt32(ls_amount);
 						} catch (Exception e) {
 							string error 		= e.Message;
 							li_amt				= 0;
@@ -1015,10 +1015,10 @@ namespace BankStatementImport
 						
 						li_amt 				= 0;
 						try {
-							ls_nextHour 		= dataRow1[4].ToString().Replace(",","");
-							ls_nextHour			= ls_nextHour.Replace(" ","");
-							ls_nextHour			= ls_nextHour.Replace("원","");
-							li_amt 				= Convert.ToInt32(ls_nextHour);
+							ls_amount 		= dataRow1[4].ToString().Replace(",","");
+							ls_amount			= ls_amount.Replace(" ","");
+							ls_amount			= ls_amount.Replace("원","");
+							li_amt 				= Convert.ToInt32(ls_amount);
 						} catch (Exception e) {
 							string error 		= e.Message;
 							li_amt				= 0;
@@ -1028,18 +1028,18 @@ namespace BankStatementImport
 						li_amt 				= 0;
 						
 						try {
-							ls_nextHour 		= dataRow1[5].ToString().Replace(",","");
-							ls_nextHour			= ls_nextHour.Replace(" ","");
-							ls_nextHour			= ls_nextHour.Replace("원","");
+							ls_amount 		= dataRow1[5].ToString().Replace(",","");
+							ls_amount			= ls_amount.Replace(" ","");
+							ls_amount			= ls_amount.Replace("원","");
 							
 							// Only the balance gets the empty-to-"0" step. Empty withdrawal or
 							// deposit cells throw in Convert.ToInt32 and are stored as 0 by their
 							// catch.
-							if (ls_nextHour.Trim() == "") {
-								ls_nextHour		= "0";
+							if (ls_amount.Trim() == "") {
+								ls_amount		= "0";
 							}
 							
-							li_amt 				= Convert.ToInt32(ls_nextHour);
+							li_amt 				= Convert.ToInt32(ls_amount);
 						} catch (Exception e) {
 							string error 		= e.Message;
 							li_amt				= 0;

@@ -132,9 +132,9 @@ namespace BankStatementImport
 
             //Dataset table 이름은 필요없으므로 값대입을 못해도 오류가 발생할 위험이 없다.
             ls_content = "";
-            // li_hour only holds amounts. It is reset to 0 before each column is parsed, so this
+            // li_amount only holds amounts. It is reset to 0 before each column is parsed, so this
             // starting value is never stored.
-            int li_hour = DateTime.Now.Year;
+            int li_amount = DateTime.Now.Year;
 			oleDbCommand1.Dispose();
 			oleDbConnection1.Close();
 			
@@ -180,7 +180,7 @@ namespace BankStatementImport
 					
 					ial_bankBy.Add(row[8].ToString());
 					
-					li_hour = 0;
+					li_amount = 0;
 					try
 					{
 						// Columns 2, 3 and 4 are withdrawal, deposit and balance. Commas, spaces
@@ -190,31 +190,31 @@ namespace BankStatementImport
 						ls_amount = row[2].ToString().Replace(",", "");
 						ls_amount = ls_amount.Replace(" ", "");
 						ls_amount = ls_amount.Replace("원", "");
-						li_hour = Convert.ToInt32(ls_amount);
+						li_amount = Convert.ToInt32(ls_amount);
 					}
 					catch(Exception e)
 					{
 						string err = e.Message;
-						li_hour = 0;
+						li_amount = 0;
 					}
-					ial_output.Add(li_hour);
+					ial_output.Add(li_amount);
 					
-					li_hour = 0;
+					li_amount = 0;
 					try
 					{
 						ls_amount = row[3].ToString().Replace(",", "");
 						ls_amount = ls_amount.Replace(" ", "");
 						ls_amount = ls_amount.Replace("원", "");
-						li_hour = Convert.ToInt32(ls_amount);
+						li_amount = Convert.ToInt32(ls_amount);
 					}
 					catch(Exception e)
 					{
 						string err = e.Message;
-						li_hour = 0;
+						li_amount = 0;
 					}
-					ial_income.Add(li_hour);
+					ial_income.Add(li_amount);
 					
-					li_hour = 0;
+					li_amount = 0;
 					try
 					{
 						ls_amount = row[4].ToString().Replace(",", "");
@@ -226,14 +226,14 @@ namespace BankStatementImport
 						{
 							ls_amount = "0";
 						}
-						li_hour = Convert.ToInt32(ls_amount);
+						li_amount = Convert.ToInt32(ls_amount);
 					}
 					catch(Exception e)
 					{
 						string err = e.Message;
-						li_hour = 0;
+						li_amount = 0;
 					}
-					ial_remain.Add(li_hour);
+					ial_remain.Add(li_amount);
 					
 				}
 
@@ -366,7 +366,7 @@ namespace BankStatementImport
 
             DataTable table = dataSet1.Tables[0];
 
-            int li_hour = DateTime.Now.Year;
+            int li_amount = DateTime.Now.Year;
 			oleDbCommand1.Dispose();
 			oleDbConnection1.Close();
 			
@@ -420,37 +420,37 @@ namespace BankStatementImport
 						// HTML export.
 						ial_bankBy.Add(row[9].ToString());
 						
-						li_hour = 0;
+						li_amount = 0;
 						try
 						{
 							ls_amount = row[2].ToString().Replace(",", "");
 							ls_amount = ls_amount.Replace(" ", "");
 							ls_amount = ls_amount.Replace("원", "");
-							li_hour = Convert.ToInt32(ls_amount);
+							li_amount = Convert.ToInt32(ls_amount);
 						}
 						catch(Exception e)
 						{
 							string err = e.Message;
-							li_hour = 0;
+							li_amount = 0;
 						}
-						ial_output.Add(li_hour);
+						ial_output.Add(li_amount);
 						
-						li_hour = 0;
+						li_amount = 0;
 						try
 						{
 							ls_amount = row[3].ToString().Replace(",", "");
 							ls_amount = ls_amount.Replace(" ", "");
 							ls_amount = ls_amount.Replace("원", "");
-							li_hour = Convert.ToInt32(ls_amount);
+							li_amount = Convert.ToInt32(ls_amount);
 						}
 						catch(Exception e)
 						{
 							string err = e.Message;
-							li_hour = 0;
+							li_amount = 0;
 						}
-						ial_income.Add(li_hour);
+						ial_income.Add(li_amount);
 						
-						li_hour = 0;
+						li_amount = 0;
 						try
 						{
 							ls_amount = row[4].ToString().Replace(",", "");
@@ -460,14 +460,14 @@ namespace BankStatementImport
 							{
 								ls_amount = "0";
 							}
-							li_hour = Convert.ToInt32(ls_amount);
+							li_amount = Convert.ToInt32(ls_amount);
 						}
 						catch(Exception e)
 						{
 							string err = e.Message;
-							li_hour = 0;
+							li_amount = 0;
 						}
-						ial_remain.Add(li_hour);
+						ial_remain.Add(li_amount);
 					}
 					else
 					{
@@ -497,37 +497,37 @@ namespace BankStatementImport
 						
 						ial_bankBy.Add(row[9].ToString());
 						
-						li_hour = 0;
+						li_amount = 0;
 						try
 						{
 							ls_amount = row[2].ToString().Replace(",", "");
 							ls_amount = ls_amount.Replace(" ", "");
 							ls_amount = ls_amount.Replace("원", "");
-							li_hour = Convert.ToInt32(ls_amount);
+							li_amount = Convert.ToInt32(ls_amount);
 						}
 						catch(Exception e)
 						{
 							string err = e.Message;
-							li_hour = 0;
+							li_amount = 0;
 						}
-						ial_output.Add(li_hour);
+						ial_output.Add(li_amount);
 						
-						li_hour = 0;
+						li_amount = 0;
 						try
 						{
 							ls_amount = row[3].ToString().Replace(",", "");
 							ls_amount = ls_amount.Replace(" ", "");
 							ls_amount = ls_amount.Replace("원", "");
-							li_hour = Convert.ToInt32(ls_amount);
+							li_amount = Convert.ToInt32(ls_amount);
 						}
 						catch(Exception e)
 						{
 							string err = e.Message;
-							li_hour = 0;
+							li_amount = 0;
 						}
-						ial_income.Add(li_hour);
+						ial_income.Add(li_amount);
 						
-						li_hour = 0;
+						li_amount = 0;
 						try
 						{
 							ls_amount = row[4].ToString().Replace(",", "");
@@ -537,14 +537,14 @@ namespace BankStatementImport
 							{
 								ls_amount = "0";
 							}
-							li_hour = Convert.ToInt32(ls_amount);
+							li_amount = Convert.ToInt32(ls_amount);
 						}
 						catch(Exception e)
 						{
 							string err = e.Message;
-							li_hour = 0;
+							li_amount = 0;
 						}
-						ial_remain.Add(li_hour);
+						ial_remain.Add(li_amount);
 						
 					}
 				}
@@ -571,7 +571,7 @@ namespace BankStatementImport
 			string ls_file = is_fileName;
 			string strsql = "";
 			string table_name = "";
-			string filePath = "";
+			string ls_cell = "";
 			
 			System.Diagnostics.Process proc = new System.Diagnostics.Process();
 			proc.StartInfo.FileName = ls_file;
@@ -661,8 +661,8 @@ namespace BankStatementImport
             DataTable table = dataSet1.Tables[0];
 
             //Dataset table 이름은 필요없으므로 값대입을 못해도 오류가 발생할 위험이 없다.
-            filePath = "";
-            int li_hour = DateTime.Now.Year;
+            ls_cell = "";
+            int li_amount = DateTime.Now.Year;
 			oleDbCommand1.Dispose();
 			oleDbConnection1.Close();
 			
@@ -686,12 +686,12 @@ namespace BankStatementImport
 						continue;
 					}
 						
-					filePath = row[1].ToString().Trim();
-					filePath = filePath.Replace("-", "").Trim();
-					filePath = filePath.Replace("/", "").Trim();
-					filePath = filePath.Replace(".", "").Trim();
-					bank_date = filePath;
-					bank_date = filePath.Substring(0, 8);
+					ls_cell = row[1].ToString().Trim();
+					ls_cell = ls_cell.Replace("-", "").Trim();
+					ls_cell = ls_cell.Replace("/", "").Trim();
+					ls_cell = ls_cell.Replace(".", "").Trim();
+					bank_date = ls_cell;
+					bank_date = ls_cell.Substring(0, 8);
 					ial_date.Add(bank_date);
 					ial_sort.Add(row[1].ToString().Replace("-", "").Replace(".", "").Replace("/", "").Replace(":", "").Replace(" ", ""));
 					
@@ -700,51 +700,51 @@ namespace BankStatementImport
 					
 					ial_bankBy.Add(row[2].ToString());
 					
-					li_hour = 0;
+					li_amount = 0;
 					try
 					{
 						// GetNumbersFromText takes the place of the comma, space and won-sign
 						// stripping used in the other readers. A result that cannot be parsed
 						// becomes 0.
-						filePath = GetNumbersFromText(row[3].ToString());
-						li_hour = Convert.ToInt32(filePath);
+						ls_cell = GetNumbersFromText(row[3].ToString());
+						li_amount = Convert.ToInt32(ls_cell);
 					}
 					catch(Exception e)
 					{
 						string err = e.Message;
-						li_hour = 0;
+						li_amount = 0;
 					}
-					ial_output.Add(li_hour);
+					ial_output.Add(li_amount);
 					
-					li_hour = 0;
+					li_amount = 0;
 					try
 					{
-						filePath = GetNumbersFromText(row[4].ToString());
-						li_hour = Convert.ToInt32(filePath);
+						ls_cell = GetNumbersFromText(row[4].ToString());
+						li_amount = Convert.ToInt32(ls_cell);
 					}
 					catch(Exception e)
 					{
 						string err = e.Message;
-						li_hour = 0;
+						li_amount = 0;
 					}
-					ial_income.Add(li_hour);
+					ial_income.Add(li_amount);
 					
-					li_hour = 0;
+					li_amount = 0;
 					try
 					{
-						filePath = GetNumbersFromText(row[5].ToString());
-						if(filePath.Trim()=="")
+						ls_cell = GetNumbersFromText(row[5].ToString());
+						if(ls_cell.Trim()=="")
 						{
-							filePath = "0";
+							ls_cell = "0";
 						}
-						li_hour = Convert.ToInt32(filePath);
+						li_amount = Convert.ToInt32(ls_cell);
 					}
 					catch(Exception e)
 					{
 						string err = e.Message;
-						li_hour = 0;
+						li_amount = 0;
 					}
-					ial_remain.Add(li_hour);
+					ial_remain.Add(li_amount);
 					
 				}
 
@@ -971,7 +971,7 @@ namespace BankStatementImport
 
             //Dataset table 이름은 필요없으므로 값대입을 못해도 오류가 발생할 위험이 없다.
             bank_date = "";
-            int li_hour = DateTime.Now.Year;
+            int li_amount = DateTime.Now.Year;
 			oleDbCommand1.Dispose();
 			oleDbConnection1.Close();
 			
@@ -1039,37 +1039,37 @@ namespace BankStatementImport
 					// the lists aligned by index.
 					ial_bankBy.Add(" ");
 					
-					li_hour = 0;
+					li_amount = 0;
 					try
 					{
 						ls_amount = row[1].ToString().Replace(",", "");
 						ls_amount = ls_amount.Replace(" ", "");
 						ls_amount = ls_amount.Replace("원", "");
-						li_hour = Convert.ToInt32(ls_amount);
+						li_amount = Convert.ToInt32(ls_amount);
 					}
 					catch(Exception e)
 					{
 						string err = e.Message;
-						li_hour = 0;
+						li_amount = 0;
 					}
-					ial_output.Add(li_hour);
+					ial_output.Add(li_amount);
 					
-					li_hour = 0;
+					li_amount = 0;
 					try
 					{
 						ls_amount = row[2].ToString().Replace(",", "");
 						ls_amount = ls_amount.Replace(" ", "");
 						ls_amount = ls_amount.Replace("원", "");
-						li_hour = Convert.ToInt32(ls_amount);
+						li_amount = Convert.ToInt32(ls_amount);
 					}
 					catch(Exception e)
 					{
 						string err = e.Message;
-						li_hour = 0;
+						li_amount = 0;
 					}
-					ial_income.Add(li_hour);
+					ial_income.Add(li_amount);
 					
-					li_hour = 0;
+					li_amount = 0;
 					try
 					{
 						ls_amount = row[3].ToString().Replace(",", "");
@@ -1079,14 +1079,14 @@ namespace BankStatementImport
 						{
 							ls_amount = "0";
 						}
-						li_hour = Convert.ToInt32(ls_amount);
+						li_amount = Convert.ToInt32(ls_amount);
 					}
 					catch(Exception e)
 					{
 						string err = e.Message;
-						li_hour = 0;
+						li_amount = 0;
 					}
-					ial_remain.Add(li_hour);
+					ial_remain.Add(li_amount);
 					
 				}
 

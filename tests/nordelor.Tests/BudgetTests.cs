@@ -105,6 +105,24 @@ namespace nordelor.Tests
             Assert.Equal("111 B1 M2 1000000", income);
             Assert.Equal("411 B1 M1 1200000|412 B2 M1 300000", output);
         }
+
+        // a stored income row whose account is not among the year's accounts: saving the expenditure side keeps its rows
+        [Fact]
+        public void SaveKeepsRowsAfterUnlistedAccount()
+        {
+            Budget(2024, 0, "i", "B1", "111", 1000);
+            Budget(2024, 0, "i", "B1", "131", 500);
+            Budget(2024, 0, "o", "B1", "411", 1500);
+            var run = Screen(2024, f =>
+            {
+                Pick(f, "comboBoxBudgetType", 2);
+                Run.Click(f, "buttonSave");
+            });
+            run.Start();
+
+            Assert.Equal("i 111 B1 M1 1000|i 131 B1 M1 500|o 411 B1 M1 1500", Stored(2024, 0));
+        }
+
         [Fact]
         public void ChooseYearStepBusinessAndSide()
         {

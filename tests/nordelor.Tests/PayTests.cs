@@ -136,6 +136,23 @@ namespace nordelor.Tests
             Assert.Equal(24 + 1 + 24, Convert.ToInt32(Sql("select count(*) from [{P}PayDetailTable]")));
         }
 
+        // a saved row given another employee: saved under that employee, with that employee's pay type
+        [Fact]
+        public void ChangeEmployeeOfSavedRow()
+        {
+            Setting(2024, 2);
+            PayRow(1, 3, "20240310", 20, "p1=1500000");
+            var run = Pay(f =>
+            {
+                Edit(Dw(f), "e_no", 1, "이간호");
+                Run.Click(f, "buttonSave");
+            });
+            Start(run);
+
+            Assert.Empty(run.Messages);
+            Assert.Equal("2 3 시급 20240310 20 0 p1=1500000", Saved());
+        }
+
         [Fact]
         public void SaveNeedsEmployeeAndSystemNumber()
         {

@@ -1,4 +1,4 @@
-// Stand-in for the downloader library Batte.CodeProject.Download that dalneRix (006_dalneRix/src/Form1.cs) calls:
+// Stand-in for the downloader library Batte.CodeProject.Download that dalneRix (dalneRix/src/Form1.cs) calls:
 // only the members Form1 uses, written from its calls. Downloads over HTTP with WebRequest, raising the events
 // on the calling thread; errors are thrown to the caller.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for the grid control (DataWindowControl) the nordelor program (005) uses: a WinForms
+// Stand-in for the grid control (DataWindowControl) the nordelor program uses: a WinForms
 // control that keeps rows in a buffer, shows them under a header, lets the user edit cells, tick
 // check boxes, pick from drop-downs and press row buttons, and offers the members the program
 // calls. Its views come from the plain-text library named in LibraryList (see Library.cs).

@@ -1,4 +1,4 @@
-// Stand-in for the grid library's expression language, as far as the nordelor program (005) and
+// Stand-in for the grid library's expression language, as far as the nordelor program and
 // its views use it: FindRow conditions ("userid = 'x'", "db_no = 12"), sort keys, and computed
 // fields ("sum(p_month1 for all)"). Operators: or and not = <> != < > <= >= + - * /; literals
 // 'text' "text" and numbers; names of columns and computed fields; functions sum/count/min/max/avg

@@ -1,5 +1,5 @@
 // Stand-in for the grid library's object library reader: reads the DataWindow objects of the
-// program from the plain-text library file named in LibraryList (005_nordelor/nordelor.pbl,
+// program from the plain-text library file named in LibraryList (nordelor/nordelor.pbl,
 // easynote.pbl). Format, one statement a line ('#' starts a comment):
 //   dw NAME                                   starts an object
 //   col NAME s|n WIDTH ["TITLE"] [options]    a column (s = text, n = number); WIDTH 0 = hidden

@@ -1,5 +1,5 @@
 // Stand-in for the grid control library's small types (event arguments, delegates, enums,
-// drop-down children, pointer info) that the nordelor program (005) uses. Written from its callers.
+// drop-down children, pointer info) that the nordelor program uses. Written from its callers.
 using System;
 using System.Collections.Generic;
 

@@ -1,4 +1,4 @@
-// Stand-in for the bank-data services nordelor's FormBank (005) calls: the vendor's contract lookup and date,
+// Stand-in for the bank-data services nordelor's FormBank calls: the vendor's contract lookup and date,
 // and the bank-data partner service that registers facilities' bank accounts for online transaction collection.
 // Data: <data folder>/services.db
 //   BankContractTable(userID, bankTo yyyyMMdd, bankPay, bankCount, bankdaID, bankdaPW)   the facility's bank-data contract;

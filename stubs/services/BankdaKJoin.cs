@@ -1,5 +1,5 @@
 // Stand-in for the vendor's Bankda K sign-up (http://www.ledger-service.example/signup/joinBankdaK.php) that
-// FormJoinBankdaK (005, opened by FormGetPDFFromW4c's 뱅크다K 가입) posts: bsn, pw, name, represent, hp, email.
+// FormJoinBankdaK (nordelor, opened by FormGetPDFFromW4c's 뱅크다K 가입) posts: bsn, pw, name, represent, hp, email.
 // Data: <data folder>/services.db, BankdaKJoinTable (one row a business number, with the time of the join).
 using static LocalServices.Server;
 

@@ -1,5 +1,5 @@
 // Stand-in for the server-side worker of the W4C batch print and its file server (http://203.0.113.10/userDatas/...),
-// which can't be had (it prints the month from W4C with the facility's certificate). FormGetPDFFromW4c (005) queues a
+// which can't be had (it prints the month from W4C with the facility's certificate). FormGetPDFFromW4c (nordelor) queues a
 // job as a row of nordelor_base.BatchWorkInServerTable (batch_status WAITING, send_type 2); every second this worker
 // takes the waiting jobs, writes each one's file (a one-page PDF naming the facility and the month) to
 // <data folder>/userDatas/<user_id>/, and marks the job and the facility's upload result of that month

@@ -1,5 +1,5 @@
 // Stand-in for the server-side step that gives a newly registered facility its own tables in the SQL Server's
-// catalog nordelor_users (nordelor_users.dbo.[<user ID>BankTable] ...), from 005_nordelor/sql/nordelor_users.sql.
+// catalog nordelor_users (nordelor_users.dbo.[<user ID>BankTable] ...), from nordelor/sql/nordelor_users.sql.
 // Called by JoinW4C/Default.aspx (Hub.cs) once the facility's log-in is made.
 using System.IO;
 using Mono.Data.Sqlite;

@@ -1,4 +1,4 @@
-// Stand-in for the log-in web services nordelor (005) calls from FormLogin, FormChangeManagerPassword and
+// Stand-in for the log-in web services nordelor calls from FormLogin, FormChangeManagerPassword and
 // FormCheckPay: the facility register, the licence dates, the partner (manager) accounts and the SMS hub.
 // Data: <data folder>/services.db
 //   FacilityTable(userID, rName, personInChargeCode, fee)  facilities the log-in service knows

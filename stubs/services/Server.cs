@@ -1,4 +1,4 @@
-// Stand-in for the web services that nordelor (005) and dalneRix (006) call: their hosts can't be reached here.
+// Stand-in for the web services that nordelor and dalneRix call: their hosts can't be reached here.
 // One small HTTP server on 127.0.0.1. Programs reach it through ServiceRedirect, so a request for
 // http(s)://<host>/<path> arrives as /<host>/<path>. Each service is a static method marked [Service("<host>/<path>")]
 // in one of the files beside this one ("<host>/<folder>/*" takes any path below that folder); the data lives in SQLite files in the data folder.

@@ -1,4 +1,4 @@
-// Stand-in for the upload-history web service that FormBankdaUploadHistory (005) reads: the facility's upload results,
+// Stand-in for the upload-history web service that FormBankdaUploadHistory (nordelor) reads: the facility's upload results,
 // as JSON [{"year","month","upload_result","created_datetime"}], from the results the program records in the SQL Server
 // stand-in (nordelor_base.db, UploadStatusTable: year_month 'yyyy.MM' or 'yyyy', send_result, created_datetime).
 using System;

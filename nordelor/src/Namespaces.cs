@@ -9,6 +9,6 @@ namespace nordelor
     namespace Classes { }
 }
 
-// The bank statement parser ytgb.ytgb is BankStatementImport.BankStatementImporter (004); the
+// The bank statement parser ytgb.ytgb is BankStatementImport.BankStatementImporter; the
 // "using ytgb;" lines of five files stay valid through this declaration.
 namespace ytgb { }

@@ -1,5 +1,5 @@
 // FormBase: 프로그램 전체가 함께 쓰는 값과 도움 함수 (이 파일은 빠져 있었다).
-// 멤버는 005 의 파일들이 쓰는 것만: 상표 문자열, 접속 문자열, 로그인한 시설/관리자, AES 암호화,
+// 멤버는 nordelor 의 파일들이 쓰는 것만: 상표 문자열, 접속 문자열, 로그인한 시설/관리자, AES 암호화,
 // 설정 저장(SettingTable), 서버 시각, 업로드 결과(UploadStatusTable).
 using System;
 using System.Data.OleDb;

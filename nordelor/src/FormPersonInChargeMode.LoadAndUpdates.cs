@@ -264,7 +264,7 @@ namespace nordelor
       char[] chArray = new char[3]{ '?', '=', '&' };
       string s = "personInChargeCode=" + EncodeFormValue(FormBase.managerID);
       byte[] bytes = null;
-      string str1 = "";
+      string responseText = "";
       response = null;
       bytes = null;
       int startIndex = 0;
@@ -299,7 +299,7 @@ namespace nordelor
           httpWebRequest.ContentLength = 0L;
         response = (HttpWebResponse) httpWebRequest.GetResponse();
                 Stream responseStream = response.GetResponseStream();
-                str1 = new StreamReader(responseStream, Encoding.Default).ReadToEnd();
+                responseText = new StreamReader(responseStream, Encoding.Default).ReadToEnd();
       }
       catch (Exception ex)
       {
@@ -311,29 +311,29 @@ namespace nordelor
       }
 
 
-      if (str1 == "")
+      if (responseText == "")
         return;
-      int num2 = 0;
-      int startIndex1 = str1.IndexOf(":::::");
+      int scanIndex = 0;
+      int startIndex1 = responseText.IndexOf(":::::");
       this.ial_managerIDs.Clear();
       this.ial_managerNicks.Clear();
       while (startIndex1 > -1)
       {
-        this.ial_managerIDs.Add(str1.Substring(num2, startIndex1 - num2));
-        num2 = startIndex1 + 5;
-        startIndex1 = str1.IndexOf(";;;;;", num2);
+        this.ial_managerIDs.Add(responseText.Substring(scanIndex, startIndex1 - scanIndex));
+        scanIndex = startIndex1 + 5;
+        startIndex1 = responseText.IndexOf(";;;;;", scanIndex);
         if (startIndex1 >= 0)
         {
-          if (startIndex1 - num2 > 0)
-            this.ial_managerNicks.Add(str1.Substring(num2, startIndex1 - num2));
+          if (startIndex1 - scanIndex > 0)
+            this.ial_managerNicks.Add(responseText.Substring(scanIndex, startIndex1 - scanIndex));
           else
             this.ial_managerNicks.Add("담당자 미입력");
           if (startIndex1 >= 0)
           {
-            num2 = startIndex1 + 5;
-            if (num2 >= str1.Length - 1)
+            scanIndex = startIndex1 + 5;
+            if (scanIndex >= responseText.Length - 1)
               break;
-            startIndex1 = str1.IndexOf(":::::", num2);
+            startIndex1 = responseText.IndexOf(":::::", scanIndex);
           }
           else
             break;
@@ -355,9 +355,8 @@ namespace nordelor
       this.comboBoxManagerList2.Items.Add("업무를 이관할 관리자 아이디를 선택해주십시오.");
       for (int index = 0; index < this.ial_managerNicks.Count; ++index)
       {
-        string str2 = this.ial_managerIDs[index].ToString() + "                              ";
-        string str3 = str2.Substring(0, 30);
-        this.comboBoxManagerList2.Items.Add(str3 + "(" + this.ial_managerNicks[index].ToString() + ")");
+        string paddedID = (this.ial_managerIDs[index].ToString() + "                              ").Substring(0, 30);
+        this.comboBoxManagerList2.Items.Add(paddedID + "(" + this.ial_managerNicks[index].ToString() + ")");
       }
       this.comboBoxManagerList2.SelectedIndex = 0;
       this.ib_load = false;
@@ -451,7 +450,7 @@ namespace nordelor
 
       string requestPost = "personInChargeCode=" + EncodeFormValue(FormBase.managerID);
       byte[] bytes = null;
-      string str1 = "";
+      string responseText = "";
       response = null;
       bytes = null;
       int startIndex = 0;
@@ -486,7 +485,7 @@ namespace nordelor
           httpWebRequest.ContentLength = 0L;
         response = (HttpWebResponse)httpWebRequest.GetResponse();
         Stream responseStream = response.GetResponseStream();
-        str1 = new StreamReader(responseStream, Encoding.Default).ReadToEnd();
+        responseText = new StreamReader(responseStream, Encoding.Default).ReadToEnd();
       }
       catch (Exception ex)
       {
@@ -497,9 +496,7 @@ namespace nordelor
           response.Close();
       }
 
-      int num2 = 0;
-      int num3 = 0;
-      int num4 = str1.IndexOf("#1>");
+      int startIndex0 = responseText.IndexOf("#1>");
 
       string extensionPayNoteYear = "";
       string extensionPayNoteYearVat = "";
@@ -512,74 +509,49 @@ namespace nordelor
       string extendPayReceiptYear = "";
       string extensionPayReceiptMonth = "";
 
-      if (num4 < 0)
+      if (startIndex0 < 0)
       {
         MessageBox.Show("결제 관리에 적용된 정보가 정확하지 않습니다.\r\n\r\n고객 센터 1500-0000 로 문의주십시오");
       }
       else
       {
-        string str2 = str1.Substring(num2, num4 - num3);
-        extensionPayNoteYear = str2;
-        int num6 = num4;
-        int startIndex1;
-        int num7 = (startIndex1 = str1.IndexOf("#2>", num6 + 1));
+        extensionPayNoteYear = responseText.Substring(0, startIndex0);
+        int startIndex1 = responseText.IndexOf("#2>", startIndex0 + 1);
 
         // Cut "#2>"
-        string str3 = str1.Substring(num6 + 3, startIndex1 - num6 - 3);
-        extensionPayNoteYearVat = str3;
-        int num8 = num7;
-        int startIndex2;
-        int num9 = (startIndex2 = str1.IndexOf("#3>", num8 + 1));
+        extensionPayNoteYearVat = responseText.Substring(startIndex0 + 3, startIndex1 - startIndex0 - 3);
+        int startIndex2 = responseText.IndexOf("#3>", startIndex1 + 1);
 
         // Cut "#3>"
-        string str4 = str1.Substring(num8 + 3, startIndex2 - num8 - 3);
-        extensionPayNoteMonth = str4;
-        int num10 = num9;
-        int startIndex3;
-        int num11 = (startIndex3 = str1.IndexOf("#4>", num10 + 1));
+        extensionPayNoteMonth = responseText.Substring(startIndex1 + 3, startIndex2 - startIndex1 - 3);
+        int startIndex3 = responseText.IndexOf("#4>", startIndex2 + 1);
 
         // Cut "#4>"
-        string str5 = str1.Substring(num10 + 3, startIndex3 - num10 - 3);
-        extensionPayNoteMonthVat = str5;
-        int num12 = num11;
-        int startIndex4;
-        int num13 = (startIndex4 = str1.IndexOf("#5>", num12 + 1));
+        extensionPayNoteMonthVat = responseText.Substring(startIndex2 + 3, startIndex3 - startIndex2 - 3);
+        int startIndex4 = responseText.IndexOf("#5>", startIndex3 + 1);
 
         // Cut "#5>"
-        string str6 = str1.Substring(num12 + 3, startIndex4 - num12 - 3);
-        extensionPayBankYear = str6;
-        int num14 = num13;
-        int startIndex5;
-        int num15 = (startIndex5 = str1.IndexOf("#6>", num14 + 1));
+        extensionPayBankYear = responseText.Substring(startIndex3 + 3, startIndex4 - startIndex3 - 3);
+        int startIndex5 = responseText.IndexOf("#6>", startIndex4 + 1);
 
         // Cut "#6>"
-        string str7 = str1.Substring(num14 + 3, startIndex5 - num14 - 3);
-        extensionPayBankMonth = str7;
-        int num16 = num15;
-        int startIndex6;
-        int num17 = (startIndex6 = str1.IndexOf("#7>", num16 + 1));
+        extensionPayBankMonth = responseText.Substring(startIndex4 + 3, startIndex5 - startIndex4 - 3);
+        int startIndex6 = responseText.IndexOf("#7>", startIndex5 + 1);
 
         // Cut "#7>"
-        string str8 = str1.Substring(num16 + 3, startIndex6 - num16 - 3);
-        role = str8;
-        int num18 = num17;
-        int startIndex7;
-        int num19 = (startIndex7 = str1.IndexOf("#8>", num18 + 1));
+        role = responseText.Substring(startIndex5 + 3, startIndex6 - startIndex5 - 3);
+        int startIndex7 = responseText.IndexOf("#8>", startIndex6 + 1);
 
         // Cut "#8>"
-        string str9 = str1.Substring(num18 + 3, startIndex7 - num18 - 3);
-        partnerBankName = str9;
-        int num20 = num19;
+        partnerBankName = responseText.Substring(startIndex6 + 3, startIndex7 - startIndex6 - 3);
 
         // Cut "#9>"
-        int startIndex8 = str1.IndexOf("#9>", num20 + 1);
-        string str10 = str1.Substring(num20 + 3, startIndex8 - num20 - 3);
-        extendPayReceiptYear = str10;
+        int startIndex8 = responseText.IndexOf("#9>", startIndex7 + 1);
+        extendPayReceiptYear = responseText.Substring(startIndex7 + 3, startIndex8 - startIndex7 - 3);
 
         // Cut ";"
-        int startIndex9 = str1.IndexOf(";", startIndex8 + 3);
-        string str11 = str1.Substring(startIndex8 + 3, startIndex9 - startIndex8 - 3);
-        extensionPayReceiptMonth = str11;
+        int startIndex9 = responseText.IndexOf(";", startIndex8 + 3);
+        extensionPayReceiptMonth = responseText.Substring(startIndex8 + 3, startIndex9 - startIndex8 - 3);
         if (role == "Y")
           this.ib_isGroupID = true;
 
@@ -662,7 +634,7 @@ namespace nordelor
       char[] chArray = new char[3]{ '?', '=', '&' };
       string s = "personInChargeCode=" + EncodeFormValue(FormBase.managerID);
       byte[] bytes = null;
-      int num1 = 0;
+      int startIndex = 0;
       string str = "";
       try
       {
@@ -672,17 +644,17 @@ namespace nordelor
         StringBuilder stringBuilder = new StringBuilder();
         if (s != null)
         {
-          while (num1 < s.Length)
+          while (startIndex < s.Length)
           {
-            int symbol = s.IndexOfAny(chArray, num1);
+            int symbol = s.IndexOfAny(chArray, startIndex);
             if (symbol == -1)
             {
-              stringBuilder.Append(s.Substring(num1, s.Length - num1));
+              stringBuilder.Append(s.Substring(startIndex, s.Length - startIndex));
               break;
             }
-            stringBuilder.Append(s.Substring(num1, symbol - num1));
+            stringBuilder.Append(s.Substring(startIndex, symbol - startIndex));
             stringBuilder.Append(s.Substring(symbol, 1));
-            num1 = symbol + 1;
+            startIndex = symbol + 1;
           }
           bytes = Encoding.Default.GetBytes(stringBuilder.ToString());
           httpWebRequest.ContentLength = bytes.Length;
@@ -714,7 +686,7 @@ namespace nordelor
       char[] chArray = new char[3]{ '?', '=', '&' };
       string s = "personInChargeCode=" + EncodeFormValue(FormBase.managerID);
       byte[] bytes = null;
-      int num1 = 0;
+      int startIndex = 0;
       string str = "";
       try
       {
@@ -724,17 +696,17 @@ namespace nordelor
         StringBuilder stringBuilder = new StringBuilder();
         if (s != null)
         {
-          while (num1 < s.Length)
+          while (startIndex < s.Length)
           {
-            int symbol = s.IndexOfAny(chArray, num1);
+            int symbol = s.IndexOfAny(chArray, startIndex);
             if (symbol == -1)
             {
-              stringBuilder.Append(s.Substring(num1, s.Length - num1));
+              stringBuilder.Append(s.Substring(startIndex, s.Length - startIndex));
               break;
             }
-            stringBuilder.Append(s.Substring(num1, symbol - num1));
+            stringBuilder.Append(s.Substring(startIndex, symbol - startIndex));
             stringBuilder.Append(s.Substring(symbol, 1));
-            num1 = symbol + 1;
+            startIndex = symbol + 1;
           }
           bytes = Encoding.Default.GetBytes(stringBuilder.ToString());
           httpWebRequest.ContentLength = bytes.Length;

@@ -70,65 +70,64 @@ namespace nordelor
 		{
 			FormLoading formLoading = new FormLoading();
 			formLoading.Show();
-			string text = Request_LoginData();
-			ArrayList arrayList = new ArrayList();
-			ArrayList arrayList2 = new ArrayList();
-			ArrayList arrayList3 = new ArrayList();
-			int length = text.Length;
-			int num = 0;
-			int num2 = 0;
-			int num3 = text.IndexOf("#1>");
-			string text2 = "";
-			string text3 = "";
-			string text4 = "";
-			int num4 = 0;
-			while (num3 > -1)
+			string responseText = Request_LoginData();
+			ArrayList loginDates = new ArrayList();
+			ArrayList loginTimes = new ArrayList();
+			ArrayList loginWeeks = new ArrayList();
+			int recordStart = 0;
+			int fieldStart = 0;
+			int markIndex = responseText.IndexOf("#1>");
+			string loginDate = "";
+			string loginTime = "";
+			string loginWeek = "";
+			int row = 0;
+			while (markIndex > -1)
 			{
 				formLoading.stepNext();
-				text2 = text.Substring(num, num3 - num2);
-				num2 = num3;
-				num3 = text.IndexOf("#2>", num2 + 1);
-				text3 = text.Substring(num2 + 3, num3 - num2 - 3);
-				num2 = num3;
-				num3 = text.IndexOf(";", num2 + 3);
-				text4 = text.Substring(num2 + 3, num3 - num2 - 3);
-				num = num3 + 1;
-				num2 = num;
+				loginDate = responseText.Substring(recordStart, markIndex - fieldStart);
+				fieldStart = markIndex;
+				markIndex = responseText.IndexOf("#2>", fieldStart + 1);
+				loginTime = responseText.Substring(fieldStart + 3, markIndex - fieldStart - 3);
+				fieldStart = markIndex;
+				markIndex = responseText.IndexOf(";", fieldStart + 3);
+				loginWeek = responseText.Substring(fieldStart + 3, markIndex - fieldStart - 3);
+				recordStart = markIndex + 1;
+				fieldStart = recordStart;
 				try
 				{
-					if (num2 == text.Length)
+					if (fieldStart == responseText.Length)
 					{
-						num3 = -1;
+						markIndex = -1;
 					}
 					else
 					{
-						num3 = text.IndexOf("#1>", num2 + 1);
+						markIndex = responseText.IndexOf("#1>", fieldStart + 1);
 					}
 				}
 				catch (Exception)
 				{
 					MessageBox.Show("고객센터로 문의주십시오");
-					num3 = -1;
+					markIndex = -1;
 				}
 
-				arrayList.Add(text2);
-				arrayList2.Add(text3);
-				arrayList3.Add(text4);
+				loginDates.Add(loginDate);
+				loginTimes.Add(loginTime);
+				loginWeeks.Add(loginWeek);
 			}
 			formLoading.Close();
-			if (arrayList.Count == 0)
+			if (loginDates.Count == 0)
 			{
 				return;
 			}
 			dw_list.SetRedrawOff();
 			dw_list.Reset();
-			for (int i = 0; i < arrayList.Count; i++)
+			for (int i = 0; i < loginDates.Count; i++)
 			{
-				num4 = dw_list.InsertRow(0);
-				dw_list.SetItemString(num4, "logindate", arrayList[i].ToString());
-				dw_list.SetItemString(num4, "logintime", arrayList2[i].ToString());
-				dw_list.SetItemString(num4, "loginweek", arrayList3[i].ToString());
-				dw_list.SetItemDouble(num4, "dataNo", num4);
+				row = dw_list.InsertRow(0);
+				dw_list.SetItemString(row, "logindate", loginDates[i].ToString());
+				dw_list.SetItemString(row, "logintime", loginTimes[i].ToString());
+				dw_list.SetItemString(row, "loginweek", loginWeeks[i].ToString());
+				dw_list.SetItemDouble(row, "dataNo", row);
 			}
 			dw_list.SetRedrawOn();
 		}

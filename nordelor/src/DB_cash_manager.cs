@@ -7,7 +7,7 @@ namespace nordelor
     /// One cash-book entry. It holds its own account (acc_io, dcode, dcodetext) and an opposite
     /// account in the oppo_ fields.
     /// </summary>
-    class DB_cash_manager
+    class DB_cash_manager : INotifyPropertyChanged
     {
 		private bool isChecked = false;
 		private int db_no;

@@ -169,8 +169,8 @@ namespace nordelor
                     dw_list.SetItemString(rowForenter, "scodetext", record.GetString(5));
                     dw_list.SetItemString(rowForenter, "dcode", record.GetString(6));
                     dw_list.SetItemString(rowForenter, "dcodetext", record.GetString(7));
-                    dw_list.SetItemString(rowForenter, "memo", record.GetString(8));
-                    dw_list.SetItemString(rowForenter, "moneyfrom_code", record.GetString(9));
+                    if (!record.IsDBNull(8)) dw_list.SetItemString(rowForenter, "memo", record.GetString(8));
+                    if (!record.IsDBNull(9)) dw_list.SetItemString(rowForenter, "moneyfrom_code", record.GetString(9));
                 }
             }
             catch (Exception ex)

@@ -1,5 +1,5 @@
 // FormBase: 프로그램 전체가 함께 쓰는 값과 도움 함수 (이 파일은 빠져 있었다).
-// 멤버는 nordelor 의 파일들이 쓰는 것만: 상표 문자열, 접속 문자열, 로그인한 시설/관리자, AES 암호화,
+// 멤버는 nordelor 의 파일들이 쓰는 것만: 상표 문자열, 접속 문자열, 로그인한 시설/관리자, AES 암호화, 폼 값 인코딩,
 // 설정 저장(SettingTable), 서버 시각, 업로드 결과(UploadStatusTable).
 using System;
 using System.Data.OleDb;
@@ -40,6 +40,22 @@ namespace nordelor
 		// 담당자 자료가 더 드러나 있지 않아, 상표 문자열은 위의 기본값 그대로 둔다.
 		public static void setPersonInChargeData()
 		{
+		}
+
+		// 웹 요청 본문(application/x-www-form-urlencoded)의 값: 시스템 코드 페이지의 각 바이트를 그대로(영숫자와 - _ . ~)
+		// 또는 %XX 로 쓴다. 본문도 같은 코드 페이지로 보내므로 서버는 & = + % 가 든 값도 그대로 받는다.
+		public static string EncodeFormValue(string value)
+		{
+			StringBuilder sb = new StringBuilder();
+			foreach (byte b in Encoding.Default.GetBytes(value ?? ""))
+			{
+				char c = (char)b;
+				if ((c >= 'A' && c <= 'Z') || (c >= 'a' && c <= 'z') || (c >= '0' && c <= '9') || c == '-' || c == '_' || c == '.' || c == '~')
+					sb.Append(c);
+				else
+					sb.Append('%').Append(b.ToString("X2"));
+			}
+			return sb.ToString();
 		}
 
 		static readonly byte[] salt = Encoding.ASCII.GetBytes("nordelor.FormBase");

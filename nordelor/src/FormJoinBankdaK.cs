@@ -44,7 +44,7 @@ namespace nordelor
             int st = 0;
             int ix;
             String str_return = "";
-            String param = "bsn=" + EncodeFormValue(bsn) + "&pw=" + EncodeFormValue(pw) + "&name=" + EncodeFormValue(name) + "&represent=" + EncodeFormValue(represent) + "&hp=" + EncodeFormValue(hp) + "&email=" + EncodeFormValue(email);
+            String param = "bsn=" + FormBase.EncodeFormValue(bsn) + "&pw=" + FormBase.EncodeFormValue(pw) + "&name=" + FormBase.EncodeFormValue(name) + "&represent=" + FormBase.EncodeFormValue(represent) + "&hp=" + FormBase.EncodeFormValue(hp) + "&email=" + FormBase.EncodeFormValue(email);
 
 
             try
@@ -100,20 +100,6 @@ namespace nordelor
                 if (wr != null) wr.Close();
             }
             Console.WriteLine(str_return);
-        }
-
-        private static string EncodeFormValue(string value)
-        {
-            StringBuilder sb = new StringBuilder();
-            foreach (byte b in Encoding.Default.GetBytes(value ?? ""))
-            {
-                char c = (char)b;
-                if ((c >= 'A' && c <= 'Z') || (c >= 'a' && c <= 'z') || (c >= '0' && c <= '9') || c == '-' || c == '_' || c == '.' || c == '~')
-                    sb.Append(c);
-                else
-                    sb.Append('%').Append(b.ToString("X2"));
-            }
-            return sb.ToString();
         }
 
         private void FormJoinBankdaK_Load(object sender, EventArgs e)

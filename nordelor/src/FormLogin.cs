@@ -526,24 +526,6 @@ namespace nordelor
             return is_w;
         }
 
-        private static string EncodeFormValue(string as_value)
-        {
-            StringBuilder sb = new StringBuilder();
-            foreach (byte b in Encoding.Default.GetBytes(as_value))
-            {
-                char c = (char)b;
-                if ((c >= 'A' && c <= 'Z') || (c >= 'a' && c <= 'z') || (c >= '0' && c <= '9') || c == '-' || c == '_' || c == '.' || c == '~')
-                {
-                    sb.Append(c);
-                }
-                else
-                {
-                    sb.Append('%').Append(b.ToString("X2"));
-                }
-            }
-            return sb.ToString();
-        }
-
 		private string requestList(string as_parameterData) 
 		{              
 		    WebResponse objResponse = null; 
@@ -555,7 +537,7 @@ namespace nordelor
 
 			string ls_returnData = "";
 
-			string ls_parameterData = "personInChargeCode=" + EncodeFormValue(as_parameterData) + "&partnerPassword=" + EncodeFormValue(this.textBoxPassword2.Text.Trim());
+			string ls_parameterData = "personInChargeCode=" + FormBase.EncodeFormValue(as_parameterData) + "&partnerPassword=" + FormBase.EncodeFormValue(this.textBoxPassword2.Text.Trim());
 
 		    try 
 		    { 

@@ -437,7 +437,7 @@ namespace dalneRix
 			try
 			{
 				string ls_url;
-                ls_url = "http://www.update-server.example/nordelor/dalneRixFileList.htm";
+                ls_url = "https://www.update-server.example/nordelor/dalneRixFileList.htm";
 
 				System.Net.WebRequest lo_wRq = System.Net.WebRequest.Create(ls_url);
 				lo_wRq.Method = "POST";
@@ -565,7 +565,7 @@ namespace dalneRix
 			string fileExeName = "";
 			string fileVersion = "";
 
-			string rootPath = "http://www.update-server.example/nordelor/updateFile/";
+			string rootPath = "https://www.update-server.example/nordelor/updateFile/";
 
 			int iCnt = ii_updateCount * 2; // 다운로드 횟수
 
@@ -1033,7 +1033,7 @@ namespace dalneRix
 		{
 			System.Diagnostics.ProcessStartInfo startinfo = new System.Diagnostics.ProcessStartInfo();
 			startinfo.FileName = "iexplore";	
-			startinfo.Arguments = "http://www.update-server.example/nordelor/updateFile/ManualUpdate.exe";
+			startinfo.Arguments = "https://www.update-server.example/nordelor/updateFile/ManualUpdate.exe";
 			startinfo.CreateNoWindow = true;
 
 			try { new System.Diagnostics.Process{StartInfo = startinfo }.Start(); } catch (System.ComponentModel.Win32Exception) { }	// 브라우저가 없는 곳(Mono)에서는 열지 않고 닫는다

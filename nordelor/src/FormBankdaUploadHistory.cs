@@ -60,7 +60,7 @@ namespace nordelor
         private async Task<string> GetDatasFromMysql()
         {
             WebResponse response = null;
-            string url = "http://www.app-server.example/NordeLor/getUploadHistory.php";
+            string url = "https://www.app-server.example/NordeLor/getUploadHistory.php";
             char[] spearator = { '?', '=', '&' };
             byte[] bytes = null;
             int iStart = 0, iIndex;

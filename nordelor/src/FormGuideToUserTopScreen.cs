@@ -216,7 +216,7 @@ namespace nordelor
         {
             HttpWebResponse oResponse = null;
 
-            String ls_Url = "http://www.service.example/NordeLor/updateGuide1ByPartner.php";
+            String ls_Url = "https://www.service.example/NordeLor/updateGuide1ByPartner.php";
             char[] ac_arg = { '?', '=', '&' };
 
             string ls_Param = "personInChargeCode=" + EncodeFormValue(FormBase.managerID);

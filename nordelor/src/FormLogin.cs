@@ -529,7 +529,7 @@ namespace nordelor
 		private string requestList(string as_parameterData) 
 		{              
 		    WebResponse objResponse = null; 
-			String ls_url = "http://www.login-service.example/NordeLor/checkPersonInChargeCodeWhenLogin2.php";
+			String ls_url = "https://www.login-service.example/NordeLor/checkPersonInChargeCodeWhenLogin2.php";
 		    char[] CharsToEncode = { '?', '=', '&' }; 
 		    byte[] byteData = null; 
 		    int indexStart = 0; 

@@ -1947,8 +1947,8 @@ namespace nordelor
 
 				try
 				{
-					wc.DownloadFile("http://updates.example/ytgb/ytgbv.dtb"	,Application.StartupPath + "\\ytgbv.dtb");
-					wc.DownloadFile("http://updates.example/ytgb/ytgb.dll"	,Application.StartupPath + "\\ytgb2.dll");
+					wc.DownloadFile("https://updates.example/ytgb/ytgbv.dtb"	,Application.StartupPath + "\\ytgbv.dtb");
+					wc.DownloadFile("https://updates.example/ytgb/ytgb.dll"	,Application.StartupPath + "\\ytgb2.dll");
 
 				}
 				catch(Exception e)

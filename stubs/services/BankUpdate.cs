@@ -1,6 +1,6 @@
 // Stand-in for the update server of the bank-statement importer that nordelor's FormUploadExcel asks on load
 // (checkYtgbVersion): http://updates.example/ytgb/ytgbv.htm answers the released version ("<version>#"), ytgbv.dtb
-// and ytgb.dll hand out the release. The release lives in <data folder>/ytgb/; with none put there, the released
+// and ytgb.dll (over https) hand out the release. The release lives in <data folder>/ytgb/; with none put there, the released
 // version is the one the program ships (nordelor/ytgbv.dtb, the importer's getVersion()), so nothing is replaced.
 using System.IO;
 using System.Linq;

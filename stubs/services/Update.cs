@@ -1,5 +1,5 @@
 // Stand-in for the update server of nordelor that dalneRix (dalneRix/src/Form1.cs) calls at
-// http://www.update-server.example/... . Its data: <dataFolder>/nordelor/dalneRixNotice.htm (the notice text),
+// http(s)://www.update-server.example/... . Its data: <dataFolder>/nordelor/dalneRixNotice.htm (the notice text),
 // <dataFolder>/nordelor/updateFile/ (the files handed out; their list is built from this folder),
 // <dataFolder>/nordelor/NordeLorVersion.log (the reports of finished updates).
 using System;

@@ -132,7 +132,7 @@ namespace dalneRix.Tests
 			Exec("chmod", "+x \"" + browser + "\"");
 			Run("manual", work);
 			WaitFor(browser + ".args");
-			Assert.Equal("http://www.update-server.example/nordelor/updateFile/ManualUpdate.exe", File.ReadAllText(browser + ".args").Trim());
+			Assert.Equal("https://www.update-server.example/nordelor/updateFile/ManualUpdate.exe", File.ReadAllText(browser + ".args").Trim());
 		}
 
 		[Fact]

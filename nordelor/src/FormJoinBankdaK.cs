@@ -99,7 +99,7 @@ namespace nordelor
             {
                 if (wr != null) wr.Close();
             }
-            Console.WriteLine(str_return);
+            MessageBox.Show(str_return);
         }
 
         private void FormJoinBankdaK_Load(object sender, EventArgs e)

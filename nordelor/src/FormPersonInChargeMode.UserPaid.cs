@@ -352,7 +352,8 @@ namespace nordelor {
 
             for (int ll_row = 1; ll_row < (dw_userPaid.RowCount + 1); ll_row++) {
                 if (dw_userPaid.GetItemString(ll_row, "row_status") != "N") {
-                    UpdatePartnerUserPaidData(ll_row);
+                    // null: the failure is shown and nothing more is saved
+                    if (UpdatePartnerUserPaidData(ll_row) == null) { return; }
                 }
             }
 
@@ -435,6 +436,8 @@ namespace nordelor {
                 }
             }
             catch (Exception ex) {
+                MessageBox.Show("저장에 실패했습니다. 고객센터로 문의주십시오");
+                return null;
             }
             finally {
                 if (response != null) { response.Close(); }

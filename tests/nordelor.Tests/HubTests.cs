@@ -334,6 +334,12 @@ namespace nordelor.Tests
                 loaded = dw.GetItemDouble(dw.FindRow("sn = 'h7a'", 1, dw.RowCount), "p_month1");
                 Edit(dw, "p_month2", dw.FindRow("sn = 'h7b'", 1, dw.RowCount), "70000");
                 Run.Click(f, "buttonSaveUserPaid");
+                // the service unreachable: a failure box, not 저장되었습니다
+                Unreachable.Register("http://www.partner-service.example/NordeLor/updatePartnerUserPaid.php");
+                Unreachable.On = true;
+                Edit(dw, "p_month3", dw.FindRow("sn = 'h7b'", 1, dw.RowCount), "1");
+                Run.Click(f, "buttonSaveUserPaid");
+                Unreachable.On = false;
                 var dialog = (SaveFileDialog)typeof(FormPersonInChargeMode).GetField("saveFileDialog1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
                 dialog.InitialDirectory = folder;
                 Run.Click(f, "buttonSaveUserPaidExcel");
@@ -344,6 +350,7 @@ namespace nordelor.Tests
             Start(run);
 
             Assert.Equal(50000, loaded);
+            Assert.Contains("저장에 실패했습니다. 고객센터로 문의주십시오", run.Messages);
             Assert.Equal("70000|0", s.Sql("services", "select month2 || '|' || month1 from PartnerUserPaidTable where userID = 'h7b' and year = ?", DateTime.Now.Year));
             string sheet = File.ReadAllText(Directory.GetFiles(folder).Single());
             Assert.Contains("H7A 요양원", sheet);

@@ -152,11 +152,14 @@ namespace nordelor.Tests
             var run = Window("buttonGetPDFFromW4c").On<FormGetPDFFromW4c>(f =>
             {
                 Run.Click(f, "buttonJoinBankdaK");
+                Run.Click(f, "buttonJoinBankdaK");
                 f.Close();
-            }).On<FormJoinBankdaK>(f => { opened = true; f.Close(); });
+            }).On<FormJoinBankdaK>(f => { opened = true; f.Close(); }).On<FormJoinBankdaK>(f => f.Close());
             run.Start();
 
             Assert.True(opened);
+            // the service's reply is shown: the second sign-up of the same business number is refused
+            Assert.Equal(new[] { "ok", "error: 이미 가입된 사업자 번호입니다." }, run.Messages);
             Assert.Equal("pw1234|" + id + " 요양원", s.Sql("services", "select pw || '|' || name from BankdaKJoinTable where bsn = ?", id + "-bsn"));
         }
     }

@@ -131,7 +131,8 @@ namespace BankStatementImport
 				{
 					li_cnt++;
 
-					if (one[0].ToString().Trim().IndexOf("합계") > -1)
+					// 합계 rows and rows with no date (blank rows after the data) add nothing.
+					if (one[0].ToString().Trim().IndexOf("합계") > -1 || one[1].ToString().Trim() == "")
 					{
 					}
 					else

@@ -163,13 +163,11 @@ namespace BankStatementImport
                         ls_date = ls_date.Replace("-", "").Trim();
                         ls_date = ls_date.Replace("/", "").Trim();
                         ls_date = ls_date.Replace(".", "").Trim();
-                        if (ls_date.IndexOf("합계") > -1 || ls_date.Trim() == "")
+                        // A cell shorter than a date, such as a footer note, is skipped like 합계.
+                        if (ls_date.IndexOf("합계") > -1 || ls_date.Trim() == "" || ls_date.Length < 8)
                         { }
                         else
                         {
-                            // Substring runs before the length check below, so a date cell shorter
-                            // than 8 characters throws here and ends the whole import through the
-                            // outer catch, rather than being skipped.
                             ls_value = ls_date.Substring(0, 8);
 
                             // Spaces are removed only for this check, so "2015 01 0" (8 characters
@@ -588,8 +586,9 @@ namespace BankStatementImport
                             ls_value = ls_value.Replace("-", "").Trim();
                             ls_value = ls_value.Replace("/", "").Trim();
                             ls_value = ls_value.Replace(".", "").Trim();
-                            // A date shorter than 8 characters after the separators are removed
-                            // throws here and aborts the import through the outer catch.
+                            // A row whose date is shorter than 8 characters after the separators
+                            // are removed is skipped.
+                            if (ls_value.Length < 8) continue;
                             ls_value = ls_value.Substring(0, 8);
                             ial_date.Add(ls_value);
                             ial_sort.Add(dr[1].ToString().Replace("-", "").Replace(".", "").Replace("/", "").Replace(":", "").Replace(" ", ""));
@@ -777,6 +776,7 @@ namespace BankStatementImport
                             ls_value = ls_value.Replace("-", "").Trim();
                             ls_value = ls_value.Replace("/", "").Trim();
                             ls_value = ls_value.Replace(".", "").Trim();
+                            if (ls_value.Length < 8) continue;
                             ls_value = ls_value.Substring(0, 8);
                             ial_date.Add(ls_value);
                             // The sort key comes from column 0 while the date comes from column 2,
@@ -1051,6 +1051,7 @@ namespace BankStatementImport
                                 ls_value = ls_value.Replace("-", "").Trim();
                                 ls_value = ls_value.Replace("/", "").Trim();
                                 ls_value = ls_value.Replace(".", "").Trim();
+                                if (ls_value.Length < 8) continue;
                                 ls_value = ls_value.Substring(0, 8);
                                 ial_date.Add(ls_value);
                                 ial_sort.Add(dr[0].ToString().Replace("-", "").Replace(".", "").Replace("/", "").Replace(":", "").Replace(" ", ""));

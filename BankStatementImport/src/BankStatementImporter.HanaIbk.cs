@@ -544,9 +544,8 @@ namespace BankStatementImport
 					if (dr[0].ToString().Trim()=="")
 						continue;
 					
-					// In this layout a date shorter than 8 characters throws and ends the whole
-					// import through the outer catch. There is no length check here, unlike the
-					// older layout.
+					// In this layout a row whose date is shorter than 8 characters is skipped.
+					if (dr[1].ToString().Replace("/","").Replace("-","").Length < 8) continue;
 					ial_date.Add(dr[1].ToString().Replace("/","").Replace("-","").Substring(0,8));
 					ial_sort.Add(dr[1].ToString().Replace("-","").Replace(".","").Replace("/","").Replace(":","").Replace(" ",""));
 				
@@ -841,6 +840,7 @@ namespace BankStatementImport
 				if (dr[0].ToString().Trim()=="합계")
 					continue;
 				
+				if (dr[0].ToString().Replace("/","").Replace("-","").Length < 8) continue;
 				ial_date.Add(dr[0].ToString().Replace("/","").Replace("-","").Substring(0,8));
 				ial_sort.Add(dr[0].ToString().Replace("-","").Replace(".","").Replace("/","").Replace(":","").Replace(" ",""));
 				
@@ -1159,7 +1159,7 @@ namespace BankStatementImport
 					continue;
 				
 				// Rows need both column 0 and the date column 1 to be filled. A date shorter than
-				// 8 characters still throws at Substring and aborts the import.
+				// 8 characters is skipped below.
 				if (dr[1].ToString().Trim() =="")
 					continue;
 				
@@ -1171,6 +1171,7 @@ namespace BankStatementImport
 				ls_output = ls_output.Replace(".","").Trim();
 				
 				ls_date=ls_output;
+				if (ls_output.Length < 8) continue;
 				ls_date = ls_output.Substring(0,8);
 				
 				ial_date.Add(ls_date);

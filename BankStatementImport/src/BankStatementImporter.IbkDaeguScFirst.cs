@@ -165,9 +165,9 @@ namespace BankStatementImport
 					
 					mortgage_date = ls_content;
 					// Needs at least 8 characters once the separators are removed. For example,
-					// "2013-10-04 09:12" becomes "20131004 09:12" and then "20131004". A shorter
-					// value throws, the outer catch returns false, and the rows already added stay
-					// in the lists.
+					// "2013-10-04 09:12" becomes "20131004 09:12" and then "20131004". A row with a
+					// shorter value is skipped.
+					if (ls_content.Length < 8) continue;
 					mortgage_date = ls_content.Substring(0, 8);
 					ial_date.Add(mortgage_date);
 					// The sort key keeps the time as well as the date. For example, "2013-10-04
@@ -408,6 +408,7 @@ namespace BankStatementImport
 						bank_date = bank_date.Replace("-", "").Trim();
 						bank_date = bank_date.Replace("/", "").Trim();
 						bank_date = bank_date.Replace(".", "").Trim();
+						if (bank_date.Length < 8) continue;
 						bank_date = bank_date.Substring(0, 8);
 						
 						ial_date.Add(bank_date);
@@ -487,6 +488,7 @@ namespace BankStatementImport
 						bank_date = bank_date.Replace("-", "").Trim();
 						bank_date = bank_date.Replace("/", "").Trim();
 						bank_date = bank_date.Replace(".", "").Trim();
+						if (bank_date.Length < 8) continue;
 						bank_date = bank_date.Substring(0, 8);
 						
 						ial_date.Add(bank_date);
@@ -691,6 +693,7 @@ namespace BankStatementImport
 					ls_cell = ls_cell.Replace("/", "").Trim();
 					ls_cell = ls_cell.Replace(".", "").Trim();
 					bank_date = ls_cell;
+					if (ls_cell.Length < 8) continue;
 					bank_date = ls_cell.Substring(0, 8);
 					ial_date.Add(bank_date);
 					ial_sort.Add(row[1].ToString().Replace("-", "").Replace(".", "").Replace("/", "").Replace(":", "").Replace(" ", ""));

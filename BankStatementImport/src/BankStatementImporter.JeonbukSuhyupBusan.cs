@@ -118,9 +118,9 @@ namespace BankStatementImport {
 						ls_date2 = ls_date2.Replace("-", "").Trim();
 						ls_date2 = ls_date2.Replace("/", "").Trim();
 						ls_date2 = ls_date2.Replace(".", "").Trim();
-						// Needs at least eight characters after the separators are removed. A
-						// shorter cell throws, and the catch below abandons the whole import,
-						// keeping rows already added.
+						// Needs at least eight characters after the separators are removed. A row
+						// with a shorter cell is skipped.
+						if (ls_date2.Length < 8) continue;
 						ls_date2 = ls_date2.Substring(0,8);
 						ial_date.Add(ls_date2);
 						ial_sort.Add(dr[0].ToString().Replace("-", "").Replace(".", "").Replace("/", "").Replace(":", "").Replace(" ", ""));
@@ -467,6 +467,7 @@ namespace BankStatementImport {
 						ls_tmpCheck = ls_tmpCheck.Replace("-", "").Trim();
 						ls_tmpCheck = ls_tmpCheck.Replace("/", "").Trim();
 						ls_tmpCheck = ls_tmpCheck.Replace(".", "").Trim();
+						if (ls_tmpCheck.Length < 8) continue;
 						ls_date2 = ls_tmpCheck.Substring(0,8);
                         ial_date.Add(ls_date2);
 						ial_sort.Add(dr[0].ToString().Replace("-", "").Replace(".", "").Replace("/", "").Replace(":", "").Replace(" ", ""));
@@ -663,11 +664,13 @@ namespace BankStatementImport {
 						if (ls_date2.IndexOf(" ")>7) {
 							ls_realDate = ls_date2.Substring(0,8);
 						} else if (ls_date2.StartsWith("2")) {
+              if (ls_date2.Length < 8) continue;
               ls_realDate = ls_date2.Substring(0,8);
             } else {
 							// Dates that neither have a time after eight digits nor start with "2"
 							// are treated as two-digit years, e.g. "16.05.03" gives "160503" and
-							// then "20160503".
+							// then "20160503". A row with fewer than six characters is skipped.
+							if (ls_date2.Length < 6) continue;
 							ls_realDate = "20" + ls_date2.Substring(0,6);
 						}
 						ial_date.Add(ls_realDate);
@@ -865,8 +868,10 @@ namespace BankStatementImport {
 						if (ls_date2.IndexOf(" ")>7) {
 							ls_realDate = ls_date2.Substring(0,8);
 						} else if (ls_date2.StartsWith("2")) {
+              if (ls_date2.Length < 8) continue;
               ls_realDate = ls_date2.Substring(0,8);
             } else {
+							if (ls_date2.Length < 6) continue;
 							ls_realDate = "20" + ls_date2.Substring(0,6);
 						}
 						ial_date.Add(ls_realDate);

@@ -74,9 +74,8 @@ namespace BankStatementImport {
 						if (ls_checkNext.IndexOf(" ") > 7) {
 							dt = ls_checkNext.Substring(0, 8);
 						} else {
-							// A cell with fewer than six characters left after stripping throws
-							// here. That exception ends the whole import through the outer catch,
-							// not just this row.
+							// A row with fewer than six characters left after stripping is skipped.
+							if (ls_checkNext.Length < 6) continue;
 							dt = "20" + ls_checkNext.Substring(0, 6);
 						}
 						ial_date.Add(dt);
@@ -223,9 +222,11 @@ namespace BankStatementImport {
 						ls_checkNext = ls_checkNext.Replace("-", "").Trim();
 						ls_checkNext = ls_checkNext.Replace("/", "").Trim();
 						ls_checkNext = ls_checkNext.Replace(".", "").Trim();
-						if (ls_checkNext.IndexOf(" ") > 7) {
+						// A date with a time, or a four-digit-year date alone, keeps its first 8 digits.
+						if (ls_checkNext.IndexOf(" ") > 7 || ls_checkNext.Length == 8) {
 							dt = ls_checkNext.Substring(0, 8);
 						} else {
+							if (ls_checkNext.Length < 6) continue;
 							dt = "20" + ls_checkNext.Substring(0, 6);
 						}
 						ial_date.Add(dt);
@@ -369,7 +370,8 @@ namespace BankStatementImport {
 					// columns, not only when a cell equals it exactly.
 					if (i >= 2 && row[0].ToString().IndexOf("합계") <= -1 && row[1].ToString().IndexOf("합계") <= -1) {
 						// The date is read from the second column after removing '.' and '-'.
-						// Fewer than eight characters left throws and aborts the import.
+						// A row with fewer than eight characters left is skipped.
+						if (row[1].ToString().Replace(".", "").Replace("-", "").Length < 8) continue;
 						ial_date.Add(row[1].ToString().Replace(".", "").Replace("-", "").Substring(0, 8));
 						ial_sort.Add(row[1].ToString().Replace("-", "").Replace(".", "").Replace("/", "").Replace(":", "").Replace(" ", ""));
 						ls_itemMemo = row[7].ToString();
@@ -472,6 +474,7 @@ namespace BankStatementImport {
 					if (i >= 3 && row[0].ToString().IndexOf("합계") <= -1) {
 						// Only '.' is removed before taking eight characters. A date written with
 						// '-' or '/' keeps its separators, for example "2024-01-3".
+						if (row[0].ToString().Replace(".", "").Length < 8) continue;
 						ial_date.Add(row[0].ToString().Replace(".", "").Substring(0, 8));
 						ial_sort.Add(row[0].ToString().Replace("-", "").Replace(".", "").Replace("/", "").Replace(":", "").Replace(" ", ""));
 						ls_itemMemo = row[5].ToString();
@@ -617,6 +620,7 @@ namespace BankStatementImport {
 					} else if (!lb_contentPart) {
 						if (i > 2) {
 							if (row[0].ToString().Trim() != "") {
+								if (row[1].ToString().Replace("/", "").Replace("-", "").Length < 8) continue;
 								ial_date.Add(row[1].ToString().Replace("/", "").Replace("-", "").Substring(0, 8));
 								ial_sort.Add(row[1].ToString().Replace("-", "").Replace(".", "").Replace("/", "").Replace(":", "").Replace(" ", ""));
 								ls_itemMemo = row[2].ToString();
@@ -787,8 +791,9 @@ namespace BankStatementImport {
 				foreach (DataRow row in dataTable1.Rows) {
 					i++;
 					// This is always true, so every data row is imported. A totals row or blank
-					// row with a short date cell throws at Substring and aborts the whole import.
+					// row with a date cell shorter than 8 characters is skipped.
 					if (i >= 1) {
+						if (row[6].ToString().Replace("/", "").Replace("-", "").Length < 8) continue;
 						ial_date.Add(row[6].ToString().Replace("/", "").Replace("-", "").Substring(0, 8));
 						ial_sort.Add(row[6].ToString().Replace("-", "").Replace(".", "").Replace("/", "").Replace(":", "").Replace(" ", ""));
 						ls_itemMemo = row[7].ToString();

@@ -277,10 +277,10 @@ namespace BankStatementImport
                         }
                         // Spaces, hyphens and dots are removed, and the first 8 characters are
                         // kept as yyyyMMdd. For example, "2024-10-14 09:30:15" becomes
-                        // "20241014093015", then "20241014". A non-blank value shorter than 8
-                        // characters throws here. That throw reaches the outer catch, which
-                        // returns false, and rows already added stay in the lists.
+                        // "20241014093015", then "20241014". A row whose value is shorter than 8
+                        // characters is skipped.
                         ls_str = dr[0].ToString().Trim().Replace(" ", "").Replace("-", "").Replace(".", "");
+                        if (ls_str.Length < 8) continue;
                         ls_date = ls_str.Substring(0, 8);
                         ial_date.Add(ls_date);
                         // The sort key also drops '/' and ':', so "2024-10-14 09:30:15" gives
@@ -536,6 +536,7 @@ namespace BankStatementImport
                         // The date comes from column 1 here, while the blank-row check above still
                         // looks at column 0.
                         ls_str = dr[1].ToString().Trim().Replace(" ", "").Replace("-", "").Replace(".", "");
+                        if (ls_str.Length < 8) continue;
                         ls_date = ls_str.Substring(0, 8);
                         ial_date.Add(ls_date);
                         ial_sort.Add(dr[1].ToString().Replace("-", "").Replace(".", "").Replace("/", "").Replace(":", "").Replace(" ", ""));
@@ -751,6 +752,7 @@ namespace BankStatementImport
                             continue;
                         }
                         ls_str = dr[0].ToString().Trim().Replace(" ", "").Replace("-", "").Replace(".", "");
+                        if (ls_str.Length < 8) continue;
                         ls_date = ls_str.Substring(0, 8);
                         ial_date.Add(ls_date);
                         ial_sort.Add(dr[0].ToString().Replace("-", "").Replace(".", "").Replace("/", "").Replace(":", "").Replace(" ", ""));
@@ -1048,6 +1050,7 @@ namespace BankStatementImport
                             continue;
                         }
                         ls_str = dr[0].ToString().Trim().Replace(" ", "").Replace("-", "").Replace(".", "");
+                        if (ls_str.Length < 8) continue;
                         ls_date = ls_str.Substring(0, 8);
                         ial_date.Add(ls_date);
                         ial_sort.Add(dr[0].ToString().Replace("-", "").Replace(".", "").Replace("/", "").Replace(":", "").Replace(" ", ""));

@@ -57,10 +57,8 @@ namespace BankStatementImport
 				if (oleDbSchemaTable1.Rows.Count == 0) {
 					// When the schema reports no tables, this fixed sheet name is queried instead.
 					ls_tableName	= "$Sheet0";
-				}else if (oleDbSchemaTable1.Rows.Count > 2) {
-					// When the schema lists more than two tables, the entry at index 3 is used. An
-					// index outside the table list throws and is reported through the catch below
-					// as "nh-2".
+				}else if (oleDbSchemaTable1.Rows.Count > 3) {
+					// When the schema lists more than three tables, the entry at index 3 is used.
 					ls_tableName	= oleDbSchemaTable1.Rows[3]["Table_Name"].ToString();
 				}else{
 					ls_tableName	= oleDbSchemaTable1.Rows[0]["Table_Name"].ToString();
@@ -146,8 +144,9 @@ namespace BankStatementImport
 							// date, while the sort key keeps the time digits too. For example, a
 							// cell with the digits 1234 56 78 90:12 gives the date 12345678 and
 							// the sort key 1234567890 12 with its spaces removed, i.e.
-							// 123456789012. A cell shorter than eight characters throws here, and
-							// the outer catch aborts the whole import.
+							// 123456789012. A row whose cell is shorter than eight characters is
+							// skipped.
+							if (ls_date2.Length < 8) continue;
 							ls_date 			= ls_date2.Substring(0,8);
 							this.ial_date.Add(ls_date);
 							this.ial_sort.Add(dataRow1[3].ToString().Replace("-","").Replace(".","").Replace("/","").Replace(":","").Replace(" ",""));
@@ -228,6 +227,7 @@ namespace BankStatementImport
 							ls_date2 	= ls_date2.Replace(".","").Trim();
 							ls_date2 	= ls_date2.Replace(" ","").Trim();
 							
+							if (ls_date2.Length < 8) continue;
 							ls_date 			= ls_date2.Substring(0,8);
 							this.ial_date.Add(ls_date);
 							this.ial_sort.Add(dataRow1[1].ToString().Replace("-","").Replace(".","").Replace("/","").Replace(":","").Replace(" ",""));
@@ -298,6 +298,7 @@ namespace BankStatementImport
 							ls_date2 	= ls_date2.Replace(".","").Trim();
 							ls_date2 	= ls_date2.Replace(" ","").Trim();
 							
+							if (ls_date2.Length < 8) continue;
 							ls_date 			= ls_date2.Substring(0,8);
 							this.ial_date.Add(ls_date);
 							this.ial_sort.Add(dataRow1[1].ToString().Replace("-","").Replace(".","").Replace("/","").Replace(":","").Replace(" ",""));
@@ -518,8 +519,8 @@ namespace BankStatementImport
 					ls_date2 	= ls_date2.Replace(".","").Trim();
 					ls_date2 	= ls_date2.Replace(" ","").Trim();
 					// The date needs at least eight characters once separators are removed. A
-					// shorter value throws, and the outer catch returns false after some rows may
-					// already have been appended.
+					// row with a shorter value is skipped.
+					if (ls_date2.Length < 8) continue;
 					ls_date 			= ls_date2.Substring(0,8);
 					this.ial_date.Add(ls_date);
 					this.ial_sort.Add(dataRow1[1].ToString().Replace("-","").Replace(".","").Replace("/","").Replace(":","").Replace(" ",""));
@@ -707,6 +708,7 @@ namespace BankStatementImport
 						// Rows are kept only when the balance column (5 here) is non-blank, which
 						// drops header and summary lines.
 						if (i_date >= 8 && dataRow1[5].ToString().Trim() != "") {
+							if (dataRow1[2].ToString().Replace(".","").Replace("-","").Replace("/","").Replace(" ","").Length < 8) continue;
 							ls_date 			= dataRow1[2].ToString().Replace(".","").Replace("-","").Replace("/","").Replace(" ","").Substring(0,8);
 							
 							this.ial_date.Add(ls_date);
@@ -767,6 +769,7 @@ namespace BankStatementImport
 							this.ial_remain.Add(li_amt);
 						}
 					}else if (i_date >= ii_row && dataRow1[5].ToString().Trim() != "") {
+						if (dataRow1[1].ToString().Replace(".","").Replace("-","").Replace("/","").Replace(" ","").Length < 8) continue;
 						ls_date 			= dataRow1[1].ToString().Replace(".","").Replace("-","").Replace("/","").Replace(" ","").Substring(0,8);
 						
 						this.ial_date.Add(ls_date);
@@ -985,6 +988,7 @@ namespace BankStatementImport
 					// Data rows start at row 8 and need a non-empty column 0. Column 1 must hold
 					// at least eight characters once spaces, dashes and dots are removed.
 					if (i_date >= 8 && dataRow1[0].ToString().Trim() != "") {
+						if (dataRow1[1].ToString().Trim().Replace(" ","").Replace("-","").Replace(".","").Length < 8) continue;
 						ls_date 			= dataRow1[1].ToString().Trim().Replace(" ","").Replace("-","").Replace(".","").Substring(0,8);
 						this.ial_date.Add(ls_date);
 						this.ial_sort.Add(dataRow1[1].ToString().Replace("-","").Replace(".","").Replace("/","").Replace(":","").Replace(" ",""));

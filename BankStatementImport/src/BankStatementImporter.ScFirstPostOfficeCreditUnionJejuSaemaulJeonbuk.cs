@@ -186,6 +186,7 @@ namespace BankStatementImport
 
 					////date, income, output, remain, memo
 					
+					if (dr[0].ToString().Replace("-","").Replace("/","").Replace(".","").Replace(" ","").Length < 8) continue;
 					ial_date.Add(dr[0].ToString().Replace("-","").Replace("/","").Replace(".","").Replace(" ","").Substring(0,8));
 					// The sort key keeps the time as well, e.g. "2014-04-09 13:22:10" becomes
 					// "20140409132210", so transactions on the same day can still be ordered.
@@ -467,18 +468,20 @@ namespace BankStatementImport
 
 					// A space after position 7 or a leading "2" means a four-digit year, so the
 					// first eight characters are the date. Otherwise a two-digit year is assumed
-					// and "20" is prefixed, e.g. "140409" becomes "20140409". A value shorter than
-					// six characters throws and ends the loop through the outer catch.
+					// and "20" is prefixed, e.g. "140409" becomes "20140409". A row whose value is
+					// too short for its branch is skipped.
 					if (ls_dateTemp.IndexOf(" ") > 7)//연월일 시:분:초
 					{
 						ls_tempMemo = ls_dateTemp.Substring(0,8);
 					}
 					else if (ls_dateTemp.StartsWith("2"))//연월일 시:분:초
 					{
+						if (ls_dateTemp.Length < 8) continue;
 						ls_tempMemo = ls_dateTemp.Substring(0,8);
 					}
 					else //연월일 시:분:초				/*yyyymmdd*/
 					{
+						if (ls_dateTemp.Length < 6) continue;
 						ls_tempMemo = "20" + ls_dateTemp.Substring(0,6);
 					}
 					
@@ -753,10 +756,12 @@ namespace BankStatementImport
 					}
 					else if (ls_dateTemp.StartsWith("2"))//연월일 시:분:초
 					{
+						if (ls_dateTemp.Length < 8) continue;
 						ls_tempMemo = ls_dateTemp.Substring(0,8);
 					}
 					else //연월일 시:분:초				/*yyyymmdd*/
 					{
+						if (ls_dateTemp.Length < 6) continue;
 						ls_tempMemo = "20" + ls_dateTemp.Substring(0,6);
 					}
 					
@@ -977,18 +982,19 @@ namespace BankStatementImport
 					}
 					else if (ls_dateTemp.StartsWith("2"))//연월일 시:분:초
 					{
+						if (ls_dateTemp.Length < 8) continue;
 						ls_tempMemo = ls_dateTemp.Substring(0,8);
 					}
 					else //연월일 시:분:초				/*yyyymmdd*/
 					{
+						if (ls_dateTemp.Length < 6) continue;
 						ls_tempMemo = "20" + ls_dateTemp.Substring(0,6);
 					}
 					
 					ial_date.Add(ls_tempMemo); 
 
-					// Here the sort key and the counterpart are both taken from column 1, not from
-					// the date column.
-					ial_sort.Add(dr[1].ToString().Replace("-","").Replace(".","").Replace("/","").Replace(":","").Replace(" ",""));
+					// The sort key is the date column with its time, so rows of one day keep their time order.
+					ial_sort.Add(dr[0].ToString().Replace("-","").Replace(".","").Replace("/","").Replace(":","").Replace(" ",""));
 
 					ls_memo = dr[6].ToString();
 					ial_memo.Add(ls_memo);

@@ -374,9 +374,9 @@ namespace BankStatementImport
 					if(li_count >= 4 && dr[0].ToString().Trim() != "")
 					{
 						// Separators, brackets and spaces are stripped and the first 8 characters
-						// are kept. For example, "yyyy-MM-dd (HH:mm)" becomes yyyyMMdd. A value
-						// shorter than 8 characters makes Substring throw, and the outer catch
-						// then abandons the whole file.
+						// are kept. For example, "yyyy-MM-dd (HH:mm)" becomes yyyyMMdd. A row whose
+						// value is shorter than 8 characters is skipped.
+						if (dr[1].ToString().Replace("-","").Replace(".","").Replace("/","").Replace("(","").Replace(")","").Replace(" ","").Length < 8) continue;
 						ial_date.Add(dr[1].ToString().Replace("-","").Replace(".","").Replace("/","").Replace("(","").Replace(")","").Replace(" ","").Substring(0,8));
                         // ial_sort keeps the full digit string including the time, so rows can be
                         // ordered more finely than by date alone.
@@ -537,6 +537,7 @@ namespace BankStatementImport
 					// counterparty column exists, so a blank is stored.
 					if(li_count >= 2 && dr[0].ToString().Trim() != "" && dr[1].ToString().Trim() != "" && dr[1].ToString().Trim() != "거래일시")
 					{
+						if (dr[1].ToString().Replace("-","").Replace(".","").Replace("/","").Length < 8) continue;
 						ial_date.Add(dr[1].ToString().Replace("-","").Replace(".","").Replace("/","").Substring(0,8));
                         // Colons are removed too, so the sort key is just the digits of date and
                         // time.
@@ -900,6 +901,7 @@ namespace BankStatementImport
 						&& dr[3].ToString().Trim() != "" ) 
 					{
 						ls_date = dr[0].ToString().Replace("/","").Replace("-","").Replace(".","");
+						if (ls_date.Length < 8) continue;
 						ls_date = ls_date.Substring(0, 8);
 						ial_date.Add(ls_date);
                         ial_sort.Add(dr[0].ToString().Replace("-", "").Replace(".", "").Replace("/", "").Replace(":", "").Replace(" ", ""));

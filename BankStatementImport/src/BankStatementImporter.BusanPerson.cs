@@ -20,7 +20,7 @@ namespace BankStatementImport
 			string sql;
 			string ls_temp;
 			string ls_tableName;
-			int li_temp;
+			long li_temp;
 			string ls_memo;
 			string ls_temp2;
 			int li_cnt;
@@ -178,7 +178,7 @@ namespace BankStatementImport
 							ls_temp = ls_temp.Replace(" ", "");
 							ls_temp = ls_temp.Replace("원", "");
 
-							li_temp = Convert.ToInt32(ls_temp);
+							li_temp = Convert.ToInt64(ls_temp);
 						}
 						catch (Exception err)
 						{
@@ -195,7 +195,7 @@ namespace BankStatementImport
 							ls_temp = ls_temp.Replace(" ", "");
 							ls_temp = ls_temp.Replace("원", "");
 
-							li_temp = Convert.ToInt32(ls_temp);
+							li_temp = Convert.ToInt64(ls_temp);
 						}
 						catch (Exception err)
 						{
@@ -218,7 +218,7 @@ namespace BankStatementImport
 								ls_temp = "0";
 							}
 
-							li_temp = Convert.ToInt32(ls_temp);
+							li_temp = Convert.ToInt64(ls_temp);
 						}
 						catch (Exception err)
 						{

@@ -31,7 +31,7 @@ namespace BankStatementImport
 
             string sqlQuery = "";
             string tableName="";
-            int tmpInt = 0;
+            long tmpInt = 0;
             string tmpString = "";
 
             string ls_memo="";
@@ -192,9 +192,8 @@ namespace BankStatementImport
                                 {
                                     tmpString = dr[1].ToString();
                                     // Commas, backslashes, spaces and the won unit are stripped so
-                                    // "1,200,000원" converts to 1200000. Any value over
-                                    // Int32.MaxValue, a decimal, or other leftover text throws and
-                                    // is stored as 0.
+                                    // "1,200,000원" converts to 1200000. A decimal or other
+                                    // leftover text throws and is stored as 0.
                                     tmpString = tmpString.Replace(",", "").Replace("\\", "");
                                     tmpString = tmpString.Replace(" ", "");
                                     tmpString = tmpString.Replace("원", "");
@@ -202,7 +201,7 @@ namespace BankStatementImport
                                     // A blank withdrawal cell fails to convert and becomes 0
                                     // through the catch, so one row always adds exactly one entry
                                     // to each list.
-                                    tmpInt = Convert.ToInt32(tmpString);
+                                    tmpInt = Convert.ToInt64(tmpString);
                                 }
                                 catch (Exception e3)
                                 {
@@ -218,7 +217,7 @@ namespace BankStatementImport
                                     tmpString = tmpString.Replace(",", "").Replace("\\", "");
                                     tmpString = tmpString.Replace(" ", "");
                                     tmpString = tmpString.Replace("원", "");
-                                    tmpInt = Convert.ToInt32(tmpString);
+                                    tmpInt = Convert.ToInt64(tmpString);
                                 }
                                 catch (Exception e3)
                                 {
@@ -238,14 +237,14 @@ namespace BankStatementImport
                                     tmpString = tmpString.Replace("원", "");
 
                                     // An empty balance is set to "0" explicitly. Without this,
-                                    // Convert.ToInt32("") would throw and the same 0 would come
+                                    // Convert.ToInt64("") would throw and the same 0 would come
                                     // from the catch instead.
                                     if (tmpString.Trim() == "")
                                     {
                                         tmpString = "0";
                                     }
 
-                                    tmpInt = Convert.ToInt32(tmpString);
+                                    tmpInt = Convert.ToInt64(tmpString);
                                 }
                                 catch (Exception e3)
                                 {
@@ -476,7 +475,7 @@ namespace BankStatementImport
             string sqlQuery = "";
             string tableName = "";
             string tmpFileMemo = "";
-            int tmpInt = 0;
+            long tmpInt = 0;
             string tmpString = "";
             ls_file = as_file;
 
@@ -602,7 +601,7 @@ namespace BankStatementImport
                                 tmpString = dr[5].ToString().Replace(",", "");
                                 tmpString = tmpString.Replace(" ", "");
                                 tmpString = tmpString.Replace("원", "");
-                                tmpInt = Convert.ToInt32(tmpString);
+                                tmpInt = Convert.ToInt64(tmpString);
                             }
                             catch (Exception e3)
                             {
@@ -617,7 +616,7 @@ namespace BankStatementImport
                                 tmpString = dr[4].ToString().Replace(",", "");
                                 tmpString = tmpString.Replace(" ", "");
                                 tmpString = tmpString.Replace("원", "");
-                                tmpInt = Convert.ToInt32(tmpString);
+                                tmpInt = Convert.ToInt64(tmpString);
                             }
                             catch (Exception e3)
                             {
@@ -637,7 +636,7 @@ namespace BankStatementImport
                                     tmpString = "0";
                                 }
 
-                                tmpInt = Convert.ToInt32(tmpString);
+                                tmpInt = Convert.ToInt64(tmpString);
                             }
                             catch (Exception e3)
                             {
@@ -675,7 +674,7 @@ namespace BankStatementImport
             string sqlQuery = "";
             string tableName = "";
             string tmpFileMemo = "";
-            int tmpInt = 0;
+            long tmpInt = 0;
             string tmpString = "";
             // This relative name resolves against the current working directory, and the file is
             // only deleted here, never written.
@@ -792,7 +791,7 @@ namespace BankStatementImport
                                 tmpString = dr[5].ToString().Replace(",", "");
                                 tmpString = tmpString.Replace(" ", "");
                                 tmpString = tmpString.Replace("원", "");
-                                tmpInt = Convert.ToInt32(tmpString);
+                                tmpInt = Convert.ToInt64(tmpString);
                             }
                             catch (Exception e3)
                             {
@@ -807,7 +806,7 @@ namespace BankStatementImport
                                 tmpString = dr[4].ToString().Replace(",", "");
                                 tmpString = tmpString.Replace(" ", "");
                                 tmpString = tmpString.Replace("원", "");
-                                tmpInt = Convert.ToInt32(tmpString);
+                                tmpInt = Convert.ToInt64(tmpString);
                             }
                             catch (Exception e3)
                             {
@@ -828,7 +827,7 @@ namespace BankStatementImport
                                     tmpString = "0";
                                 }
 
-                                tmpInt = Convert.ToInt32(tmpString);
+                                tmpInt = Convert.ToInt64(tmpString);
                             }
                             catch (Exception e3)
                             {
@@ -870,7 +869,7 @@ namespace BankStatementImport
             string sqlQuery = "";
             string tableName = "";
             string tmpFileMemo = "";
-            int tmpInt = 0;
+            long tmpInt = 0;
             string tmpString = "";
 
             string tmpfilename = "tmpFile.htm";
@@ -1065,7 +1064,7 @@ namespace BankStatementImport
                                     tmpString = dr[2].ToString().Replace(",", "");
                                     tmpString = tmpString.Replace(" ", "");
                                     tmpString = tmpString.Replace("원", "");
-                                    tmpInt = Convert.ToInt32(tmpString);
+                                    tmpInt = Convert.ToInt64(tmpString);
                                 }
                                 catch (Exception e3)
                                 {
@@ -1080,7 +1079,7 @@ namespace BankStatementImport
                                     tmpString = dr[3].ToString().Replace(",", "");
                                     tmpString = tmpString.Replace(" ", "");
                                     tmpString = tmpString.Replace("원", "");
-                                    tmpInt = Convert.ToInt32(tmpString);
+                                    tmpInt = Convert.ToInt64(tmpString);
                                 }
                                 catch (Exception e3)
                                 {
@@ -1101,7 +1100,7 @@ namespace BankStatementImport
                                         tmpString = "0";
                                     }
 
-                                    tmpInt = Convert.ToInt32(tmpString);
+                                    tmpInt = Convert.ToInt64(tmpString);
                                 }
                                 catch (Exception e3)
                                 {
@@ -1153,10 +1152,9 @@ namespace BankStatementImport
                                 try
                                 {
                                     // GetNumbersFromText is used in place of the Replace chain. A
-                                    // value that comes back empty or does not fit in Int32 is
-                                    // stored as 0.
+                                    // value that comes back empty is stored as 0.
                                     tmpString = GetNumbersFromText(dr[li_col4].ToString());
-                                    tmpInt = Convert.ToInt32(tmpString);
+                                    tmpInt = Convert.ToInt64(tmpString);
                                 }
                                 catch (Exception e3)
                                 {
@@ -1169,7 +1167,7 @@ namespace BankStatementImport
                                 try
                                 {
                                     tmpString = GetNumbersFromText(dr[li_col3].ToString());
-                                    tmpInt = Convert.ToInt32(tmpString);
+                                    tmpInt = Convert.ToInt64(tmpString);
                                 }
                                 catch (Exception e3)
                                 {
@@ -1188,7 +1186,7 @@ namespace BankStatementImport
                                         tmpString = "0";
                                     }
 
-                                    tmpInt = Convert.ToInt32(tmpString);
+                                    tmpInt = Convert.ToInt64(tmpString);
                                 }
                                 catch (Exception e3)
                                 {

@@ -31,7 +31,7 @@ namespace BankStatementImport
 			string lsTableName = "";
 			string ls_output = "";
 			string ls_day = "";
-			int li_ret = 0;
+			long li_ret = 0;
 			string ls_bankinfo = "";
 			string ls_tempFile = "tmpFile.htm";
 			string ls_date = "";
@@ -162,7 +162,7 @@ namespace BankStatementImport
 						ls_day = dr[3].ToString().Replace(",","");
 						ls_day = ls_day.Replace(" ","");
 						ls_day = ls_day.Replace("원","");
-						li_ret = Convert.ToInt32(ls_day);
+						li_ret = Convert.ToInt64(ls_day);
 					}
 					catch (Exception ce)
 					{
@@ -179,7 +179,7 @@ namespace BankStatementImport
 						ls_day = dr[2].ToString().Replace(",","");
 						ls_day = ls_day.Replace(" ","");
 						ls_day = ls_day.Replace("원","");
-						li_ret = Convert.ToInt32(ls_day);
+						li_ret = Convert.ToInt64(ls_day);
 					}
 					catch (Exception ce)
 					{
@@ -201,7 +201,7 @@ namespace BankStatementImport
 						if (ls_day.Trim() == "")
 							ls_day = "0";
 						
-						li_ret = Convert.ToInt32(ls_day);
+						li_ret = Convert.ToInt64(ls_day);
 					}
 					catch (Exception ce)
 					{
@@ -237,7 +237,7 @@ namespace BankStatementImport
 			string fileName = as_file;
 
 			string ls_output = "";
-			int li_ret = 0;
+			long li_ret = 0;
 			string ls_bankinfo = "";
 			string ls_tempFile = "tmpFile.htm";
 			string ls_date2 = "";
@@ -310,7 +310,7 @@ namespace BankStatementImport
 						ls_output = range.Value2.ToString().Replace(",","");
 						ls_output = ls_output.Replace(" ","");
 						ls_output = ls_output.Replace("원","");
-						li_ret = Convert.ToInt32(ls_output);
+						li_ret = Convert.ToInt64(ls_output);
 					}
 					catch (Exception ce)
 					{
@@ -327,7 +327,7 @@ namespace BankStatementImport
 						ls_output = range.Value2.ToString().Replace(",","");
 						ls_output = ls_output.Replace(" ","");
 						ls_output = ls_output.Replace("원","");
-						li_ret = Convert.ToInt32(ls_output);
+						li_ret = Convert.ToInt64(ls_output);
 					}
 					catch (Exception ce)
 					{
@@ -348,7 +348,7 @@ namespace BankStatementImport
 						if (ls_output.Trim() == "")
 							ls_output = "0";
 						
-						li_ret = Convert.ToInt32(ls_output);
+						li_ret = Convert.ToInt64(ls_output);
 					}
 					catch (Exception ce)
 					{
@@ -404,7 +404,7 @@ namespace BankStatementImport
 			string lsTableName = "";
 			string ls_output = "";
 			string ls_day = "";
-			int li_ret = 0;
+			long li_ret = 0;
 			string ls_bankinfo = "";
 			string ls_tempFile = "tmpFile.htm";
 			string ls_date = "";
@@ -563,7 +563,7 @@ namespace BankStatementImport
 						ls_day = dr[4].ToString().Replace(",","");
 						ls_day = ls_day.Replace(" ","");
 						ls_day = ls_day.Replace("원","");
-						li_ret = Convert.ToInt32(ls_day);
+						li_ret = Convert.ToInt64(ls_day);
 					}
 					catch (Exception ce)
 					{
@@ -580,7 +580,7 @@ namespace BankStatementImport
 						ls_day = dr[5].ToString().Replace(",","");
 						ls_day = ls_day.Replace(" ","");
 						ls_day = ls_day.Replace("원","");
-						li_ret = Convert.ToInt32(ls_day);
+						li_ret = Convert.ToInt64(ls_day);
 					}
 					catch (Exception ce)
 					{
@@ -600,7 +600,7 @@ namespace BankStatementImport
 						if (ls_day.Trim() == "")
 							ls_day = "0";
 						
-						li_ret = Convert.ToInt32(ls_day);
+						li_ret = Convert.ToInt64(ls_day);
 					}
 					catch (Exception ce)
 					{
@@ -648,7 +648,7 @@ namespace BankStatementImport
 							ls_day = dr[4].ToString().Replace(",","");
 							ls_day = ls_day.Replace(" ","");
 							ls_day = ls_day.Replace("원","");
-							li_ret = Convert.ToInt32(ls_day);
+							li_ret = Convert.ToInt64(ls_day);
 						}
 						catch (Exception ce)
 						{
@@ -665,7 +665,7 @@ namespace BankStatementImport
 							ls_day = dr[3].ToString().Replace(",","");
 							ls_day = ls_day.Replace(" ","");
 							ls_day = ls_day.Replace("원","");
-							li_ret = Convert.ToInt32(ls_day);
+							li_ret = Convert.ToInt64(ls_day);
 						}
 						catch (Exception ce)
 						{
@@ -685,7 +685,7 @@ namespace BankStatementImport
 							if (ls_day.Trim() == "")
 								ls_day = "0";
 							
-							li_ret = Convert.ToInt32(ls_day);
+							li_ret = Convert.ToInt64(ls_day);
 						}
 						catch (Exception ce)
 						{
@@ -728,7 +728,7 @@ namespace BankStatementImport
 			string lsTableName = "";
 			string ls_output = "";
 			string ls_day = "";
-			int li_ret = 0;
+			long li_ret = 0;
 			string ls_bankinfo = "";
 			
 			oleDbConnection1.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=\""+fileName+"\";Extended Properties=\"Excel 8.0;HDR=YES;IMEX=1\"";
@@ -855,7 +855,7 @@ namespace BankStatementImport
 					ls_day = dr[4].ToString().Replace(",","");
 					ls_day = ls_day.Replace(" ","");
 					ls_day = ls_day.Replace("원","");
-					li_ret = Convert.ToInt32(ls_day);
+					li_ret = Convert.ToInt64(ls_day);
 				}
 				catch (Exception ce)
 				{
@@ -872,7 +872,7 @@ namespace BankStatementImport
 					ls_day = dr[5].ToString().Replace(",","");
 					ls_day = ls_day.Replace(" ","");
 					ls_day = ls_day.Replace("원","");
-					li_ret = Convert.ToInt32(ls_day);
+					li_ret = Convert.ToInt64(ls_day);
 				}
 				catch (Exception ce)
 				{
@@ -892,7 +892,7 @@ namespace BankStatementImport
 					if (ls_day.Trim() == "")
 						ls_day = "0";
 					
-					li_ret = Convert.ToInt32(ls_day);
+					li_ret = Convert.ToInt64(ls_day);
 				}
 				catch (Exception ce)
 				{
@@ -976,7 +976,7 @@ namespace BankStatementImport
 			string lsTableName = "";
 			string ls_output = "";
 			string ls_day = "";
-			int li_ret = 0;
+			long li_ret = 0;
 			string ls_bankinfo = "";
 			string ls_tempFile = "tmpFile.htm";
 			string ls_date = "";
@@ -1191,7 +1191,7 @@ namespace BankStatementImport
 					ls_day = dr[2].ToString().Replace(",","");
 					ls_day = ls_day.Replace(" ","");
 					ls_day = ls_day.Replace("원","");
-					li_ret = Convert.ToInt32(ls_day);
+					li_ret = Convert.ToInt64(ls_day);
 				}
 				catch (Exception ce)
 				{
@@ -1208,7 +1208,7 @@ namespace BankStatementImport
 					ls_day = dr[3].ToString().Replace(",","");
 					ls_day = ls_day.Replace(" ","");
 					ls_day = ls_day.Replace("원","");
-					li_ret = Convert.ToInt32(ls_day);
+					li_ret = Convert.ToInt64(ls_day);
 				}
 				catch (Exception ce)
 				{
@@ -1228,7 +1228,7 @@ namespace BankStatementImport
 					if (ls_day.Trim() == "")
 						ls_day = "0";
 					
-					li_ret = Convert.ToInt32(ls_day);
+					li_ret = Convert.ToInt64(ls_day);
 				}
 				catch (Exception ce)
 				{

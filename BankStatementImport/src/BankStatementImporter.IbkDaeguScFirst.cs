@@ -134,7 +134,7 @@ namespace BankStatementImport
             ls_content = "";
             // li_amount only holds amounts. It is reset to 0 before each column is parsed, so this
             // starting value is never stored.
-            int li_amount = DateTime.Now.Year;
+            long li_amount = DateTime.Now.Year;
 			oleDbCommand1.Dispose();
 			oleDbConnection1.Close();
 			
@@ -185,12 +185,12 @@ namespace BankStatementImport
 					{
 						// Columns 2, 3 and 4 are withdrawal, deposit and balance. Commas, spaces
 						// and the 원 sign are removed before the value is parsed, so "1,234,500 원"
-						// becomes 1234500. Values that are blank, non-numeric or above
-						// Int32.MaxValue are stored as 0 and do not stop the import.
+						// becomes 1234500. Values that are blank or non-numeric are stored
+						// as 0 and do not stop the import.
 						ls_amount = row[2].ToString().Replace(",", "");
 						ls_amount = ls_amount.Replace(" ", "");
 						ls_amount = ls_amount.Replace("원", "");
-						li_amount = Convert.ToInt32(ls_amount);
+						li_amount = Convert.ToInt64(ls_amount);
 					}
 					catch(Exception e)
 					{
@@ -205,7 +205,7 @@ namespace BankStatementImport
 						ls_amount = row[3].ToString().Replace(",", "");
 						ls_amount = ls_amount.Replace(" ", "");
 						ls_amount = ls_amount.Replace("원", "");
-						li_amount = Convert.ToInt32(ls_amount);
+						li_amount = Convert.ToInt64(ls_amount);
 					}
 					catch(Exception e)
 					{
@@ -226,7 +226,7 @@ namespace BankStatementImport
 						{
 							ls_amount = "0";
 						}
-						li_amount = Convert.ToInt32(ls_amount);
+						li_amount = Convert.ToInt64(ls_amount);
 					}
 					catch(Exception e)
 					{
@@ -366,7 +366,7 @@ namespace BankStatementImport
 
             DataTable table = dataSet1.Tables[0];
 
-            int li_amount = DateTime.Now.Year;
+            long li_amount = DateTime.Now.Year;
 			oleDbCommand1.Dispose();
 			oleDbConnection1.Close();
 			
@@ -427,7 +427,7 @@ namespace BankStatementImport
 							ls_amount = row[2].ToString().Replace(",", "");
 							ls_amount = ls_amount.Replace(" ", "");
 							ls_amount = ls_amount.Replace("원", "");
-							li_amount = Convert.ToInt32(ls_amount);
+							li_amount = Convert.ToInt64(ls_amount);
 						}
 						catch(Exception e)
 						{
@@ -442,7 +442,7 @@ namespace BankStatementImport
 							ls_amount = row[3].ToString().Replace(",", "");
 							ls_amount = ls_amount.Replace(" ", "");
 							ls_amount = ls_amount.Replace("원", "");
-							li_amount = Convert.ToInt32(ls_amount);
+							li_amount = Convert.ToInt64(ls_amount);
 						}
 						catch(Exception e)
 						{
@@ -461,7 +461,7 @@ namespace BankStatementImport
 							{
 								ls_amount = "0";
 							}
-							li_amount = Convert.ToInt32(ls_amount);
+							li_amount = Convert.ToInt64(ls_amount);
 						}
 						catch(Exception e)
 						{
@@ -505,7 +505,7 @@ namespace BankStatementImport
 							ls_amount = row[2].ToString().Replace(",", "");
 							ls_amount = ls_amount.Replace(" ", "");
 							ls_amount = ls_amount.Replace("원", "");
-							li_amount = Convert.ToInt32(ls_amount);
+							li_amount = Convert.ToInt64(ls_amount);
 						}
 						catch(Exception e)
 						{
@@ -520,7 +520,7 @@ namespace BankStatementImport
 							ls_amount = row[3].ToString().Replace(",", "");
 							ls_amount = ls_amount.Replace(" ", "");
 							ls_amount = ls_amount.Replace("원", "");
-							li_amount = Convert.ToInt32(ls_amount);
+							li_amount = Convert.ToInt64(ls_amount);
 						}
 						catch(Exception e)
 						{
@@ -539,7 +539,7 @@ namespace BankStatementImport
 							{
 								ls_amount = "0";
 							}
-							li_amount = Convert.ToInt32(ls_amount);
+							li_amount = Convert.ToInt64(ls_amount);
 						}
 						catch(Exception e)
 						{
@@ -664,7 +664,7 @@ namespace BankStatementImport
 
             //Dataset table 이름은 필요없으므로 값대입을 못해도 오류가 발생할 위험이 없다.
             ls_cell = "";
-            int li_amount = DateTime.Now.Year;
+            long li_amount = DateTime.Now.Year;
 			oleDbCommand1.Dispose();
 			oleDbConnection1.Close();
 			
@@ -710,7 +710,7 @@ namespace BankStatementImport
 						// stripping used in the other readers. A result that cannot be parsed
 						// becomes 0.
 						ls_cell = GetNumbersFromText(row[3].ToString());
-						li_amount = Convert.ToInt32(ls_cell);
+						li_amount = Convert.ToInt64(ls_cell);
 					}
 					catch(Exception e)
 					{
@@ -723,7 +723,7 @@ namespace BankStatementImport
 					try
 					{
 						ls_cell = GetNumbersFromText(row[4].ToString());
-						li_amount = Convert.ToInt32(ls_cell);
+						li_amount = Convert.ToInt64(ls_cell);
 					}
 					catch(Exception e)
 					{
@@ -740,7 +740,7 @@ namespace BankStatementImport
 						{
 							ls_cell = "0";
 						}
-						li_amount = Convert.ToInt32(ls_cell);
+						li_amount = Convert.ToInt64(ls_cell);
 					}
 					catch(Exception e)
 					{
@@ -974,7 +974,7 @@ namespace BankStatementImport
 
             //Dataset table 이름은 필요없으므로 값대입을 못해도 오류가 발생할 위험이 없다.
             bank_date = "";
-            int li_amount = DateTime.Now.Year;
+            long li_amount = DateTime.Now.Year;
 			oleDbCommand1.Dispose();
 			oleDbConnection1.Close();
 			
@@ -1048,7 +1048,7 @@ namespace BankStatementImport
 						ls_amount = row[1].ToString().Replace(",", "");
 						ls_amount = ls_amount.Replace(" ", "");
 						ls_amount = ls_amount.Replace("원", "");
-						li_amount = Convert.ToInt32(ls_amount);
+						li_amount = Convert.ToInt64(ls_amount);
 					}
 					catch(Exception e)
 					{
@@ -1063,7 +1063,7 @@ namespace BankStatementImport
 						ls_amount = row[2].ToString().Replace(",", "");
 						ls_amount = ls_amount.Replace(" ", "");
 						ls_amount = ls_amount.Replace("원", "");
-						li_amount = Convert.ToInt32(ls_amount);
+						li_amount = Convert.ToInt64(ls_amount);
 					}
 					catch(Exception e)
 					{
@@ -1082,7 +1082,7 @@ namespace BankStatementImport
 						{
 							ls_amount = "0";
 						}
-						li_amount = Convert.ToInt32(ls_amount);
+						li_amount = Convert.ToInt64(ls_amount);
 					}
 					catch(Exception e)
 					{

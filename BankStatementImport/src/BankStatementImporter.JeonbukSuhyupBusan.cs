@@ -26,7 +26,7 @@ namespace BankStatementImport {
 			string ls_dataDB = "";
 			string ls_firstTableName = "";
 			string tmp = "";
-			int li_vol = 0;
+			long li_vol = 0;
 			string ls_memo = "";
 			// IMEX=1 makes the driver read mixed columns as text, so amounts and dates arrive as
 			// strings and are cleaned up below.
@@ -134,10 +134,9 @@ namespace BankStatementImport {
 							tmp = dr[1].ToString().Replace(",", "");
 							tmp = tmp.Replace(" ", "");
 							tmp = tmp.Replace("원", "");
-							// Amounts lose commas, spaces and "원". Anything still not an Int32,
-							// such as an empty cell, a decimal or a value over 2,147,483,647, is
-							// stored as 0.
-							li_vol = System.Convert.ToInt32(tmp);
+							// Amounts lose commas, spaces and "원". Anything still not a whole number,
+							// such as an empty cell or a decimal, is stored as 0.
+							li_vol = System.Convert.ToInt64(tmp);
 						}
 						catch (Exception e) {
 							tmp = e.Message;
@@ -150,7 +149,7 @@ namespace BankStatementImport {
 							tmp = dr[2].ToString().Replace(",", "");
 							tmp = tmp.Replace(" ", "");
 							tmp = tmp.Replace("원", "");
-							li_vol = System.Convert.ToInt32(tmp);
+							li_vol = System.Convert.ToInt64(tmp);
 						}
 						catch (Exception e) {
 							tmp = e.Message;
@@ -166,7 +165,7 @@ namespace BankStatementImport {
 							// An empty balance is set to "0" explicitly, although the catch would
 							// also give 0.
 							if (tmp.Trim()=="") tmp = "0";
-							li_vol = System.Convert.ToInt32(tmp);
+							li_vol = System.Convert.ToInt64(tmp);
 						}
 						catch (Exception e) {
 							tmp = e.Message;
@@ -189,7 +188,7 @@ namespace BankStatementImport {
 			string ls_dataDB = "";
 			string ls_firstTableName = "";
 			string tmp = "";
-			int li_vol = 0;
+			long li_vol = 0;
 			string ls_memo = "";
 			this.oleDbConnection1.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;"
 				+"Data Source=\"" + ls_fileName + "\";"
@@ -286,7 +285,7 @@ namespace BankStatementImport {
 								tmp = dr[3].ToString().Replace(",", "");
 								tmp = tmp.Replace(" ", "");
 								tmp = tmp.Replace("원", "");
-								li_vol = System.Convert.ToInt32(tmp);
+								li_vol = System.Convert.ToInt64(tmp);
 							}
 							catch (Exception e) {
 								tmp = e.Message;
@@ -299,7 +298,7 @@ namespace BankStatementImport {
 								tmp = dr[4].ToString().Replace(",", "");
 								tmp = tmp.Replace(" ", "");
 								tmp = tmp.Replace("원", "");
-								li_vol = System.Convert.ToInt32(tmp);
+								li_vol = System.Convert.ToInt64(tmp);
 							}
 							catch (Exception e) {
 								tmp = e.Message;
@@ -313,7 +312,7 @@ namespace BankStatementImport {
 								tmp = tmp.Replace(" ", "");
 								tmp = tmp.Replace("원", "");
 								if (tmp.Trim()=="") tmp = "0";
-								li_vol = System.Convert.ToInt32(tmp);
+								li_vol = System.Convert.ToInt64(tmp);
 							}
 							catch (Exception e) {
 								tmp = e.Message;
@@ -384,7 +383,7 @@ namespace BankStatementImport {
 			string ls_dataDB = "";
 			string ls_firstTableName = "";
 			string tmp = "";
-			int li_vol = 0;
+			long li_vol = 0;
 			string ls_memo = "";
 			this.oleDbConnection1.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;"
 				+"Data Source=\"" + ls_fileName + "\";"
@@ -484,7 +483,7 @@ namespace BankStatementImport {
 							tmp = dr[4].ToString().Replace(",", "");
 							tmp = tmp.Replace(" ", "");
 							tmp = tmp.Replace("원", "");
-							li_vol = System.Convert.ToInt32(tmp);
+							li_vol = System.Convert.ToInt64(tmp);
 						}
 						catch (Exception e) {
 							tmp = e.Message;
@@ -497,7 +496,7 @@ namespace BankStatementImport {
 							tmp = dr[3].ToString().Replace(",", "");
 							tmp = tmp.Replace(" ", "");
 							tmp = tmp.Replace("원", "");
-							li_vol = System.Convert.ToInt32(tmp);
+							li_vol = System.Convert.ToInt64(tmp);
 						}
 						catch (Exception e) {
 							tmp = e.Message;
@@ -511,7 +510,7 @@ namespace BankStatementImport {
 							tmp = tmp.Replace(" ", "");
 							tmp = tmp.Replace("원", "");
 							if (tmp.Trim()=="") tmp = "0";
-							li_vol = System.Convert.ToInt32(tmp);
+							li_vol = System.Convert.ToInt64(tmp);
 						}
 						catch (Exception e) {
 							tmp = e.Message;
@@ -542,7 +541,7 @@ namespace BankStatementImport {
 			string ls_dataDB = "";
 			string ls_firstTableName = "";
 			string tmp = "";
-			int li_vol = 0;
+			long li_vol = 0;
 			string ls_memo = "";
 
 			// 파일 DB 변환
@@ -685,7 +684,7 @@ namespace BankStatementImport {
 							tmp = dr[3].ToString().Replace(",", "");
 							tmp = tmp.Replace(" ", "");
 							tmp = tmp.Replace("원", "");
-							li_vol = System.Convert.ToInt32(tmp);
+							li_vol = System.Convert.ToInt64(tmp);
 						}
 						catch (Exception e) {
 							tmp = e.Message;
@@ -698,7 +697,7 @@ namespace BankStatementImport {
 							tmp = dr[4].ToString().Replace(",", "");
 							tmp = tmp.Replace(" ", "");
 							tmp = tmp.Replace("원", "");
-							li_vol = System.Convert.ToInt32(tmp);
+							li_vol = System.Convert.ToInt64(tmp);
 						}
 						catch (Exception e) {
 							tmp = e.Message;
@@ -712,7 +711,7 @@ namespace BankStatementImport {
 							tmp = tmp.Replace(" ", "");
 							tmp = tmp.Replace("원", "");
 							if (tmp.Trim()=="") tmp = "0";
-							li_vol = System.Convert.ToInt32(tmp);
+							li_vol = System.Convert.ToInt64(tmp);
 						}
 						catch (Exception e) {
 							tmp = e.Message;
@@ -737,7 +736,7 @@ namespace BankStatementImport {
 			string ls_dataDB = "";
 			string ls_firstTableName = "";
 			string tmp = "";
-			int li_vol = 0;
+			long li_vol = 0;
 			string ls_memo = "";
 
 			SaveAsExcelFile(as_file);
@@ -888,7 +887,7 @@ namespace BankStatementImport {
 							tmp = dr[5+arStart].ToString().Replace(",", "");
 							tmp = tmp.Replace(" ", "");
 							tmp = tmp.Replace("원", "");
-							li_vol = System.Convert.ToInt32(tmp);
+							li_vol = System.Convert.ToInt64(tmp);
 						}
 						catch (Exception e) {
 							tmp = e.Message;
@@ -901,7 +900,7 @@ namespace BankStatementImport {
 							tmp = dr[4+arStart].ToString().Replace(",", "");
 							tmp = tmp.Replace(" ", "");
 							tmp = tmp.Replace("원", "");
-							li_vol = System.Convert.ToInt32(tmp);
+							li_vol = System.Convert.ToInt64(tmp);
 						}
 						catch (Exception e) {
 							tmp = e.Message;
@@ -915,7 +914,7 @@ namespace BankStatementImport {
 							tmp = tmp.Replace(" ", "");
 							tmp = tmp.Replace("원", "");
 							if (tmp.Trim()=="") tmp = "0";
-							li_vol = System.Convert.ToInt32(tmp);
+							li_vol = System.Convert.ToInt64(tmp);
 						}
 						catch (Exception e) {
 							tmp = e.Message;

@@ -17,7 +17,7 @@ namespace BankStatementImport {
 			string ls_sql = "";
 			string ls_tableName = "";
 			string ls_itemAmount = "";
-			int li_if = 0;
+			long li_if = 0;
 			string ls_itemMemo = "";
 			oleDbConnection1.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=\"" + as_file + "\";Extended Properties=\"HTML Import;HDR=YES;IMEX=1\"";
 			try {
@@ -94,10 +94,9 @@ namespace BankStatementImport {
 							ls_itemAmount = row[2].ToString().Replace(",", "");
 							ls_itemAmount = ls_itemAmount.Replace(" ", "");
 							ls_itemAmount = ls_itemAmount.Replace("원", "");
-							// Convert.ToInt32 cannot take decimals or values beyond Int32, so an
-							// amount like "1234.50" or one over about 2.1 billion is recorded as
-							// 0.
-							li_if = Convert.ToInt32(ls_itemAmount);
+							// Convert.ToInt64 cannot take decimals, so an amount like "1234.50"
+							// is recorded as 0.
+							li_if = Convert.ToInt64(ls_itemAmount);
 						} catch (Exception e) {
 							li_if = 0;
 						}
@@ -107,7 +106,7 @@ namespace BankStatementImport {
 							ls_itemAmount = row[3].ToString().Replace(",", "");
 							ls_itemAmount = ls_itemAmount.Replace(" ", "");
 							ls_itemAmount = ls_itemAmount.Replace("원", "");
-							li_if = Convert.ToInt32(ls_itemAmount);
+							li_if = Convert.ToInt64(ls_itemAmount);
 						} catch (Exception ee) {
 							li_if = 0;
 						}
@@ -122,7 +121,7 @@ namespace BankStatementImport {
 							if (ls_itemAmount.Trim() == "") {
 								ls_itemAmount = "0";
 							}
-							li_if = Convert.ToInt32(ls_itemAmount);
+							li_if = Convert.ToInt64(ls_itemAmount);
 						} catch (Exception eee) {
 							li_if = 0;
 						}
@@ -145,7 +144,7 @@ namespace BankStatementImport {
 			string ls_sql = "";
 			string ls_tableName = "";
 			string ls_itemAmount = "";
-			int li_if = 0;
+			long li_if = 0;
 			string ls_itemMemo = "";
 			// This path is only deleted on the failure paths of this method and is never created
 			// here. File.Delete does nothing when the file is not there.
@@ -239,7 +238,7 @@ namespace BankStatementImport {
 							ls_itemAmount = row[3].ToString().Replace(",", "");
 							ls_itemAmount = ls_itemAmount.Replace(" ", "");
 							ls_itemAmount = ls_itemAmount.Replace("원", "");
-							li_if = Convert.ToInt32(ls_itemAmount);
+							li_if = Convert.ToInt64(ls_itemAmount);
 						} catch (Exception e) {
 							li_if = 0;
 						}
@@ -249,7 +248,7 @@ namespace BankStatementImport {
 							ls_itemAmount = row[4].ToString().Replace(",", "");
 							ls_itemAmount = ls_itemAmount.Replace(" ", "");
 							ls_itemAmount = ls_itemAmount.Replace("원", "");
-							li_if = Convert.ToInt32(ls_itemAmount);
+							li_if = Convert.ToInt64(ls_itemAmount);
 						} catch (Exception ee) {
 							li_if = 0;
 						}
@@ -262,7 +261,7 @@ namespace BankStatementImport {
 							if (ls_itemAmount.Trim() == "") {
 								ls_itemAmount = "0";
 							}
-							li_if = Convert.ToInt32(ls_itemAmount);
+							li_if = Convert.ToInt64(ls_itemAmount);
 						} catch (Exception eee) {
 							li_if = 0;
 						}
@@ -290,7 +289,7 @@ namespace BankStatementImport {
 			string ls_sql = "";
 			string ls_tableName = "";
 			string ls_itemAmount = "";
-			int li_if = 0;
+			long li_if = 0;
 			string ls_itemMemo = "";
 			string ls_newFILE = as_file + ".xls";
 			
@@ -383,7 +382,7 @@ namespace BankStatementImport {
 							// extractOnlyNumber is applied after commas are removed, in place of
 							// stripping spaces and "원" by hand.
 							ls_itemAmount = extractOnlyNumber(ls_itemAmount);
-							li_if = Convert.ToInt32(ls_itemAmount);
+							li_if = Convert.ToInt64(ls_itemAmount);
 						} catch (Exception e) {
 							li_if = 0;
 						}
@@ -396,7 +395,7 @@ namespace BankStatementImport {
 							if (ls_itemAmount.Trim() == "") {
 								ls_itemAmount = "0";
 							}
-							li_if = Convert.ToInt32(ls_itemAmount);
+							li_if = Convert.ToInt64(ls_itemAmount);
 						} catch (Exception ee) {
 							li_if = 0;
 						}
@@ -408,7 +407,7 @@ namespace BankStatementImport {
 							if (ls_itemAmount.Trim() == "") {
 								ls_itemAmount = "0";
 							}
-							li_if = Convert.ToInt32(ls_itemAmount);
+							li_if = Convert.ToInt64(ls_itemAmount);
 						} catch (Exception eee) {
 							li_if = 0;
 						}
@@ -433,7 +432,7 @@ namespace BankStatementImport {
 			string ls_sql = "";
 			string ls_tableName = "";
 			string ls_itemAmount = "";
-			int li_if = 0;
+			long li_if = 0;
 			string ls_itemMemo = "";
 			oleDbConnection1.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=\"" + ls_xlFile + "\";Extended Properties=\"HTML Import;HDR=NO;IMEX=1\"";
 			try {
@@ -485,7 +484,7 @@ namespace BankStatementImport {
 							ls_itemAmount = row[3].ToString().Replace(",", "");
 							ls_itemAmount = ls_itemAmount.Replace(" ", "");
 							ls_itemAmount = ls_itemAmount.Replace("원", "");
-							li_if = Convert.ToInt32(ls_itemAmount);
+							li_if = Convert.ToInt64(ls_itemAmount);
 						} catch (Exception e) {
 							li_if = 0;
 						}
@@ -498,7 +497,7 @@ namespace BankStatementImport {
 							if (ls_itemAmount.Trim() == "") {
 								ls_itemAmount = "0";
 							}
-							li_if = Convert.ToInt32(ls_itemAmount);
+							li_if = Convert.ToInt64(ls_itemAmount);
 						} catch (Exception e) {
 							li_if = 0;
 						}
@@ -511,7 +510,7 @@ namespace BankStatementImport {
 							if (ls_itemAmount.Trim() == "") {
 								ls_itemAmount = "0";
 							}
-							li_if = Convert.ToInt32(ls_itemAmount);
+							li_if = Convert.ToInt64(ls_itemAmount);
 						} catch (Exception eee) {
 							li_if = 0;
 						}
@@ -538,7 +537,7 @@ namespace BankStatementImport {
 			string ls_sql = "";
 			string ls_tableName = "";
 			string ls_itemAmount = "";
-			int li_if = 0;
+			long li_if = 0;
 			string ls_itemMemo = "";
 			// This initial value is overwritten before it is used.
 			string ls_newFILE = "tmpFile.htm";
@@ -631,7 +630,7 @@ namespace BankStatementImport {
 									ls_itemAmount = row[4].ToString().Replace(",", "");
 									ls_itemAmount = ls_itemAmount.Replace(" ", "");
 									ls_itemAmount = ls_itemAmount.Replace("원", "");
-									li_if = Convert.ToInt32(ls_itemAmount);
+									li_if = Convert.ToInt64(ls_itemAmount);
 								} catch (Exception e) {
 									li_if = 0;
 								}
@@ -641,7 +640,7 @@ namespace BankStatementImport {
 									ls_itemAmount = row[5].ToString().Replace(",", "");
 									ls_itemAmount = ls_itemAmount.Replace(" ", "");
 									ls_itemAmount = ls_itemAmount.Replace("원", "");
-									li_if = Convert.ToInt32(ls_itemAmount);
+									li_if = Convert.ToInt64(ls_itemAmount);
 								} catch (Exception ee) {
 									li_if = 0;
 								}
@@ -654,7 +653,7 @@ namespace BankStatementImport {
 									if (ls_itemAmount.Trim() == "") {
 										ls_itemAmount = "0";
 									}
-									li_if = Convert.ToInt32(ls_itemAmount);
+									li_if = Convert.ToInt64(ls_itemAmount);
 								} catch (Exception eee) {
 									li_if = 0;
 								}
@@ -685,7 +684,7 @@ namespace BankStatementImport {
 										ls_itemAmount = row[4].ToString().Replace(",", "");
 										ls_itemAmount = ls_itemAmount.Replace(" ", "");
 										ls_itemAmount = ls_itemAmount.Replace("원", "");
-										li_if = Convert.ToInt32(ls_itemAmount);
+										li_if = Convert.ToInt64(ls_itemAmount);
 									} catch (Exception e) {
 										li_if = 0;
 									}
@@ -695,7 +694,7 @@ namespace BankStatementImport {
 										ls_itemAmount = row[3].ToString().Replace(",", "");
 										ls_itemAmount = ls_itemAmount.Replace(" ", "");
 										ls_itemAmount = ls_itemAmount.Replace("원", "");
-										li_if = Convert.ToInt32(ls_itemAmount);
+										li_if = Convert.ToInt64(ls_itemAmount);
 									} catch (Exception ee) {
 										li_if = 0;
 									}
@@ -708,7 +707,7 @@ namespace BankStatementImport {
 										if (ls_itemAmount.Trim() == "") {
 											ls_itemAmount = "0";
 										}
-										li_if = Convert.ToInt32(ls_itemAmount);
+										li_if = Convert.ToInt64(ls_itemAmount);
 									} catch (Exception eee) {
 										li_if = 0;
 									}
@@ -737,7 +736,7 @@ namespace BankStatementImport {
 			string ls_sql = "";
 			string ls_tableName = "";
 			string ls_itemAmount = "";
-			int li_if = 0;
+			long li_if = 0;
 			string ls_itemMemo = "";
 			oleDbConnection1.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=\"" + ls_xlFile + "\";Extended Properties=\"Excel 8.0;HDR=YES;IMEX=1\"";
 			try {
@@ -804,7 +803,7 @@ namespace BankStatementImport {
 							ls_itemAmount = row[10].ToString().Replace(",", "");
 							ls_itemAmount = ls_itemAmount.Replace(" ", "");
 							ls_itemAmount = ls_itemAmount.Replace("원", "");
-							li_if = Convert.ToInt32(ls_itemAmount);
+							li_if = Convert.ToInt64(ls_itemAmount);
 						} catch (Exception e) {
 							li_if = 0;
 						}
@@ -814,7 +813,7 @@ namespace BankStatementImport {
 							ls_itemAmount = row[11].ToString().Replace(",", "");
 							ls_itemAmount = ls_itemAmount.Replace(" ", "");
 							ls_itemAmount = ls_itemAmount.Replace("원", "");
-							li_if = Convert.ToInt32(ls_itemAmount);
+							li_if = Convert.ToInt64(ls_itemAmount);
 						} catch (Exception e) {
 							li_if = 0;
 						}
@@ -827,7 +826,7 @@ namespace BankStatementImport {
 							if (ls_itemAmount.Trim() == "") {
 								ls_itemAmount = "0";
 							}
-							li_if = Convert.ToInt32(ls_itemAmount);
+							li_if = Convert.ToInt64(ls_itemAmount);
 						} catch (Exception ee) {
 							li_if = 0;
 						}

@@ -25,7 +25,7 @@ namespace BankStatementImport
             string ls_sql = "";
             string ls_tableName = "";
             string ls_temp = "";
-            int li_temp = 0;
+            long li_temp = 0;
             string ls_str = "";
 
             string tempFile = "tmpFile.htm";
@@ -302,7 +302,7 @@ namespace BankStatementImport
                             ls_temp = dr[4].ToString().Replace(",", "");
                             ls_temp = ls_temp.Replace(" ", "");
                             ls_temp = ls_temp.Replace("원", "");
-                            li_temp = Convert.ToInt32(ls_temp);
+                            li_temp = Convert.ToInt64(ls_temp);
 
 
                         }
@@ -319,7 +319,7 @@ namespace BankStatementImport
                             ls_temp = dr[5].ToString().Replace(",", "");
                             ls_temp = ls_temp.Replace(" ", "");
                             ls_temp = ls_temp.Replace("원", "");
-                            li_temp = Convert.ToInt32(ls_temp);
+                            li_temp = Convert.ToInt64(ls_temp);
 
 
                         }
@@ -342,7 +342,7 @@ namespace BankStatementImport
                             {
                                 ls_temp = "0";
                             }
-                            li_temp = Convert.ToInt32(ls_temp);
+                            li_temp = Convert.ToInt64(ls_temp);
                         }
                         catch (Exception ex)
                         {
@@ -381,7 +381,7 @@ namespace BankStatementImport
             string ls_sql = "";
             string ls_tableName = "";
             string ls_temp = "";
-            int li_temp = 0;
+            long li_temp = 0;
             string ls_str = "";
 
             string tempFile = ls_file + ".xls";
@@ -558,7 +558,7 @@ namespace BankStatementImport
                             ls_temp = dr[3].ToString().Replace(",", "");
                             ls_temp = ls_temp.Replace(" ", "");
                             ls_temp = ls_temp.Replace("원", "");
-                            li_temp = Convert.ToInt32(ls_temp);
+                            li_temp = Convert.ToInt64(ls_temp);
 
 
                         }
@@ -575,7 +575,7 @@ namespace BankStatementImport
                             ls_temp = dr[4].ToString().Replace(",", "");
                             ls_temp = ls_temp.Replace(" ", "");
                             ls_temp = ls_temp.Replace("원", "");
-                            li_temp = Convert.ToInt32(ls_temp);
+                            li_temp = Convert.ToInt64(ls_temp);
 
 
                         }
@@ -596,7 +596,7 @@ namespace BankStatementImport
                             {
                                 ls_temp = "0";
                             }
-                            li_temp = Convert.ToInt32(ls_temp);
+                            li_temp = Convert.ToInt64(ls_temp);
                         }
                         catch (Exception ex)
                         {
@@ -635,7 +635,7 @@ namespace BankStatementImport
             string ls_sql = "";
             string ls_tableName = "";
             string ls_temp = "";
-            int li_temp = 0;
+            long li_temp = 0;
             string ls_str = "";
 
             string tempFile = "tmpFile.htm";
@@ -770,7 +770,7 @@ namespace BankStatementImport
                             ls_temp = dr[4].ToString().Replace(",", "");
                             ls_temp = ls_temp.Replace(" ", "");
                             ls_temp = ls_temp.Replace("원", "");
-                            li_temp = Convert.ToInt32(ls_temp);
+                            li_temp = Convert.ToInt64(ls_temp);
 
 
                         }
@@ -787,7 +787,7 @@ namespace BankStatementImport
                             ls_temp = dr[5].ToString().Replace(",", "");
                             ls_temp = ls_temp.Replace(" ", "");
                             ls_temp = ls_temp.Replace("원", "");
-                            li_temp = Convert.ToInt32(ls_temp);
+                            li_temp = Convert.ToInt64(ls_temp);
 
 
                         }
@@ -808,7 +808,7 @@ namespace BankStatementImport
                             {
                                 ls_temp = "0";
                             }
-                            li_temp = Convert.ToInt32(ls_temp);
+                            li_temp = Convert.ToInt64(ls_temp);
                         }
                         catch (Exception ex)
                         {
@@ -846,7 +846,7 @@ namespace BankStatementImport
             string ls_sql = "";
             string ls_tableName = "";
             string ls_temp = "";
-            int li_temp = 0;
+            long li_temp = 0;
             string ls_str = "";
 
             string tempFile = "tmpFile.htm";
@@ -1066,7 +1066,7 @@ namespace BankStatementImport
                             ls_temp = dr[4].ToString().Replace(",", "");
                             ls_temp = ls_temp.Replace(" ", "");
                             ls_temp = ls_temp.Replace("원", "");
-                            li_temp = Convert.ToInt32(ls_temp);
+                            li_temp = Convert.ToInt64(ls_temp);
 
 
                         }
@@ -1083,7 +1083,7 @@ namespace BankStatementImport
                             ls_temp = dr[5].ToString().Replace(",", "");
                             ls_temp = ls_temp.Replace(" ", "");
                             ls_temp = ls_temp.Replace("원", "");
-                            li_temp = Convert.ToInt32(ls_temp);
+                            li_temp = Convert.ToInt64(ls_temp);
 
 
                         }
@@ -1104,7 +1104,7 @@ namespace BankStatementImport
                             {
                                 ls_temp = "0";
                             }
-                            li_temp = Convert.ToInt32(ls_temp);
+                            li_temp = Convert.ToInt64(ls_temp);
                         }
                         catch (Exception ex)
                         {
@@ -1205,7 +1205,7 @@ namespace BankStatementImport
             string ls_sql = "";
             string ls_tableName = "";
             string ls_temp = "";
-            int li_temp = 0;
+            long li_temp = 0;
             string ls_str = "";
 
             string tempFile = ls_file + "tmp";
@@ -1329,7 +1329,7 @@ namespace BankStatementImport
                                 ls_temp = dr[5].ToString().Replace(",", "").Replace("\\", "");
                                 ls_temp = ls_temp.Replace(" ", "");
                                 ls_temp = ls_temp.Replace("원", "");
-                                li_temp = Convert.ToInt32(ls_temp);
+                                li_temp = Convert.ToInt64(ls_temp);
 
 
                             }
@@ -1346,7 +1346,7 @@ namespace BankStatementImport
                                 ls_temp = dr[6].ToString().Replace(",", "").Replace("\\", "");
                                 ls_temp = ls_temp.Replace(" ", "");
                                 ls_temp = ls_temp.Replace("원", "");
-                                li_temp = Convert.ToInt32(ls_temp);
+                                li_temp = Convert.ToInt64(ls_temp);
 
 
                             }
@@ -1369,7 +1369,7 @@ namespace BankStatementImport
                                 {
                                     ls_temp = "0";
                                 }
-                                li_temp = Convert.ToInt32(ls_temp);
+                                li_temp = Convert.ToInt64(ls_temp);
                             }
                             catch (Exception ex)
                             {

@@ -171,7 +171,7 @@ namespace BankStatementImport
 							} catch (Exception e) {
 								try {
 									ls_amount 		= ls_amount.Substring(0,ls_amount.Length - 1);
-									li_amt 				= Convert.ToInt32(ls_amount);
+									li_amt 				= Convert.ToInt64(ls_amount);
 								} catch (Exception e1) {
 									li_amt 				= 0;
 								}
@@ -190,7 +190,7 @@ namespace BankStatementImport
 							} catch (Exception e) {
 								try {
 									ls_amount 		= ls_amount.Substring(0,ls_amount.Length - 1);
-									li_amt 				= Convert.ToInt32(ls_amount);
+									li_amt 				= Convert.ToInt64(ls_amount);
 								} catch (Exception e1) {
 									li_amt 				= 0;
 								}
@@ -209,7 +209,7 @@ namespace BankStatementImport
 							} catch (Exception e) {
 								try {
 									ls_amount 		= ls_amount.Substring(0,ls_amount.Length - 1);
-									li_amt 				= Convert.ToInt32(ls_amount);
+									li_amt 				= Convert.ToInt64(ls_amount);
 								} catch (Exception e1) {
 									li_amt 				= 0;
 								}
@@ -247,7 +247,7 @@ namespace BankStatementImport
 									ls_amount		= "0";
 								}
 								
-								li_amt 				= Convert.ToInt32(ls_amount);
+								li_amt 				= Convert.ToInt64(ls_amount);
 							} catch (Exception e) {
 								string error = e.Message;
 								li_amt				= 0;
@@ -261,9 +261,9 @@ namespace BankStatementImport
 								ls_amount			= ls_amount.Replace("원","");
 								
 								// This column has no empty-to-"0" step. An empty cell makes
-								// Convert.ToInt32 throw, and the catch stores 0, so the result
+								// Convert.ToInt64 throw, and the catch stores 0, so the result
 								// matches the other columns.
-								li_amt 				= Convert.ToInt32(ls_amount);
+								li_amt 				= Convert.ToInt64(ls_amount);
 							} catch (Exception e) {
 								string error = e.Message;
 								li_amt				= 0;
@@ -280,7 +280,7 @@ namespace BankStatementImport
 									ls_amount		= "0";
 								}
 								
-								li_amt 				= Convert.ToInt32(ls_amount);
+								li_amt 				= Convert.ToInt64(ls_amount);
 							} catch (Exception e) {
 								string error = e.Message;
 								li_amt				= 0;
@@ -318,7 +318,7 @@ namespace BankStatementImport
 									ls_amount		= "0";
 								}
 								
-								li_amt 				= Convert.ToInt32(ls_amount);
+								li_amt 				= Convert.ToInt64(ls_amount);
 							} catch (Exception e) {
 								string error = e.Message;
 								li_amt				= 0;
@@ -331,7 +331,7 @@ namespace BankStatementImport
 								ls_amount			= ls_amount.Replace(" ","");
 								ls_amount			= ls_amount.Replace("원","");
 								
-								li_amt 				= Convert.ToInt32(ls_amount);
+								li_amt 				= Convert.ToInt64(ls_amount);
 							} catch (Exception e) {
 								string error = e.Message;
 								li_amt				= 0;
@@ -348,7 +348,7 @@ namespace BankStatementImport
 									ls_amount		= "0";
 								}
 								
-								li_amt 				= Convert.ToInt32(ls_amount);
+								li_amt 				= Convert.ToInt64(ls_amount);
 							} catch (Exception e) {
 								string error = e.Message;
 								li_amt				= 0;
@@ -386,7 +386,7 @@ namespace BankStatementImport
 										ls_amount		= "0";
 									}
 									
-									li_amt 				= Convert.ToInt32(ls_amount);
+									li_amt 				= Convert.ToInt64(ls_amount);
 								} catch (Exception e1) {
 									string error = e.Message;
 									li_amt				= 0;
@@ -402,7 +402,7 @@ namespace BankStatementImport
 							} catch (Exception e) {
 								try {
 									ls_amount 		= ls_amount.Substring(0,ls_amount.Length - 1);
-									li_amt 				= Convert.ToInt32(ls_amount);
+									li_amt 				= Convert.ToInt64(ls_amount);
 								} catch (Exception e1) {
 									string error = e.Message;
 									li_amt				= 0;
@@ -428,7 +428,7 @@ namespace BankStatementImport
 										ls_amount		= "0";
 									}
 									
-									li_amt 				= Convert.ToInt32(ls_amount);
+									li_amt 				= Convert.ToInt64(ls_amount);
 								} catch (Exception e1) {
 									string error = e.Message;
 									li_amt				= 0;
@@ -456,7 +456,7 @@ namespace BankStatementImport
 			string  s_file = as_file;
 			string  s_sql = "" , ls_tableName = "";
 			string  ls_date , ls_amount;
-			int     li_amt;
+			long    li_amt;
 			int     i_date;
 			string  ls_memo;
 			// The HTML Import extended property lets the Jet provider read an HTML table export as
@@ -537,7 +537,7 @@ namespace BankStatementImport
 							ls_amount		= "0";
 						}
 						
-						li_amt 				= Convert.ToInt32(ls_amount);
+						li_amt 				= Convert.ToInt64(ls_amount);
 					} catch (Exception e) {
 						string error = e.Message;
 						li_amt				= 0;
@@ -549,7 +549,7 @@ namespace BankStatementImport
 						ls_amount			= ls_amount.Replace(" ","");
 						ls_amount			= ls_amount.Replace("원","");
 						
-						li_amt 				= Convert.ToInt32(ls_amount);
+						li_amt 				= Convert.ToInt64(ls_amount);
 					} catch (Exception e) {
 						string error = e.Message;
 						li_amt				= 0;
@@ -566,7 +566,7 @@ namespace BankStatementImport
 							ls_amount		= "0";
 						}
 						
-						li_amt 				= Convert.ToInt32(ls_amount);
+						li_amt 				= Convert.ToInt64(ls_amount);
 					} catch (Exception e) {
 						string error = e.Message;
 						li_amt				= 0;
@@ -587,7 +587,7 @@ namespace BankStatementImport
 			string  s_file = as_file;
 			string  s_sql = "" , ls_tableName = "";
 			string  ls_date , ls_amount;
-			int     li_amt;
+			long    li_amt;
 			int     i_date;
 			
 			string ls_file = as_file + "d2";
@@ -732,7 +732,7 @@ namespace BankStatementImport
 									ls_amount		= "0";
 								}
 								
-								li_amt 				= Convert.ToInt32(ls_amount);
+								li_amt 				= Convert.ToInt64(ls_amount);
 							} catch (Exception e) {
 								string error = e.Message;
 								li_amt				= 0;
@@ -746,7 +746,7 @@ namespace BankStatementImport
 									ls_amount		= "0";
 								}
 								
-								li_amt 				= Convert.ToInt32(ls_amount);
+								li_amt 				= Convert.ToInt64(ls_amount);
 							} catch (Exception e) {
 								string error = e.Message;
 								li_amt				= 0;
@@ -761,7 +761,7 @@ namespace BankStatementImport
 									ls_amount		= "0";
 								}
 								
-								li_amt 				= Convert.ToInt32(ls_amount);
+								li_amt 				= Convert.ToInt64(ls_amount);
 							} catch (Exception e) {
 								string error = e.Message;
 								li_amt				= 0;
@@ -792,7 +792,7 @@ namespace BankStatementImport
 								ls_amount		= "0";
 							}
 							
-							li_amt 				= Convert.ToInt32(ls_amount);
+							li_amt 				= Convert.ToInt64(ls_amount);
 						} catch (Exception e) {
 							string error = e.Message;
 							li_amt				= 0;
@@ -806,7 +806,7 @@ namespace BankStatementImport
 								ls_amount		= "0";
 							}
 							
-							li_amt 				= Convert.ToInt32(ls_amount);
+							li_amt 				= Convert.ToInt64(ls_amount);
 						} catch (Exception e) {
 							string error = e.Message;
 							li_amt				= 0;
@@ -821,7 +821,7 @@ namespace BankStatementImport
 								ls_amount		= "0";
 							}
 							
-							li_amt 				= Convert.ToInt32(ls_amount);
+							li_amt 				= Convert.ToInt64(ls_amount);
 						} catch (Exception e) {
 							string error = e.Message;
 							li_amt				= 0;
@@ -898,7 +898,7 @@ namespace BankStatementImport
 			string  ls_date , ls_amount;
 			string  ls_file;
 			string  ls_memo;
-			int     li_amt;
+			long    li_amt;
 			int     i_date;
 			
 			// This is the path of an .xls side file. It is deleted on every exit path of this
@@ -1010,7 +1010,7 @@ namespace BankStatementImport
 							ls_amount 		= dataRow1[3].ToString().Replace(",","");
 							ls_amount			= ls_amount.Replace(" ","");
 							ls_amount			= ls_amount.Replace("원","");
-							li_amt 				= Convert.ToInt32(ls_amount);
+							li_amt 				= Convert.ToInt64(ls_amount);
 						} catch (Exception e) {
 							string error 		= e.Message;
 							li_amt				= 0;
@@ -1022,7 +1022,7 @@ namespace BankStatementImport
 							ls_amount 		= dataRow1[4].ToString().Replace(",","");
 							ls_amount			= ls_amount.Replace(" ","");
 							ls_amount			= ls_amount.Replace("원","");
-							li_amt 				= Convert.ToInt32(ls_amount);
+							li_amt 				= Convert.ToInt64(ls_amount);
 						} catch (Exception e) {
 							string error 		= e.Message;
 							li_amt				= 0;
@@ -1037,13 +1037,13 @@ namespace BankStatementImport
 							ls_amount			= ls_amount.Replace("원","");
 							
 							// Only the balance gets the empty-to-"0" step. Empty withdrawal or
-							// deposit cells throw in Convert.ToInt32 and are stored as 0 by their
+							// deposit cells throw in Convert.ToInt64 and are stored as 0 by their
 							// catch.
 							if (ls_amount.Trim() == "") {
 								ls_amount		= "0";
 							}
 							
-							li_amt 				= Convert.ToInt32(ls_amount);
+							li_amt 				= Convert.ToInt64(ls_amount);
 						} catch (Exception e) {
 							string error 		= e.Message;
 							li_amt				= 0;

@@ -27,7 +27,7 @@ namespace BankStatementImport
 			string ls_sql,ls_tableName,ls_date,ls_income,ls_output,ls_remain;
 			string ls_memo,ls_bankBy;
 
-			int li_data;
+			long li_data;
 			int li_row;
 			ls_sql = "";
 			ls_tableName = "";
@@ -208,9 +208,9 @@ namespace BankStatementImport
 						}
 						
 						// An empty cell becomes 0 instead of failing. Text that is still not a
-						// number, or a value above 2,147,483,647, is caught below and also stored
-						// as 0, so a bad cell never drops the row.
-						li_data = Convert.ToInt32(ls_income);
+						// number is caught below and also stored as 0, so a bad cell never drops
+						// the row.
+						li_data = Convert.ToInt64(ls_income);
 					}
 					catch (Exception ex)
 					{
@@ -229,7 +229,7 @@ namespace BankStatementImport
 							ls_output = "0";
 						}
 						
-						li_data = Convert.ToInt32(ls_output);
+						li_data = Convert.ToInt64(ls_output);
 					}
 					catch (Exception ex)
 					{
@@ -248,7 +248,7 @@ namespace BankStatementImport
 							ls_remain = "0";
 						}
 						
-						li_data = Convert.ToInt32(ls_remain);
+						li_data = Convert.ToInt64(ls_remain);
 					}
 					catch (Exception ex)
 					{
@@ -436,7 +436,7 @@ namespace BankStatementImport
 			this.oleDbCommand1.Dispose();
 			this.oleDbConnection1.Close();
 			
-			int li_data;
+			long li_data;
 			int li_row;
 
 			li_data = 0;
@@ -508,7 +508,7 @@ namespace BankStatementImport
 						ls_income = ls_income.Replace("원","");
 						// Unlike the balance, an empty amount cell is not turned into "0" here; it
 						// fails to convert and is stored as 0 by the catch.
-						li_data = Convert.ToInt32(ls_income);
+						li_data = Convert.ToInt64(ls_income);
 					}
 					catch (Exception ex)
 					{
@@ -525,7 +525,7 @@ namespace BankStatementImport
 						ls_output = dr[2].ToString().Replace(",","");
 						ls_output = ls_output.Replace(" ","");
 						ls_output = ls_output.Replace("원","");
-						li_data = Convert.ToInt32(ls_output);
+						li_data = Convert.ToInt64(ls_output);
 					}
 					catch (Exception ex)
 					{
@@ -546,7 +546,7 @@ namespace BankStatementImport
 						{
 							ls_remain = "0";
 						}
-						li_data = Convert.ToInt32(ls_remain);
+						li_data = Convert.ToInt64(ls_remain);
 					}
 					catch (Exception ex)
 					{
@@ -716,7 +716,7 @@ namespace BankStatementImport
 			this.oleDbConnection1.Close();
             
 			//---------------------
-			int li_data;
+			long li_data;
 			int li_row;
 
 			li_data = 0;
@@ -783,7 +783,7 @@ namespace BankStatementImport
 						ls_income = dr[3].ToString().Replace(",","");
 						ls_income = ls_income.Replace(" ","");
 						ls_income = ls_income.Replace("원","");
-						li_data = Convert.ToInt32(ls_income);
+						li_data = Convert.ToInt64(ls_income);
 					}
 					catch (Exception ex)
 					{
@@ -802,7 +802,7 @@ namespace BankStatementImport
 						ls_output = dr[2].ToString().Replace(",","");
 						ls_output = ls_output.Replace(" ","");
 						ls_output = ls_output.Replace("원","");
-						li_data = Convert.ToInt32(ls_output);
+						li_data = Convert.ToInt64(ls_output);
 					}
 					catch (Exception ex)
 					{
@@ -823,7 +823,7 @@ namespace BankStatementImport
 						{
 							ls_remain = "0";
 						}
-						li_data = Convert.ToInt32(ls_remain);
+						li_data = Convert.ToInt64(ls_remain);
 					}
 					catch (Exception ex)
 					{
@@ -948,7 +948,7 @@ namespace BankStatementImport
 			this.oleDbConnection1.Close();
 
 			//---------------------
-			int li_data;
+			long li_data;
 			int li_row;
 
 			li_data = 0;
@@ -1012,7 +1012,7 @@ namespace BankStatementImport
 						// GetNumbersFromText is applied after removing commas, spaces and the won
 						// sign, so only its result is converted.
 						ls_output = GetNumbersFromText(ls_output);
-						li_data = Convert.ToInt32(ls_output);
+						li_data = Convert.ToInt64(ls_output);
 					}
 					catch (Exception ex)
 					{
@@ -1028,7 +1028,7 @@ namespace BankStatementImport
 						ls_income = ls_income.Replace(" ","");
 						ls_income = ls_income.Replace("원","");
 						ls_income = GetNumbersFromText(ls_income);
- 						li_data = Convert.ToInt32(ls_income);
+ 						li_data = Convert.ToInt64(ls_income);
 					}
 					catch (Exception ex)
 					{
@@ -1050,7 +1050,7 @@ namespace BankStatementImport
 						{
 							ls_remain = "0";
 						}
-						li_data = Convert.ToInt32(ls_remain);
+						li_data = Convert.ToInt64(ls_remain);
 					}
 					catch (Exception ex)
 					{
@@ -1175,7 +1175,7 @@ namespace BankStatementImport
 			this.oleDbCommand1.Dispose();
 			this.oleDbConnection1.Close();
             
-			int li_data;
+			long li_data;
 
 			li_data = 0;
 			//각각의 데이터 테이블에서 가지고 있는 DataRow들 void
@@ -1211,7 +1211,7 @@ namespace BankStatementImport
 						ls_income = ls_income.Replace(" ","");
 						ls_income = ls_income.Replace("원","");
 
-						li_data = Convert.ToInt32(ls_income);
+						li_data = Convert.ToInt64(ls_income);
 					}
 					catch (Exception ex)
 					{
@@ -1248,7 +1248,7 @@ namespace BankStatementImport
 							}
 						}
 
-						li_data = Convert.ToInt32(ls_output);
+						li_data = Convert.ToInt64(ls_output);
 					}
 					catch (Exception ex)
 					{
@@ -1270,7 +1270,7 @@ namespace BankStatementImport
 						}
 						// The balance keeps the won sign and any other text, so such a cell fails
 						// to convert and is stored as 0.
-						li_data = Convert.ToInt32(ls_remain);
+						li_data = Convert.ToInt64(ls_remain);
 					}
 					catch (Exception ex)
 					{
@@ -1418,7 +1418,7 @@ namespace BankStatementImport
 			this.oleDbConnection1.Close();
 
 			//---------------------
-			int li_data;
+			long li_data;
 
 			li_data = 0;
 			//---------------------
@@ -1483,7 +1483,7 @@ namespace BankStatementImport
 							{
 								ls_income ="0";
 							}
-							li_data = Convert.ToInt32(ls_income);
+							li_data = Convert.ToInt64(ls_income);
 						}
 						catch (Exception ex)
 						{
@@ -1501,7 +1501,7 @@ namespace BankStatementImport
 							{
 								ls_output ="0";
 							}
-							li_data = Convert.ToInt32(ls_output);
+							li_data = Convert.ToInt64(ls_output);
 						}
 						catch (Exception ex)
 						{
@@ -1519,7 +1519,7 @@ namespace BankStatementImport
 							{
 								ls_remain = "0";
 							}
-							li_data = Convert.ToInt32(ls_remain);
+							li_data = Convert.ToInt64(ls_remain);
 						}
 						catch (Exception ex)
 						{
@@ -1557,7 +1557,7 @@ namespace BankStatementImport
 							// is not replaced by "0" here and is stored as 0 through the catch.
 							ls_income = extractOnlyNumber(dr[12].ToString().Replace(",","").Replace(" ",""));
 							ls_income = ls_income.Replace(" ","");
-							li_data = Convert.ToInt32(ls_income);
+							li_data = Convert.ToInt64(ls_income);
 						}
 						catch (Exception ex)
 						{
@@ -1576,7 +1576,7 @@ namespace BankStatementImport
 							{
 								ls_output = "0";
 							}
-							li_data = Convert.ToInt32(ls_output);
+							li_data = Convert.ToInt64(ls_output);
 						}
 						catch (Exception ex)
 						{
@@ -1594,7 +1594,7 @@ namespace BankStatementImport
 							{
 								ls_remain = "0";
 							}
-							li_data = Convert.ToInt32(ls_remain);
+							li_data = Convert.ToInt64(ls_remain);
 						}
 						catch (Exception ex)
 						{

@@ -256,7 +256,7 @@ namespace BankStatementImport
 			string ls_file = as_file;
 			string sqlstring = "";
 			string ls_table = "";
-			int li_temp = 0;
+			long li_temp = 0;
 			string ls_temp = "";
 
 			string filepath = "tmpFile.htm";
@@ -389,9 +389,9 @@ namespace BankStatementImport
 						try 
 						{
 							// Commas, spaces and "원" are removed before converting, so
-							// "1,234,500원" becomes 1234500. Blank text, non-numeric text, or a
-							// value beyond 2,147,483,647 all yield 0 instead of failing the row.
-							li_temp = System.Convert.ToInt32( dr[4].ToString().Replace("," , "").Replace(" " , "" ).Replace("원", ""));
+							// "1,234,500원" becomes 1234500. Blank text or non-numeric text
+							// yields 0 instead of failing the row.
+							li_temp = System.Convert.ToInt64( dr[4].ToString().Replace("," , "").Replace(" " , "" ).Replace("원", ""));
 						}
 						catch ( Exception )
 						{ li_temp = 0; }
@@ -400,7 +400,7 @@ namespace BankStatementImport
 						li_temp = 0;
 						try 
 						{
-							li_temp = System.Convert.ToInt32( dr[5].ToString().Replace("," , "").Replace(" " , "" ).Replace("원", ""));
+							li_temp = System.Convert.ToInt64( dr[5].ToString().Replace("," , "").Replace(" " , "" ).Replace("원", ""));
 						}
 						catch ( Exception )
 						{ li_temp = 0; }
@@ -409,7 +409,7 @@ namespace BankStatementImport
 						li_temp = 0;
 						try 
 						{
-							li_temp = System.Convert.ToInt32( dr[6].ToString().Replace("," , "").Replace(" " , "" ).Replace("원", ""));
+							li_temp = System.Convert.ToInt64( dr[6].ToString().Replace("," , "").Replace(" " , "" ).Replace("원", ""));
 						}
 						catch ( Exception )
 						{ li_temp = 0; }
@@ -435,7 +435,7 @@ namespace BankStatementImport
 			string ls_file = as_file;
 			string sqlstring = "";
 			string ls_table = "";
-			int li_temp = 0;
+			long li_temp = 0;
 			string ls_temp = "";
 
 			string filepath = "tmpFile.htm";
@@ -549,7 +549,7 @@ namespace BankStatementImport
 						li_temp = 0;
 						try 
 						{
-							li_temp = System.Convert.ToInt32( dr[4].ToString().Replace("," , "").Replace(" " , "" ).Replace("원", ""));
+							li_temp = System.Convert.ToInt64( dr[4].ToString().Replace("," , "").Replace(" " , "" ).Replace("원", ""));
 						}
 						catch ( Exception lee_message  )
 						{ li_temp = 0; }
@@ -558,7 +558,7 @@ namespace BankStatementImport
 						li_temp = 0;
 						try 
 						{
-							li_temp = System.Convert.ToInt32( dr[5].ToString().Replace("," , "").Replace(" " , "" ).Replace("원", ""));
+							li_temp = System.Convert.ToInt64( dr[5].ToString().Replace("," , "").Replace(" " , "" ).Replace("원", ""));
 						}
 						catch ( Exception lee_message  )
 						{ li_temp = 0; }
@@ -567,7 +567,7 @@ namespace BankStatementImport
 						li_temp = 0;
 						try 
 						{
-							li_temp = System.Convert.ToInt32( dr[6].ToString().Replace("," , "").Replace(" " , "" ).Replace("원", ""));
+							li_temp = System.Convert.ToInt64( dr[6].ToString().Replace("," , "").Replace(" " , "" ).Replace("원", ""));
 						}
 						catch ( Exception lee_message  )
 						{ li_temp = 0; }
@@ -591,7 +591,7 @@ namespace BankStatementImport
 			string ls_file = as_file;
 			string sqlstring = "";
 			string ls_table = "";
-			int li_temp = 0;
+			long li_temp = 0;
 			string ls_temp = "";
 			string filepath = "tmpFile.htm";
 			string ls_line = "";
@@ -735,7 +735,7 @@ namespace BankStatementImport
 						try 
 						{
 							// On a parse failure, li_temp keeps the 0 set just above.
-							li_temp = System.Convert.ToInt32( dr[3].ToString().Replace("," , "").Replace(" " , "" ).Replace("원", ""));
+							li_temp = System.Convert.ToInt64( dr[3].ToString().Replace("," , "").Replace(" " , "" ).Replace("원", ""));
 						}
 						catch ( Exception ee)
 						{ 
@@ -746,7 +746,7 @@ namespace BankStatementImport
 						li_temp = 0;
 						try 
 						{
-							li_temp = System.Convert.ToInt32( dr[4].ToString().Replace("," , "").Replace(" " , "" ).Replace("원", ""));
+							li_temp = System.Convert.ToInt64( dr[4].ToString().Replace("," , "").Replace(" " , "" ).Replace("원", ""));
 						}
 						catch ( Exception ee)
 						{
@@ -757,7 +757,7 @@ namespace BankStatementImport
 						li_temp = 0;
 						try 
 						{
-							li_temp = System.Convert.ToInt32( dr[5].ToString().Replace("," , "").Replace(" " , "" ).Replace("원", ""));
+							li_temp = System.Convert.ToInt64( dr[5].ToString().Replace("," , "").Replace(" " , "" ).Replace("원", ""));
 						}
 						catch ( Exception ee )
 						{ 
@@ -790,7 +790,7 @@ namespace BankStatementImport
 			string ls_table = "";
 			string ls_temp = "";
 			string ls_out = "";
-			int li_temp = 0;
+			long li_temp = 0;
 			string ls_tempFile = as_file + ".xls";
 
 			oleDbConnection1.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;" +
@@ -924,7 +924,7 @@ namespace BankStatementImport
 
 							ls_out = ls_out.Replace(" " , "" );
 							ls_out = ls_out.Replace("원", "");
-							li_temp = System.Convert.ToInt32(ls_out);
+							li_temp = System.Convert.ToInt64(ls_out);
 						}
 						catch ( Exception lee_message )
 						{
@@ -942,7 +942,7 @@ namespace BankStatementImport
 
 							ls_out = ls_out.Replace(" " , "" );
 							ls_out = ls_out.Replace("원", "");
-							li_temp = System.Convert.ToInt32(ls_out);
+							li_temp = System.Convert.ToInt64(ls_out);
 						}
 						catch ( Exception lee_message )
 						{ 
@@ -965,7 +965,7 @@ namespace BankStatementImport
 							if(ls_out.Trim() == "") 
 								ls_out = "0";
 
-							li_temp = System.Convert.ToInt32(ls_out);
+							li_temp = System.Convert.ToInt64(ls_out);
 						}
 						catch ( Exception lee_message )
 						{

@@ -288,6 +288,8 @@ namespace nordelor.Tests
             Account("광주 통장", "광주은행", "100-200-300400", "excel", 1);
             string file = Xls("kj" + id + ".xls", "광주은행 거래내역", "계좌번호|100-200-300400", "", "", "", "거래일자|적요|의뢰인|구분|찾으신금액|맡기신금액|잔액",
                 "2024.01.30|후원금||입금|0|1,000,000|5,000,000", "2024.01.31|관리비||출금|200,000|0|4,800,000");
+            string big = Xls("kjb" + id + ".xls", "광주은행 거래내역", "계좌번호|100-200-300400", "", "", "", "거래일자|적요|의뢰인|구분|찾으신금액|맡기신금액|잔액",
+                "2024.02.01|후원금||입금|0|3,000,000,000|3,004,800,000");
             string bank = null;
             var run = Window("buttonUploadExcel").On<FormUploadExcel>(f =>
             {
@@ -297,10 +299,12 @@ namespace nordelor.Tests
                 Run.Click(f, "buttonBankExcel2");
                 PickFile(f, file);
                 Run.Click(f, "buttonSaveBankExcel");
+                PickFile(f, big);  // an amount past the cash book's range: refused, not saved as 0
+                Run.Click(f, "buttonSaveBankExcel");
             }).On<FormUploadExcel>(Close);
             run.Start();
 
-            Assert.Empty(run.Messages);
+            Assert.Equal("1 번째 자료의 금액이 너무 커서 저장할 수 없습니다.", run.Messages.Single());
             Assert.Equal("광주은행", bank);
             Assert.Equal(new[] { "20240130|후원금|i|1000000|후원금|B1|M1|0|0 / 20240130|후원금|i|1000000|5000000|100-200-300400",
                 "20240131|관리비|o|200000|관리비|B1|M1|0|0 / 20240131|관리비|o|200000|4800000|100-200-300400" }, Book());
